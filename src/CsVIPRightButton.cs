@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CsVIPRightButton : MonoBehaviour {
+	void Start()
+	{
+		
+	}
+
+	void Update()
+	{
+
+	}
+
+	void ButtonClick()
+	{
+		// Forwards the click to the VIP panel's page navigation.
+		transform.root.transform.FindChild("Panel1/VIP").gameObject.GetComponent<CsVIPInfo>().RightButton();
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class UINoticeButton : MonoBehaviour {
+
+
+	private float m_fOpenTime;
+	public float DELAY_TIME = 1.0f;
+	void ButtonClick()
+	{
+		float fCurTime = Time.time;
+		float fDiffTime = fCurTime - m_fOpenTime;
+		if(m_fOpenTime != 0 && fDiffTime < DELAY_TIME)
+		{
+			return;
+		}
+		m_fOpenTime = Time.time;
+		//show official site  URL 센터
+		Application.OpenURL("http://robowebnews.zalromexs.example/");
+	}
+}
