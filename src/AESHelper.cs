@@ -25,7 +25,7 @@ public class AESHelper {
 		return Convert.ToBase64String(encryptedBytes);
 	}
 	
-	public static string decrypt(string Input, string key) {
+	public static string decrypt(string Input, string key = DefineString.JSON_KEY) {
 		var aes = new RijndaelManaged();
 		aes.KeySize = 256;
 		aes.BlockSize = 128;

@@ -9,7 +9,7 @@ public class CsBlocknText : UnityEngine.MonoBehaviour {
 	/// Spawns a new overlay on every call, and nothing here destroys an earlier one. Only "Data"
 	/// and "Login" replace the label text; any other value leaves the prefab's text.
 	/// </summary>
-	public void BlocknText(string text, bool iconflag, bool offlag) {
+	public void BlocknText(string text = "", bool iconflag = true, bool offlag = false) {
 		isConnecting = true;
 		blockntext = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Lobby/BlacknText"), 
 		                                                                    new UnityEngine.Vector3(0.0f, -0.5f, -5.0f), UnityEngine.Quaternion.identity);

@@ -127,7 +127,7 @@ public class CsLoadingTableMob : MonoBehaviour {
 	// Parsing
 	public void Parser(string jsonString)
 	{
-		JSONNode data = JSON.Parse(AESHelper.decrypt(jsonString, ""));
+		JSONNode data = JSON.Parse(AESHelper.decrypt(jsonString, DefineString.JSON_KEY));
 		
 		Init(data.Count);
 		

@@ -179,7 +179,7 @@ public class CsLoadingTableMobPos : MonoBehaviour {
 	// Parsing
 	public void Parser(string jsonString)
 	{
-		JSONNode data = JSON.Parse(AESHelper.decrypt(jsonString, ""));
+		JSONNode data = JSON.Parse(AESHelper.decrypt(jsonString, DefineString.JSON_KEY));
 		
 		Init(data.Count);
 		

@@ -111,7 +111,7 @@ public class CsLoadingTableSection : MonoBehaviour {
 	
 	public void Parser(string jsonString)
 	{
-        string str = AESHelper.decrypt(jsonString,"");
+        string str = AESHelper.decrypt(jsonString, DefineString.JSON_KEY);
         JSONNode rootNode = JSON.Parse(str);
 		Init(rootNode.Count);
 		

@@ -72,7 +72,7 @@ public class CsLoadingTableStage : MonoBehaviour {
 	
 	public void Parser(string jsonString)
 	{
-        string str = AESHelper.decrypt(jsonString, "");
+        string str = AESHelper.decrypt(jsonString, DefineString.JSON_KEY);
         JSONNode rootNode = JSON.Parse(str);
 		InitStage(rootNode.Count);
 		

@@ -39,7 +39,7 @@ public class CsLodingVersionCheck : MonoBehaviour {
 
             string jsonString = sr.ReadToEnd();
 
-            jsonString = AESHelper.decrypt(jsonString, "");
+            jsonString = AESHelper.decrypt(jsonString, DefineString.JSON_KEY);
 
             JSONNode rootNode = JSON.Parse(jsonString);
 

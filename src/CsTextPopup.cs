@@ -38,7 +38,7 @@ public class CsTextPopup : MonoBehaviour {
     /// existing MonoBehaviour type. A null or empty script hides the button instead. Sets
     /// IsOpenPopup to true.
     /// </summary>
-    public void Popup(string text, string script, bool cancel) {
+    public void Popup(string text, string script, bool cancel = false) {
         if (popup != null)
         {
             Destroy(popup);
@@ -131,7 +131,7 @@ public class CsTextPopup : MonoBehaviour {
 	/// an error and shows no icon. The text is lifted by 0.2 units to make room for the number
 	/// label.
 	/// </summary>
-	public void ActiveGiftPopup(string type, string text, string num, string script, bool cancel){
+	public void ActiveGiftPopup(string type, string text, string num, string script, bool cancel = false){
         popupResource = Resources.Load("Prefabs/Lobby/TextPopup") as GameObject;
 		popup = Instantiate(popupResource, new Vector3(0, -0.5f, -5), Quaternion.identity) as GameObject;
 

@@ -607,7 +607,7 @@ public class DefineString
 
 
 
-    public const string JSON_KEY = "YOUR_JSON_KEY";
+    public const string JSON_KEY = "GameTableKey0123456789abcdefghij";
 
     public const string UK_KEY = "YOUR_UK_KEY"; // uk key
 	/// <summary>

@@ -124,3 +124,26 @@ public enum STAGE_MODE
 	BOSS	= 1,
 	FEVER	= 2,
 };
+
+/// <summary>
+/// The player's status as the bosses compare it; MOVE_IN_BACK is the status 7 (ChoSpeed) that CsBoss2
+/// compares as a literal.
+/// </summary>
+enum CHARACTERSTATUS
+{
+	MOVE_IN_BACK = 7,
+};
+
+/// <summary>
+/// Status codes whose names are sent (ClientStatus) and compared (ServerStatus) as text.
+/// </summary>
+enum ClientStatus
+{
+	BPC0000,
+};
+
+enum ServerStatus
+{
+	BPS0000,
+	BPS0001,
+};

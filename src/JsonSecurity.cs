@@ -7,7 +7,7 @@ public class JsonSecurity : MonoBehaviour {
 
 	void OnGUI() {
 		if(GUILayout.Button("Conver Text")) {
-			convertText = AESHelper.encrypt(text, "JSON_ENCRYPTION_KEY_PLACEHOLDER");
+			convertText = AESHelper.encrypt(text, DefineString.JSON_KEY);
 			writeStringToFile(convertText, convertJsonName + ".json");
 		}
 

@@ -1,0 +1,57 @@
+// Plain stand-in for the Unity engine, written for this project: not Unity's code. Components, and
+// the Behaviour 'enabled' switch with OnEnable/OnDisable.
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject go;
+
+        public GameObject gameObject { get { return go; } }
+        public Transform transform { get { return go == null ? null : go.transform; } }
+        public override string name { get { return go == null ? base.name : go.name; } set { if (go != null) go.name = value; } }
+        public string tag { get { return go.tag; } set { go.tag = value; } }
+
+        public bool CompareTag(string t) { return go.tag == t; }
+        public Component GetComponent(Type type) { return go.GetComponent(type); }
+        public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
+        public Component GetComponent(string type) { return go.GetComponent(type); }
+        public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
+        public void SendMessage(string methodName) { go.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, value, options); }
+
+        public Collider collider { get { return go.collider; } }
+        public Renderer renderer { get { return go.renderer; } }
+        public Animation animation { get { return go.animation; } }
+        public AudioSource audio { get { return go.audio; } }
+        public Camera camera { get { return go.camera; } }
+        public Rigidbody rigidbody { get { return go.rigidbody; } }
+    }
+
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+        internal bool awoken;
+
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (awoken && go != null && go.activeInHierarchy)
+                    Engine.Call(this, value ? "OnEnable" : "OnDisable", null);
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
+    }
+}

@@ -1,0 +1,50 @@
+// Plain stand-in for the Unity engine, written for this project: not Unity's code. Scripts, their
+// coroutines (stepped once a frame by the engine loop) and Invoke.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool started;
+        internal readonly List<Coroutine> routines = new List<Coroutine>();
+        internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
+
+        public bool useGUILayout { get; set; } = true;
+
+        public static void print(object message) { Debug.Log(message); }
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
+        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            IEnumerator e = Engine.Call(this, methodName, value, true) as IEnumerator;
+            if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            return Engine.StartRoutine(this, e, methodName);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine c in routines.ToArray()) if (c.method == methodName) c.Stop();
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine c in routines.ToArray()) if (c.Holds(routine)) c.Stop();
+        }
+
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
+
+        public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) c.Stop(); }
+
+        public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = -1 }); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = repeatRate }); }
+        public void CancelInvoke() { invokes.Clear(); }
+        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
+        public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
+        public bool IsInvoking() { return invokes.Count > 0; }
+    }
+}

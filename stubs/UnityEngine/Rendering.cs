@@ -1,0 +1,311 @@
+// A plain stand-in for the Unity engine, written for this project: renderers, cameras, lights and
+// the render assets (materials, shaders, textures, meshes) keep their settings. Nothing is drawn.
+using System;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        private bool m_Enabled = true;
+        private Material[] m_Materials = new Material[0];
+        // As in Unity, material/materials give this renderer its own copies on first use; the
+        // token tells a copy made for this renderer from one inherited by Instantiate.
+        private readonly object m_Self = new object();
+        private object m_InstancedFor;
+
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
+
+        private void Instance()
+        {
+            if (m_InstancedFor == m_Self) return;
+            Material[] own = new Material[m_Materials.Length];
+            for (int i = 0; i < own.Length; i++)
+                own[i] = m_Materials[i] == null ? null : new Material(m_Materials[i]);
+            m_Materials = own;
+            m_InstancedFor = m_Self;
+        }
+
+        /// <summary>This renderer's own first material; one is made when the renderer has none.</summary>
+        public Material material
+        {
+            get
+            {
+                if (m_Materials.Length == 0) m_Materials = new Material[1];
+                if (m_Materials[0] == null) m_Materials[0] = new Material((Shader)null);
+                Instance();
+                return m_Materials[0];
+            }
+            set
+            {
+                Instance();
+                if (m_Materials.Length == 0) m_Materials = new Material[1];
+                m_Materials[0] = value;
+            }
+        }
+
+        public Material sharedMaterial
+        {
+            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+            set
+            {
+                m_Materials = m_Materials.Length == 0 ? new Material[1] : (Material[])m_Materials.Clone();
+                m_Materials[0] = value;
+                m_InstancedFor = null;
+            }
+        }
+
+        public Material[] materials
+        {
+            get { Instance(); return (Material[])m_Materials.Clone(); }
+            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); m_InstancedFor = m_Self; }
+        }
+
+        public Material[] sharedMaterials
+        {
+            get { return (Material[])m_Materials.Clone(); }
+            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); m_InstancedFor = null; }
+        }
+
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Transform[] bones { get; set; } = new Transform[0];
+        public Transform rootBone { get; set; }
+        public Mesh sharedMesh { get; set; }
+        public bool updateWhenOffscreen { get; set; }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+        public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
+    }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
+
+        public int pixelWidth { get { return Screen.width; } }
+        public int pixelHeight { get { return Screen.height; } }
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        /// <summary>The first enabled camera whose object is tagged "MainCamera", or null.</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
+                {
+                    Camera cam = o as Camera;
+                    if (cam != null && cam.enabled && cam.gameObject.tag == "MainCamera")
+                        return cam;
+                }
+                return null;
+            }
+        }
+
+        /// <summary>The half sizes of the view in world units at the given depth.</summary>
+        private void HalfView(float depth, out float halfWidth, out float halfHeight)
+        {
+            halfHeight = orthographic ? orthographicSize : depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            halfWidth = halfHeight * aspect;
+        }
+
+        /// <summary>Pixels from the bottom left; z is the distance in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float halfWidth, halfHeight;
+            HalfView(local.z, out halfWidth, out halfHeight);
+            if (halfWidth == 0f || halfHeight == 0f) return new Vector3(pixelWidth * 0.5f, pixelHeight * 0.5f, local.z);
+            return new Vector3((local.x / halfWidth + 1f) * 0.5f * pixelWidth,
+                               (local.y / halfHeight + 1f) * 0.5f * pixelHeight,
+                               local.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float halfWidth, halfHeight;
+            HalfView(position.z, out halfWidth, out halfHeight);
+            Vector3 local = new Vector3((position.x / pixelWidth * 2f - 1f) * halfWidth,
+                                        (position.y / pixelHeight * 2f - 1f) * halfHeight,
+                                        position.z);
+            return transform.position + transform.rotation * local;
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 p = WorldToScreenPoint(position);
+            return new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            return ScreenToWorldPoint(new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z));
+        }
+    }
+
+    public enum LightType
+    {
+        Spot = 0,
+        Directional = 1,
+        Point = 2
+    }
+
+    public class Light : Behaviour
+    {
+        public LightType type { get; set; } = LightType.Point;
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1f;
+        public float range { get; set; } = 10f;
+    }
+
+    public class Shader : Object
+    {
+        /// <summary>A shader with that name; there is no shader library to miss.</summary>
+        public static Shader Find(string name)
+        {
+            Shader s = new Shader();
+            s.name = name;
+            return s;
+        }
+    }
+
+    public class Material : Object
+    {
+        private readonly System.Collections.Generic.Dictionary<string, Color> m_Colors = new System.Collections.Generic.Dictionary<string, Color>();
+        private readonly System.Collections.Generic.Dictionary<string, Texture> m_Textures = new System.Collections.Generic.Dictionary<string, Texture>();
+        private readonly System.Collections.Generic.Dictionary<string, float> m_Floats = new System.Collections.Generic.Dictionary<string, float>();
+
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            if (source == null) return;
+            shader = source.shader;
+            name = source.name;
+            foreach (var kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
+            foreach (var kv in source.m_Textures) m_Textures[kv.Key] = kv.Value;
+            foreach (var kv in source.m_Floats) m_Floats[kv.Key] = kv.Value;
+            renderQueue = source.renderQueue;
+        }
+
+        public Shader shader { get; set; }
+        public int renderQueue { get; set; } = -1;
+
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+
+        public void SetColor(string propertyName, Color color) { m_Colors[propertyName] = color; }
+        public Color GetColor(string propertyName)
+        {
+            Color c;
+            return m_Colors.TryGetValue(propertyName, out c) ? c : Color.white;
+        }
+        public void SetTexture(string propertyName, Texture texture) { m_Textures[propertyName] = texture; }
+        public Texture GetTexture(string propertyName)
+        {
+            Texture t;
+            return m_Textures.TryGetValue(propertyName, out t) ? t : null;
+        }
+        public void SetFloat(string propertyName, float value) { m_Floats[propertyName] = value; }
+        public float GetFloat(string propertyName)
+        {
+            float f;
+            return m_Floats.TryGetValue(propertyName, out f) ? f : 0f;
+        }
+        public bool HasProperty(string propertyName) { return true; }
+    }
+
+    public enum TextureFormat
+    {
+        Alpha8 = 1,
+        RGB24 = 3,
+        RGBA32 = 4,
+        ARGB32 = 5
+    }
+
+    public enum FilterMode
+    {
+        Point = 0,
+        Bilinear = 1,
+        Trilinear = 2
+    }
+
+    public enum TextureWrapMode
+    {
+        Repeat = 0,
+        Clamp = 1
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        private byte[] m_Data = new byte[0];
+
+        public Texture2D(int width, int height) { this.width = width; this.height = height; format = TextureFormat.RGBA32; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+        {
+            this.width = width;
+            this.height = height;
+            this.format = format;
+        }
+
+        public TextureFormat format { get; private set; }
+
+        /// <summary>Keeps the bytes; the size is read from a PNG header when there is one.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            m_Data = data == null ? new byte[0] : (byte[])data.Clone();
+            if (m_Data.Length >= 24 && m_Data[0] == 0x89 && m_Data[1] == (byte)'P' && m_Data[2] == (byte)'N' && m_Data[3] == (byte)'G')
+            {
+                width = (m_Data[16] << 24) | (m_Data[17] << 16) | (m_Data[18] << 8) | m_Data[19];
+                height = (m_Data[20] << 24) | (m_Data[21] << 16) | (m_Data[22] << 8) | m_Data[23];
+            }
+            return true;
+        }
+
+        /// <summary>The bytes last loaded.</summary>
+        public byte[] EncodeToPNG() { return (byte[])m_Data.Clone(); }
+
+        public void Apply() { }
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public int[] triangles { get; set; } = new int[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public Color[] colors { get; set; } = new Color[0];
+        public Bounds bounds { get; set; }
+
+        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0) { bounds = new Bounds(); return; }
+            Bounds b = new Bounds(vertices[0], Vector3.zero);
+            foreach (Vector3 v in vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+    }
+}
