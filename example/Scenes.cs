@@ -69,7 +69,7 @@ namespace Host
 
         static void Intro()
         {
-            Make("Auth", typeof(Auth), typeof(CheckUUID), typeof(CheckName), typeof(CharacterList), typeof(MainFriendInfo));
+            Make("Auth", typeof(Auth), typeof(CheckUUID), typeof(CheckName), typeof(CharacterList));
             Make("SceneManager", typeof(CsSceneManager), typeof(UserRecord), typeof(MissionList));
             Make("UI Root (2D)/Camera/Anchor_Center/Title", typeof(UISprite)).GetComponent<UISprite>().spriteName = "title";
         }

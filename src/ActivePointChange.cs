@@ -77,7 +77,7 @@ public class ActivePointChange : MonoBehaviour
         form.AddField("data", sk);
 
 		StringBuilder sb = new StringBuilder();
-		sb.Append("http://203.0.113.10:9091/");
+		sb.Append(DefineString.URL_SERVER);
 		sb.Append("Active/ActiveChange");
 		string http = sb.ToString();
         WWW www = new WWW(http, form);

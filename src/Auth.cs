@@ -215,7 +215,7 @@ public class Auth : MonoBehaviour
         form.AddField("data", sk);
 
 		StringBuilder sb = new StringBuilder();
-		sb.Append("http://203.0.113.10:9091/");
+		sb.Append(DefineString.URL_SERVER);
 		sb.Append("Account/Auth");
 		string http = sb.ToString();
         WWW www = new WWW(http, form);

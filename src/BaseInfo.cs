@@ -95,7 +95,7 @@ public class BaseInfo : MonoBehaviour
 		form.AddField("data", sk);
 
         StringBuilder sb = new StringBuilder();
-        sb.Append("http://203.0.113.10:9091/");
+        sb.Append(DefineString.URL_SERVER);
         sb.Append("User/BaseInfo");
         string http = sb.ToString();
 

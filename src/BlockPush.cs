@@ -62,7 +62,7 @@ public class BlockPush : MonoBehaviour
 
         WWWForm _form = new WWWForm();
         StringBuilder _sbHTTP = new StringBuilder();
-        _sbHTTP.Append("http://203.0.113.10:9091/");
+        _sbHTTP.Append(DefineString.URL_SERVER);
         _sbHTTP.Append("User/BlockPush");
         string http = _sbHTTP.ToString();
 

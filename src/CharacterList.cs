@@ -93,7 +93,7 @@ public class CharacterList : MonoBehaviour
         _form.AddField("data", strMessage);
 
         StringBuilder _sbHTTP = new StringBuilder();
-        _sbHTTP.Append("http://203.0.113.10:9091/");
+        _sbHTTP.Append(DefineString.URL_SERVER);
         _sbHTTP.Append("Character/CharacterList");
         string http = _sbHTTP.ToString();
 

@@ -74,7 +74,7 @@ public class CharacterList2 : MonoBehaviour
         form.AddField("data", data);
 
         StringBuilder Address = new StringBuilder();
-        Address.Append("http://203.0.113.10:9091/");
+        Address.Append(DefineString.URL_SERVER);
         Address.Append("Character/CharacterList");
 
         WWW www = new WWW(Address.ToString(), form);

@@ -92,7 +92,7 @@ public class CheckUUID : MonoBehaviour
         form.AddField("data", data);
 
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append("Account/CheckUUID");
 		string http = builder.ToString();
 		WWW www = new WWW(http, form);

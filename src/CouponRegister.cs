@@ -72,7 +72,7 @@ public class CouponRegister : MonoBehaviour
         form.AddField("data", data);
 
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
         builder.Append("Coupon/CouponRegister");
 		WWW www = new WWW(builder.ToString(), form);
 

@@ -121,7 +121,7 @@ public class CsPushOnOff : MonoBehaviour {
 		
 		sb.Remove (0, sb.Length);
 
-		sb.Append("http://203.0.113.10:9091/");
+		sb.Append(DefineString.URL_SERVER);
 		sb.Append("User/BlockPush");
 
 		string http = sb.ToString();

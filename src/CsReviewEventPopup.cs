@@ -52,7 +52,7 @@ public class CsReviewEventPopup : MonoBehaviour
 
 		// request
 		StringBuilder buffer = new StringBuilder ();
-		buffer.Append ("http://203.0.113.10:9091/");
+		buffer.Append(DefineString.URL_SERVER);
 		buffer.Append ("Post/ReviewReward");
 
 		WWW www = new WWW (buffer.ToString (), form);

@@ -107,7 +107,7 @@ public class CsUnRegOK : MonoBehaviour {
 		form.AddField ("data", data);
 			
 		StringBuilder sb = new StringBuilder();
-		sb.Append("http://203.0.113.10:9091/");
+		sb.Append(DefineString.URL_SERVER);
 		sb.Append("User/UserOut");
 			
 		WWW www = new WWW(sb.ToString(), form);

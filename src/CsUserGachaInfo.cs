@@ -109,7 +109,7 @@ public class UserGachaInfo : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("data", data);
         System.Text.StringBuilder csBuidler = new System.Text.StringBuilder();
-        csBuidler.Append("http://203.0.113.10:9091/");
+        csBuidler.Append(DefineString.URL_SERVER);
         csBuidler.Append("Gacha/UserGachaInfo");
         string http = csBuidler.ToString();
         WWW www = new WWW(http, form);

@@ -103,7 +103,7 @@ public class UserGachaRefresh : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("data", data);
         System.Text.StringBuilder csBuidler = new System.Text.StringBuilder();
-        csBuidler.Append("http://203.0.113.10:9091/");
+        csBuidler.Append(DefineString.URL_SERVER);
         csBuidler.Append("Gacha/UserGachaRefresh");
         string http = csBuidler.ToString();
         WWW www = new WWW(http, form);

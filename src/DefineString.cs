@@ -614,7 +614,7 @@ public class DefineString
 	/// This base ends with "/". The relative URL_* endpoint paths below have no leading slash, so
 	/// appending one to it yields exactly one separator.
 	/// </summary>
-	public const string URL_SERVER = "http://203.0.113.10:9091/";
+	public static readonly string URL_SERVER = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:9091/";
 	public const string ROBOPARTS_PATH = "!/assets/RoboParts(And).unity3d";
     public const string URL_JSONSERVER = "http://robocdndev.gamestudio.example/JsonData/";
     /// <summary>

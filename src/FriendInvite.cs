@@ -67,7 +67,7 @@ public class FriendInvite : MonoBehaviour
         form.AddField("data", data);
 
         StringBuilder sb = new StringBuilder();
-        sb.Append("http://203.0.113.10:9091/");
+        sb.Append(DefineString.URL_SERVER);
         sb.Append("Friend/FriendInvite");
         string http = sb.ToString();
 

@@ -70,7 +70,7 @@ public class FriendLeagueGift : MonoBehaviour
         form.AddField("data", data);
 
         StringBuilder sb = new StringBuilder();
-        sb.Append("http://203.0.113.10:9091/");
+        sb.Append(DefineString.URL_SERVER);
         sb.Append("Post/FriendLeagueGift");
         string http = sb.ToString();
 

@@ -65,7 +65,7 @@ public class FriendLeagueInfo : MonoBehaviour
         form.AddField("data", data);
 
         StringBuilder sb = new StringBuilder();
-        sb.Append("http://203.0.113.10:9091/");
+        sb.Append(DefineString.URL_SERVER);
         sb.Append("Friend/FriendLeagueInfo");
         string http = sb.ToString();
 

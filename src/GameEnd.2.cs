@@ -115,7 +115,7 @@ public class GameStart : MonoBehaviour {
 		WWWForm form = new WWWForm();
 		form.AddField("data", datamessage);  
 		StringBuilder sbURL = new StringBuilder();
-		sbURL.Append("http://203.0.113.10:9091/");
+		sbURL.Append(DefineString.URL_SERVER);
 		sbURL.Append("Game/GameStart");
 		WWW www = new WWW(sbURL.ToString(), form);
 		yield return www;

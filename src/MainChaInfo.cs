@@ -73,7 +73,7 @@ public class MainChaInfo : MonoBehaviour
 		form.AddField ("data", data);
 		
 		StringBuilder builder = new StringBuilder ();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append ("Character/MainChaInfo");
 		string http = builder.ToString ();
 		

@@ -84,7 +84,7 @@ public class MainFriendInfo : MonoBehaviour
 		form.AddField ("data", datamessage);
 		
 		StringBuilder builder = new StringBuilder ();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append ("User/GlobalRankingList");
 		string http = builder.ToString ();
 		

@@ -84,7 +84,7 @@ public class MissionList : MonoBehaviour
 		form.AddField ("data", data);
 		
 		StringBuilder builder = new StringBuilder ();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append ("Mission/MissionList");
 		string http = builder.ToString ();
 		

@@ -66,7 +66,7 @@ public class MyRecord : MonoBehaviour
 		form.AddField ("data", data);
 		
 		StringBuilder builder = new StringBuilder ();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append ("User/MyRecord");
 		string http = builder.ToString ();
 		

@@ -86,7 +86,7 @@ public class PesterPost : MonoBehaviour
 		form.AddField ("data", data);
 		
 		StringBuilder builder = new StringBuilder ();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append ("Post/PesterPost");
 		string http = builder.ToString ();
 		

@@ -81,7 +81,7 @@ public class PostList : MonoBehaviour
 			form.AddField("data", data);
 			
 			StringBuilder sb = new StringBuilder();
-			sb.Append("http://203.0.113.10:9091/");
+			sb.Append(DefineString.URL_SERVER);
 			sb.Append("Post/PostList");
 			WWW www = new WWW(sb.ToString(), form);
 			

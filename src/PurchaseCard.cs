@@ -93,7 +93,7 @@ public class PurchaseCard : MonoBehaviour {
 			form.AddField("data", data);
 			
 			StringBuilder sb = new StringBuilder();
-			sb.Append("http://203.0.113.10:9091/");
+			sb.Append(DefineString.URL_SERVER);
 			sb.Append("Part/PurchasePart");
 			string http = sb.ToString();
 			WWW www = new WWW(http, form);

@@ -75,7 +75,7 @@ public class PurchaseGameItem : MonoBehaviour {
 		form.AddField ("data", data);
 		
 		StringBuilder builder = new StringBuilder ();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append("Shop/PurchaseGameItem");
 		string http				= builder.ToString ();
 		WWW www					= new WWW (http, form);

@@ -108,7 +108,7 @@ public class PurchaseMoneyPoint : MonoBehaviour {
 		form.AddField ("data", data);
 		
 		StringBuilder builder = new StringBuilder ();
-		builder.Append("http://203.0.113.10:9091/");
+		builder.Append(DefineString.URL_SERVER);
 		builder.Append(m_strReqURL);
 		string http				= builder.ToString ();
 		WWW www					= new WWW (http, form);

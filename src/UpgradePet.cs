@@ -83,7 +83,7 @@ public class UpgradePet : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("data", data);
         System.Text.StringBuilder csBuidler = new System.Text.StringBuilder();
-        csBuidler.Append("http://203.0.113.10:9091/");
+        csBuidler.Append(DefineString.URL_SERVER);
         csBuidler.Append("Part/UpgradePart");
         string http = csBuidler.ToString();
         WWW www = new WWW(http, form);

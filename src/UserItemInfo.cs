@@ -79,7 +79,7 @@ public class UserItemInfo : MonoBehaviour {
 		form.AddField("data", data);
 
         StringBuilder strBuilder = new StringBuilder ();
-		strBuilder.Append("http://203.0.113.10:9091/");
+		strBuilder.Append(DefineString.URL_SERVER);
 		strBuilder.Append("User/UserItemList");
 		
 		string http = strBuilder.ToString();

@@ -100,7 +100,7 @@ public class UserRecord : MonoBehaviour {
 		form.AddField("data", data);
 
 		StringBuilder strBuilder = new StringBuilder ();
-		strBuilder.Append("http://203.0.113.10:9091/");
+		strBuilder.Append(DefineString.URL_SERVER);
 		strBuilder.Append("User/UserRecord");
 		
 		string http = strBuilder.ToString();

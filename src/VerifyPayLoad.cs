@@ -76,7 +76,7 @@ public class VerifyPayLoad : MonoBehaviour {
 		form.AddField("data", data);
 		
 		StringBuilder strBuilder = new StringBuilder ();
-		strBuilder.Append("http://203.0.113.10:9091/");
+		strBuilder.Append(DefineString.URL_SERVER);
 		strBuilder.Append("Purchase/VerifyPayLoad");
 		
 		string http = strBuilder.ToString();
