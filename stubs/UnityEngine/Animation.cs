@@ -16,12 +16,6 @@ namespace UnityEngine
         ClampForever = 8
     }
 
-    public enum PlayMode
-    {
-        StopSameLayer = 0,
-        StopAll = 4
-    }
-
     public enum AnimationBlendMode
     {
         Blend = 0,
@@ -151,13 +145,10 @@ namespace UnityEngine
         public int GetClipCount() { return m_Clips.Length; }
 
         public bool Play() { return clip != null ? Play(clip.name) : Start(lastPlayed); }
-        public bool Play(PlayMode mode) { return Play(); }
         public bool Play(string animation) { return Start(animation); }
-        public bool Play(string animation, PlayMode mode) { return Start(animation); }
 
         public void CrossFade(string animation) { Start(animation); }
         public void CrossFade(string animation, float fadeLength) { Start(animation); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Start(animation); }
 
         public void Blend(string animation) { }
         public void Blend(string animation, float targetWeight) { }

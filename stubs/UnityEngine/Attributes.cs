@@ -21,25 +21,4 @@ namespace UnityEngine
         public AddComponentMenu(string menuName) { componentMenu = menuName; }
         public string componentMenu { get; private set; }
     }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public Type m_Type0;
-        public Type m_Type1;
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
-    public sealed class ContextMenu : Attribute
-    {
-        public ContextMenu(string name) { menuItem = name; }
-        public string menuItem { get; private set; }
-    }
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
         /// <summary>True from Play until Stop.</summary>
         public bool isPlaying { get { return m_Playing; } }
 
-        /// <summary>The clips given to PlayOneShot, in order.</summary>
+        /// <summary>The clip last given to PlayOneShot.</summary>
         public AudioClip lastOneShot { get; private set; }
 
         public void Play() { m_Playing = true; time = 0f; }

@@ -159,16 +159,8 @@ namespace UnityEngine
         }
     }
 
-    public enum LightType
-    {
-        Spot = 0,
-        Directional = 1,
-        Point = 2
-    }
-
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
@@ -230,48 +222,17 @@ namespace UnityEngine
         public bool HasProperty(string propertyName) { return true; }
     }
 
-    public enum TextureFormat
-    {
-        Alpha8 = 1,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
-    }
-
-    public enum FilterMode
-    {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat = 0,
-        Clamp = 1
-    }
-
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
     {
         private byte[] m_Data = new byte[0];
 
-        public Texture2D(int width, int height) { this.width = width; this.height = height; format = TextureFormat.RGBA32; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
-        {
-            this.width = width;
-            this.height = height;
-            this.format = format;
-        }
-
-        public TextureFormat format { get; private set; }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
         /// <summary>Keeps the bytes; the size is read from a PNG header when there is one.</summary>
         public bool LoadImage(byte[] data)
@@ -293,19 +254,5 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public int[] triangles { get; set; } = new int[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public Bounds bounds { get; set; }
-
-        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
-        public void RecalculateBounds()
-        {
-            if (vertices.Length == 0) { bounds = new Bounds(); return; }
-            Bounds b = new Bounds(vertices[0], Vector3.zero);
-            foreach (Vector3 v in vertices) b.Encapsulate(v);
-            bounds = b;
-        }
     }
 }

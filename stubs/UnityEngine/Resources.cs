@@ -1,6 +1,6 @@
 // Plain stand-in for the Unity engine, written for this project: not Unity's code. Resources.Load gives
-// a TextAsset from Resources/<path>.* in the output folder, a prefab from the host's prefab table, and a
-// blank placeholder for anything else.
+// a TextAsset from Resources/<path>.* in the output folder (null when that folder lacks it), a prefab
+// from the host's prefab table, and a blank placeholder for anything else.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +33,8 @@ namespace UnityEngine
             found = LoadText(path, type) ?? Driver.Prefab(path);
             if (found == null)
             {
-                if (type == typeof(TextAsset)) return null;
+                // A folder the output holds (Resources/Data) has all its assets: a missing one is null, as in Unity.
+                if (type == typeof(TextAsset) || Directory.Exists(Path.GetDirectoryName(Path.Combine(AppContext.BaseDirectory, "Resources", path)))) return null;
                 found = Driver.Placeholder(type, Path.GetFileName(path));
             }
             cache[path] = found;
