@@ -70,7 +70,7 @@ public class ActivePointChange : MonoBehaviour
 
         write.Write(req);
         string message = write.TextWriter.ToString();
-        csGlobalData.globalData.uk = "<AES_KEY_PLACEHOLDER>";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
         string sk = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 
         WWWForm form = new WWWForm();
@@ -111,7 +111,7 @@ public class ActivePointChange : MonoBehaviour
     {  
         string temp = jsonString;
 
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "<SEED_PLACEHOLDER>" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
 
         string dc = AESHelper.decrypt(temp, csGlobalData.globalData.sk);
 

@@ -208,7 +208,7 @@ public class Auth : MonoBehaviour
         write.Write(req);
         string message = write.TextWriter.ToString();
         Debug.Log("Auth message : " + message);
-        csGlobalData.globalData.uk = "<AES_KEY_PLACEHOLDER>";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
         string sk = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 
         WWWForm form = new WWWForm();
@@ -249,7 +249,7 @@ public class Auth : MonoBehaviour
     {
         string temp = jsonString;
 
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "<SEED_PLACEHOLDER>" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
 
         string dc = AESHelper.decrypt(temp, csGlobalData.globalData.sk);
 

@@ -63,7 +63,7 @@ public class BlockPost : MonoBehaviour
         _write.Write(_req);
         string message = _write.TextWriter.ToString();
 
-        csGlobalData.globalData.uk = "AES_USER_KEY_PLACEHOLDER_32CHARS";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
 
         //暗号化하고
         string strMessage = AESHelper.encrypt(message, csGlobalData.globalData.uk);
@@ -110,7 +110,7 @@ public class BlockPost : MonoBehaviour
     {
         string temp = jsonString;
 
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "SESSION_KEY_PART_20C" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
 
         string temp3 = AESHelper.decrypt(temp, csGlobalData.globalData.sk);
 

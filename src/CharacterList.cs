@@ -84,7 +84,7 @@ public class CharacterList : MonoBehaviour
         _write.Write(_req);
         string message = _write.TextWriter.ToString();
         Debug.Log("CharacterList message : " + message);
-        csGlobalData.globalData.uk = "AES_USER_KEY_PLACEHOLDER_32CHARS";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
 
         //암호화하고
         string strMessage = AESHelper.encrypt(message, csGlobalData.globalData.uk);
@@ -130,7 +130,7 @@ public class CharacterList : MonoBehaviour
     {
         string temp = jsonString;
 
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "SESSION_KEY_PART_20C" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
 
         string temp3 = AESHelper.decrypt(temp, csGlobalData.globalData.sk);
 

@@ -67,7 +67,7 @@ public class CharacterList2 : MonoBehaviour
         write.Write(req);
         string message = write.TextWriter.ToString();
 
-        csGlobalData.globalData.uk = "<ENCRYPTION_KEY>";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
         string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 
         WWWForm form = new WWWForm();
@@ -110,7 +110,7 @@ public class CharacterList2 : MonoBehaviour
         string JsonMessage = jsonString;
 
         //복호화 ( 받을때는 requestCode 앞 6자리 + 고정 키 + requestCode 뒤 6자리 )
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "<DECRYPTION_SALT>" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         string jsonString2 = AESHelper.decrypt(JsonMessage, csGlobalData.globalData.sk);
 
         JSONNode request = JSON.Parse(jsonString2);

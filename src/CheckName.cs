@@ -132,7 +132,7 @@ public class CheckName : MonoBehaviour {
         write.Write(req);
         string message = write.TextWriter.ToString();
         
-        csGlobalData.globalData.uk = "ENCODE_KEY_PLACEHOLDER_32_CHARS_";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
 
         string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
         WWWForm form = new WWWForm();
@@ -172,7 +172,7 @@ public class CheckName : MonoBehaviour {
 	public void Parser(string jsonString)
     {
 		var tmp = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "SESSION_KEY_SALT_XXX" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         var ss = AESHelper.decrypt(tmp, csGlobalData.globalData.sk);
         var m = SimpleJSON.JSON.Parse(ss);
         serverStatus = (string)m["serverStatus"];
@@ -180,7 +180,7 @@ public class CheckName : MonoBehaviour {
 		csGlobalData.globalData.isTuto = true;
         csGlobalData.globalData.seq++;
 
-        csGlobalData.globalData.sk = serverRequestCode.Substring(0, 6) + "SESSION_KEY_SALT_XXX" + serverRequestCode.Substring(serverRequestCode.Length - 6, 6);
+        csGlobalData.globalData.sk = serverRequestCode.Substring(0, 6) + DefineString.REPLY_SALT + serverRequestCode.Substring(serverRequestCode.Length - 6, 6);
 
         if (serverStatus == "AAS1000" || serverStatus == "AAS1001")
         {

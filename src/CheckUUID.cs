@@ -85,7 +85,7 @@ public class CheckUUID : MonoBehaviour
         string message = write.TextWriter.ToString();
         Debug.Log("message : " + message);
 
-        csGlobalData.globalData.uk = "ENCODE_KEY_PLACEHOLDER_32_CHARS_";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
 
         string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
         WWWForm form = new WWWForm();
@@ -123,7 +123,7 @@ public class CheckUUID : MonoBehaviour
 	public void Parser(string jsonString)
     {
 		var tmp = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "SESSION_KEY_SALT_XXX" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         var ss = AESHelper.decrypt(tmp, csGlobalData.globalData.sk);
         var m = SimpleJSON.JSON.Parse(ss);
         serverStatus = (string)m["serverStatus"];

@@ -65,7 +65,7 @@ public class CouponRegister : MonoBehaviour
         write.Write(req);
         string message = write.TextWriter.ToString();
         
-        csGlobalData.globalData.uk = "ENCODE_KEY_PLACEHOLDER_32_CHARS_";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
         
         string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
         WWWForm form = new WWWForm();
@@ -103,7 +103,7 @@ public class CouponRegister : MonoBehaviour
 	public void Parser(string jsonString)
     {
 		var tmp = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "SESSION_KEY_SALT_XXX" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         var ss = AESHelper.decrypt(tmp, csGlobalData.globalData.sk);
         var m = SimpleJSON.JSON.Parse(ss);
         serverStatus = (string)m["serverStatus"];

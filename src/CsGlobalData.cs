@@ -97,7 +97,7 @@ public class CsGlobalData : MonoBehaviour
         globalData.anyi = cgm.anyi;
         Debug.Log("anyi : " + globalData.anyi);
 
-        globalData.uk = "YOUR_UK_KEY";
+        globalData.uk = DefineString.UK_KEY;
 
         // The first instance survives scene loads and alone runs Init and the countdown. A later
         // copy destroys itself.

@@ -111,7 +111,7 @@ public class CsPushOnOff : MonoBehaviour {
 		write.Write (req);
 		string message = write.TextWriter.ToString ();
 		
-		csGlobalData.globalData.uk = "YOUR_AES_KEY_HERE";
+		csGlobalData.globalData.uk = DefineString.UK_KEY;
 		string data = AESHelper.encrypt (message, csGlobalData.globalData.uk);			
 			
 		WWWForm form = new WWWForm ();

@@ -43,7 +43,7 @@ public class CsReviewEventPopup : MonoBehaviour
 		
 		string message = write.TextWriter.ToString ();
 		
-		csGlobalData.globalData.uk = "YOUR_ENCRYPTION_KEY";
+		csGlobalData.globalData.uk = DefineString.UK_KEY;
 		// The JSON body is encrypted with uk and sent as the single form field "data".
 		string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 		

@@ -76,7 +76,7 @@ public class UserDetailInfo : MonoBehaviour
         write.Write(req);
 
         string message = write.TextWriter.ToString();
-        csGlobalData.globalData.uk = "USER_KEY_PLACEHOLDER";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
         string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 
         WWWForm form = new WWWForm();
@@ -113,7 +113,7 @@ public class UserDetailInfo : MonoBehaviour
 	public void Parser(string jsonString)
 	{
         string ciphertext = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "SESSION_KEY_PLACEHOLDER" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         string decrypttest = AESHelper.decrypt(ciphertext, csGlobalData.globalData.sk);
 
         JSONNode _json = SimpleJSON.JSON.Parse(decrypttest);

@@ -103,7 +103,7 @@ public class UserGachaInfo : MonoBehaviour
 
 
         string message = write.TextWriter.ToString();
-        csGlobalData.globalData.uk = "USER_KEY_PLACEHOLDER";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
         string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 
         WWWForm form = new WWWForm();
@@ -141,7 +141,7 @@ public class UserGachaInfo : MonoBehaviour
     public void Parser(string jsonString)
     {
         string ciphertext = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "SESSION_KEY_PLACEHOLDER" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         string decrypttest = AESHelper.decrypt(ciphertext, csGlobalData.globalData.sk);
         JSONNode _json = SimpleJSON.JSON.Parse(decrypttest);
         serverStatus = _json["serverStatus"];

@@ -609,7 +609,11 @@ public class DefineString
 
     public const string JSON_KEY = "GameTableKey0123456789abcdefghij";
 
-    public const string UK_KEY = "YOUR_UK_KEY"; // uk key
+    public const string UK_KEY = "GameRequestKey0123456789abcdefgh"; // uk key
+    /// <summary>
+    /// The middle of every salted reply key: requestCode[0..6] + REPLY_SALT + requestCode[-6..] is 32 characters.
+    /// </summary>
+    public const string REPLY_SALT = "GameReplySalt0123456";
 	/// <summary>
 	/// This base ends with "/". The relative URL_* endpoint paths below have no leading slash, so
 	/// appending one to it yields exactly one separator.

@@ -61,7 +61,7 @@ public class FriendLeagueGift : MonoBehaviour
         write.Write(req);
         string inputData = write.TextWriter.ToString();
 
-        csGlobalData.globalData.uk = "YOUR_REQUEST_KEY";
+        csGlobalData.globalData.uk = DefineString.UK_KEY;
         // encryption
         string data = AESHelper.encrypt(inputData, csGlobalData.globalData.uk);
 
@@ -107,7 +107,7 @@ public class FriendLeagueGift : MonoBehaviour
     public void Parser(string jsonString)
     {
         string outputData = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "YOUR_RESPONSE_KEY_PART" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         string dencReq = AESHelper.decrypt(outputData, csGlobalData.globalData.sk);
 
         JSONNode jsonParser = JSON.Parse(dencReq);

@@ -109,7 +109,7 @@ public class GameStart : MonoBehaviour {
 
 		string message = write.TextWriter.ToString();
 
-		csGlobalData.globalData.uk = "YOUR_CLIENT_AES_KEY";
+		csGlobalData.globalData.uk = DefineString.UK_KEY;
 		string datamessage = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 
 		WWWForm form = new WWWForm();
@@ -146,7 +146,7 @@ public class GameStart : MonoBehaviour {
     {
 
 		string msgAfterDecrypt = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "YOUR_SERVER_KEY_PART" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         string decmessage = AESHelper.decrypt(msgAfterDecrypt, csGlobalData.globalData.sk);
 		Debug.Log("GameStart Table " + decmessage);
 

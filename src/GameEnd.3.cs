@@ -237,7 +237,7 @@ public class GameEnd : MonoBehaviour {
 		string message = write.TextWriter.ToString();     	
 		Debug.Log("GameEnd message : " + message);
 
-		csGlobalData.globalData.uk = "YOUR_CLIENT_AES_KEY";
+		csGlobalData.globalData.uk = DefineString.UK_KEY;
 		string datamessage = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 
 
@@ -275,7 +275,7 @@ public class GameEnd : MonoBehaviour {
     public void Parser(string jsonString)
     {
         string msgAfterDecrypt = jsonString;
-        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "YOUR_SERVER_KEY_PART" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+        csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
         string decmessage = AESHelper.decrypt(msgAfterDecrypt, csGlobalData.globalData.sk);
 		JSONNode ndJ = JSON.Parse(decmessage);
 		serverStatus = ndJ["serverStatus"];

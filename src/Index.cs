@@ -72,7 +72,7 @@ public class Index : MonoBehaviour
 			writer.Write (req);
 			string message = writer.TextWriter.ToString ();
 			
-			string data = AESHelper.encrypt (message, "INDEX_AES_KEY_PLACEHOLDER");
+			string data = AESHelper.encrypt (message, DefineString.UK_KEY);
 			
 			WWWForm form = new WWWForm ();
 			form.AddField ("data", data);
@@ -108,7 +108,7 @@ public class Index : MonoBehaviour
 	public void Parser (string jsonString)
 	{
 		string temp = jsonString;
-		string decryptKey  =  AESHelper.decrypt (temp, "INDEX_AES_KEY_PLACEHOLDER");
+		string decryptKey  =  AESHelper.decrypt (temp, DefineString.UK_KEY);
 		
 		
 		JSONNode China = JSON.Parse (decryptKey);
@@ -121,10 +121,10 @@ public class Index : MonoBehaviour
 		using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider()) {
 			rsa.FromXmlString (privateKeyText);
 			
-			byte[] descryptUserkey = RoboSmash.Core.Cryptograph.RSAHelper.RSADecrypt (userKeyByte,
+			byte[] descryptUserkey = RSAHelper.RSADecrypt (userKeyByte,
 				rsa.ExportParameters (true), false);
 			
-			byte[] descryptServerkey = RoboSmash.Core.Cryptograph.RSAHelper.RSADecrypt (serverKeyByte,
+			byte[] descryptServerkey = RSAHelper.RSADecrypt (serverKeyByte,
 				rsa.ExportParameters (true), false);
 			
 			

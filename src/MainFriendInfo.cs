@@ -77,7 +77,7 @@ public class MainFriendInfo : MonoBehaviour
 		writer.Write (req);
 
 		string message = writer.TextWriter.ToString ();
-		csGlobalData.globalData.uk = "USER_AES_KEY_PLACEHOLDER";
+		csGlobalData.globalData.uk = DefineString.UK_KEY;
 		string datamessage = AESHelper.encrypt (message, csGlobalData.globalData.uk);
 		
 		WWWForm form = new WWWForm ();
@@ -112,7 +112,7 @@ public class MainFriendInfo : MonoBehaviour
 	public void Parser (string jsonString)
 	{
 		string temp = jsonString;
-		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring (0, 6) + "SESSION_KEY_PLACEHOLDER" + csGlobalData.globalData.requestcode.Substring (csGlobalData.globalData.requestcode.Length - 6, 6);
+		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring (0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring (csGlobalData.globalData.requestcode.Length - 6, 6);
 		string decryptKey = AESHelper.decrypt (temp, csGlobalData.globalData.sk);
 
 		JSONNode China = JSON.Parse (decryptKey);

@@ -74,7 +74,7 @@ public class PostList : MonoBehaviour
 		
 			string message = write.TextWriter.ToString();
 			
-			csGlobalData.globalData.uk = "<AES_USER_KEY>";
+			csGlobalData.globalData.uk = DefineString.UK_KEY;
 			string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 			
 			WWWForm form = new WWWForm();
@@ -114,7 +114,7 @@ public class PostList : MonoBehaviour
 	public void Parser(string jsonString)
 	{
 		string str = jsonString;
-		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0,6) + "<AES_SESSION_KEY>" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length-6,6);
+		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0,6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length-6,6);
 		string decryptString = AESHelper.decrypt(str,csGlobalData.globalData.sk);
 		
 		JSONNode obj = JSON.Parse(decryptString);		

@@ -122,7 +122,7 @@ public class PurchaseCharacter : MonoBehaviour
 	
 	public void Parser(string jsonString){
 		string str = jsonString;
-		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0,6) + "<AES_SESSION_KEY>" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length-6,6);
+		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0,6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length-6,6);
 		string decryptString = AESHelper.decrypt(str,csGlobalData.globalData.sk);
 		                             
 		JSONNode obj = JSON.Parse(decryptString);

@@ -101,7 +101,7 @@ public class PurchaseGacha : MonoBehaviour {
 	}
 	
 	public void Parser (string jsonString) {
-		csGlobalData.globalData.sk		= csGlobalData.globalData.requestcode.Substring (0, 6) + "SERVER_KEY_PLACEHOLDER" + csGlobalData.globalData.requestcode.Substring (csGlobalData.globalData.requestcode.Length - 6, 6);
+		csGlobalData.globalData.sk		= csGlobalData.globalData.requestcode.Substring (0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring (csGlobalData.globalData.requestcode.Length - 6, 6);
 		string decData					= AESHelper.decrypt (jsonString, csGlobalData.globalData.sk);
 		JSONNode responseDataN			= JSON.Parse (decData);
 		serverStatus					= responseDataN["serverStatus"]; 

@@ -99,7 +99,7 @@ public class PurchaseMoneyPoint : MonoBehaviour {
 		
 		string message 			= write.TextWriter.ToString ();
 
-		csGlobalData.globalData.uk 			= "CLIENT_KEY_PLACEHOLDER";
+		csGlobalData.globalData.uk 			= DefineString.UK_KEY;
 		string data				= AESHelper.encrypt(message, csGlobalData.globalData.uk);
 		
 		UnityEngine.Debug.Log("PurchaseMoneyPoint message : " + message);
@@ -135,7 +135,7 @@ public class PurchaseMoneyPoint : MonoBehaviour {
 	}
 	
 	public void Parser (string jsonString) {
-		csGlobalData.globalData.sk 	= csGlobalData.globalData.requestcode.Substring (0, 6) + "SERVER_KEY_PLACEHOLDER" + csGlobalData.globalData.requestcode.Substring (csGlobalData.globalData.requestcode.Length - 6, 6);
+		csGlobalData.globalData.sk 	= csGlobalData.globalData.requestcode.Substring (0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring (csGlobalData.globalData.requestcode.Length - 6, 6);
 		string decData			= AESHelper.decrypt (jsonString, csGlobalData.globalData.sk);
 		JSONNode responseDataN			= JSON.Parse (decData);
 		serverStatus					= responseDataN["serverStatus"]; 

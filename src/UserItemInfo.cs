@@ -70,7 +70,7 @@ public class UserItemInfo : MonoBehaviour {
         write.Write (req);
         string message = write.TextWriter.ToString ();
 	    
-		csGlobalData.globalData.uk = "<USER_KEY_PLACEHOLDER>";
+		csGlobalData.globalData.uk = DefineString.UK_KEY;
 
 
 		string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
@@ -115,7 +115,7 @@ public class UserItemInfo : MonoBehaviour {
 		
 		string check_uuid = jsonString;
 
-		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "<SESSION_KEY_PART>" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
 
 		string dec_sk_itemlist = AESHelper.decrypt(check_uuid, csGlobalData.globalData.sk);
 		

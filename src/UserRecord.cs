@@ -92,7 +92,7 @@ public class UserRecord : MonoBehaviour {
 	    
 	    Debug.Log("UserRecord message : " + message);
 	    
-		csGlobalData.globalData.uk = "<USER_KEY_PLACEHOLDER>";
+		csGlobalData.globalData.uk = DefineString.UK_KEY;
 
 		string data = AESHelper.encrypt(message, csGlobalData.globalData.uk);
 		
@@ -135,7 +135,7 @@ public class UserRecord : MonoBehaviour {
 	public void Parser(string jsonString){
 		string check_uuid = jsonString;
 		
-		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + "<SESSION_KEY_PART>" + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
+		csGlobalData.globalData.sk = csGlobalData.globalData.requestcode.Substring(0, 6) + DefineString.REPLY_SALT + csGlobalData.globalData.requestcode.Substring(csGlobalData.globalData.requestcode.Length - 6, 6);
 
 		string dec_sk_uuid = AESHelper.decrypt(check_uuid, csGlobalData.globalData.sk);
 		
