@@ -1,6 +1,6 @@
 /// <summary>
-/// Every member is a const, so values are copied into each calling assembly at compile time.
-/// Changing a value only takes effect in code that is rebuilt against it.
+/// Every member but URL_SERVER is a const, so values are copied into each calling assembly at compile
+/// time. URL_SERVER is read at start from the environment variable GAME_SERVER_URL.
 /// </summary>
 public class DefineString
 {
