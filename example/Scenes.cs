@@ -29,12 +29,13 @@ namespace Host
             return target;
         }
 
-        /// <summary>A button: clicking it sends ButtonClick (or the named method) to its own scripts, as the scene's UIButtonMessage does.</summary>
-        public static GameObject Button(string path, Type script, string method = "ButtonClick")
+        /// <summary>A button whose click sends method to target (its own object when null), as the scene's UIButtonMessage does.</summary>
+        public static GameObject Button(string path, GameObject target = null, string method = "ButtonClick", params Type[] scripts)
         {
-            GameObject go = script == null ? Make(path, typeof(BoxCollider)) : Make(path, script, typeof(BoxCollider));
+            GameObject go = Make(path, scripts);
+            go.AddComponent<BoxCollider>();
             UIButtonMessage m = go.AddComponent<UIButtonMessage>();
-            m.target = go;
+            m.target = target ?? go;
             m.functionName = method;
             return go;
         }
@@ -67,11 +68,35 @@ namespace Host
             Make("UI Root (2D)/Camera/Anchor_Center/Title", typeof(UISprite)).GetComponent<UISprite>().spriteName = "title";
         }
 
+        const string Center = "UI Root (2D)/Camera/Anchor_Center/";
+
+        /// <summary>Intro: the login objects (Auth with the UUID, name and roster checks; the scene manager with the record and missions), the key exchange, the terms popup and the login buttons.</summary>
         static void Intro()
         {
-            Make("Auth", typeof(Auth), typeof(CheckUUID), typeof(CheckName), typeof(CharacterList));
+            Make("Index", typeof(Index));
+            GameObject auth = Make("Auth", typeof(Auth), typeof(CheckUUID), typeof(CheckName), typeof(CharacterList));
             Make("SceneManager", typeof(CsSceneManager), typeof(UserRecord), typeof(MissionList));
-            Make("UI Root (2D)/Camera/Anchor_Center/Title", typeof(UISprite)).GetComponent<UISprite>().spriteName = "title";
+            Make(Center + "Title", typeof(UISprite)).GetComponent<UISprite>().spriteName = "title";
+
+            CheckName name = auth.GetComponent<CheckName>();
+            name.login_obj = Make(Center + "NickWindow");
+            name.login_content = Make(Center + "NickWindow/Content", typeof(UILabel)).GetComponent<UILabel>();
+            name.login_name = Make(Center + "NickWindow/Input/Label", typeof(UILabel)).GetComponent<UILabel>();
+            name.login_ok = Button(Center + "NickWindow/OKButton", auth, "LoginWindow").transform.Find("Label").gameObject.AddComponent<UILabel>();
+
+            GameObject login = Make(Center + "Login", typeof(CsLogIn));
+            GameObject terms = Make(Center + "ConditionsPopup", typeof(CsConditionsPopup));
+            CsConditionsPopup popup = terms.GetComponent<CsConditionsPopup>();
+            popup.m_obReciveTarget = login;
+            popup.ButtonOK = Button(Center + "ConditionsPopup/OKButton", terms, "OnConditionOKButton", typeof(UIButton)).GetComponent<UIButton>();
+            popup.spCondition = Button(Center + "ConditionsPopup/ConditionCheck", terms, "OnConditionCheckButton", typeof(UISprite)).GetComponent<UISprite>();
+            popup.spPrivate = Button(Center + "ConditionsPopup/PrivateCheck", terms, "OnPrivateCheckButton", typeof(UISprite)).GetComponent<UISprite>();
+            Button(Center + "ConditionsPopup/ConditionWWW", terms, "OnConditionWWWButton");
+            Button(Center + "ConditionsPopup/PrivateWWW", terms, "OnPrivateWWWButton");
+            CsLogIn buttons = login.GetComponent<CsLogIn>();
+            buttons.m_obCondition = terms;
+            buttons.ButtonGuest = Button(Center + "Login/ButtonGuest", login, "OnGuestPopup");
+            buttons.ButtonLogin = Button(Center + "Login/ButtonLogin", login, "OnLogin");
         }
     }
 }

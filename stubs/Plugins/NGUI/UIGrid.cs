@@ -1,58 +1,20 @@
-// Stand-in for NGUI 2.x UIGrid, written for this project; not NGUI's code.
-// Reposition lays the children out in cells, row by row (or column by column).
-using System.Collections.Generic;
+// Stand-in for NGUI's UIGrid, written for this project from the game's calls; not NGUI's code.
+// Reposition stacks the active children in a column from the top, each below the one before by the
+// height of its widgets.
 using EngineHost;
 using UnityEngine;
 
 [StandIn]
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine = 0;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public bool repositionNow = false;
-    public bool sorted = false;
-    public bool hideInactive = true;
-
-    bool mStarted;
-
-    void Start()
-    {
-        mStarted = true;
-        Reposition();
-    }
-
-    void Update()
-    {
-        if (repositionNow)
-        {
-            repositionNow = false;
-            Reposition();
-        }
-    }
-
     public void Reposition()
     {
-        if (!mStarted) { repositionNow = true; return; }
-        List<Transform> list = new List<Transform>();
-        for (int i = 0; i < transform.childCount; i++)
+        float y = 0f;
+        foreach (Transform t in transform)
         {
-            Transform t = transform.GetChild(i);
-            if (t != null && (!hideInactive || t.gameObject.activeSelf)) list.Add(t);
-        }
-        if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-
-        int x = 0, y = 0;
-        foreach (Transform t in list)
-        {
-            float depth = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, depth)
-                : new Vector3(cellWidth * y, -cellHeight * x, depth);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+            if (!t.gameObject.activeSelf) continue;
+            t.localPosition = new Vector3(0f, y, t.localPosition.z);
+            y -= NGUIMath.CalculateRelativeWidgetBounds(t).size.y * t.localScale.y;
         }
     }
 }
