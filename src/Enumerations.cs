@@ -147,3 +147,18 @@ enum ServerStatus
 	BPS0000,
 	BPS0001,
 };
+
+/// <summary>
+/// The scene numbers each lobby manager stores in classPlayer.currentscenenum and prevscenenum.
+/// </summary>
+enum SAVE_DATA
+{
+	SCENE_MAIN      = 1,
+	SCENE_GARAGE    = 2,
+	SCENE_PART      = 3,
+	SCENE_SHOP      = 4,
+	SCENE_GAMESTART = 5,
+	SCENE_FRIEND    = 6,
+	SCENE_MAIL      = 7,
+	SCENE_SETTING   = 8,
+};
