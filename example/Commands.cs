@@ -43,7 +43,11 @@ namespace Host
             if (go == null) { output.WriteLine("no object " + (a.Count > 1 ? a[1] : "")); return true; }
             switch (cmd)
             {
-                case "click": Driver.Send(go, "OnClick", null); break;
+                case "click":
+                    UIButton[] button = go.GetComponents<UIButton>();
+                    if (button.Length > 0 && !button[0].isEnabled) { output.WriteLine("button disabled: " + a[1]); break; }
+                    Driver.Send(go, "OnClick", null);
+                    break;
                 case "press": Driver.Send(go, "OnPress", true); break;
                 case "release": Driver.Send(go, "OnPress", false); break;
                 case "type":

@@ -14,6 +14,7 @@ namespace Host
             Driver.Scenes["KakaoSplash"] = KakaoSplash;
             Driver.Scenes["Prologue"] = Prologue;
             Driver.Scenes["Intro"] = Intro;
+            Driver.Scenes["Lobby(Main)"] = LobbyMain;
         }
 
         /// <summary>An object at a path (made with its parents), with these components added.</summary>
@@ -97,6 +98,11 @@ namespace Host
             buttons.m_obCondition = terms;
             buttons.ButtonGuest = Button(Center + "Login/ButtonGuest", login, "OnGuestPopup");
             buttons.ButtonLogin = Button(Center + "Login/ButtonLogin", login, "OnLogin");
+        }
+    
+        /// <summary>Lobby(Main): the end of the login. Its lobby objects come with the lobby's own jobs.</summary>
+        static void LobbyMain()
+        {
         }
     }
 }

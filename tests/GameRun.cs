@@ -1,6 +1,10 @@
 // Test helper: one start of the game through the host's commands, with its own GAME_DATA_DIR and the
-// log captured.
+// log captured; the server stand-in runs in-process for the whole test run on a free port.
+extern alias server;
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.IO;
 using EngineHost;
 using Host;
@@ -11,9 +15,28 @@ using Xunit;
 
 namespace Game.Tests
 {
+    public static class TestServer
+    {
+        public static server::GameServer.Server Server;
+
+        [ModuleInitializer]
+        internal static void Start()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string url = "http://127.0.0.1:" + port + "/";
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+            Server = new server::GameServer.Server(url);
+            Server.Start();
+        }
+    }
+
     public sealed class GameRun : IDisposable
     {
         public readonly StringWriter Log = new StringWriter();
+        public static server::GameServer.Server Server { get { return TestServer.Server; } }
         public readonly string DataDir;
         readonly TextWriter console;
         readonly Commands host;
@@ -25,7 +48,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
             console = Console.Out;
             Console.SetOut(Log);
-            host = new Commands(Log);
+            host = new Commands(Console.Out);
             host.Start();
         }
 
@@ -38,6 +61,26 @@ namespace Game.Tests
         {
             for (int i = 0; i < seconds * 30 && !condition(); i++) Driver.Step();
             return condition();
+        }
+
+        public const string Center = "UI Root (2D)/Camera/Anchor_Center/";
+
+        /// <summary>From the start to the end of the login: a new device chooses the name, a known one logs straight in.</summary>
+        public bool LogIn(string name = null)
+        {
+            if (!WaitFor(() => Application.loadedLevelName == "Intro")) return false;
+            if (name != null)
+            {
+                if (!WaitFor(NameAsked)) return false;
+                Do("type \"" + Center + "NickWindow/Input/Label\" " + name, "click \"" + Center + "NickWindow/OKButton\"");
+            }
+            return WaitFor(() => Application.loadedLevelName == "Lobby(Main)");
+        }
+
+        public static bool NameAsked()
+        {
+            GameObject window = Driver.Find(Center + "NickWindow");
+            return window != null && window.activeSelf;
         }
 
         public static T Get<T>(string path) where T : Component

@@ -276,14 +276,14 @@ namespace UnityEngine
                 foreach (GameObject g in tree)
                     foreach (Component c in g.components.ToArray()) Retire(c, g.activeInHierarchy);
                 if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
-                foreach (GameObject g in tree) { g.destroyed = true; live.Remove(g); }
+                foreach (GameObject g in tree) { g.destroyed = true; live.RemoveAll(x => ReferenceEquals(x, g)); }
                 return;
             }
             Component comp = o as Component;
             if (comp != null && !(comp is Transform))
             {
                 Retire(comp, comp.go.activeInHierarchy);
-                comp.go.components.Remove(comp);
+                comp.go.components.RemoveAll(x => ReferenceEquals(x, comp));
                 return;
             }
             o.destroyed = true;

@@ -32,9 +32,9 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            Object o = other as Object;
-            if (o == null && other != null) return false;
-            return this == o;
+            if (ReferenceEquals(this, other)) return true;
+            if (other != null && !(other is Object)) return false;
+            return this == (Object)other;
         }
 
         public override int GetHashCode() { return id; }

@@ -1,0 +1,147 @@
+extern alias server;
+using System.Linq;
+using EngineHost;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LoginTests
+    {
+        const string Center = GameRun.Center;
+
+        static ClassGlobalData Global { get { return GameObject.Find("GlobalData").GetComponent<CsGlobalData>().globalData; } }
+        static CsInGamePlayerData Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
+        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
+
+        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
+
+        [Fact]
+        public void Key_exchange_gives_the_client_the_servers_keys()
+        {
+            using (GameRun run = new GameRun())
+            {
+                Assert.True(run.LogIn("KeyUser"));
+                Assert.Contains("/ 00S0000", run.Text);
+                Assert.Equal(DefineString.UK_KEY, Global.uk);
+                Assert.Equal(GameRun.Server.TempOf(GameRun.Server.FindUserByName("KeyUser")), Global.temp);
+                Assert.Equal(20, Global.temp.Length);
+            }
+        }
+
+        [Fact]
+        public void A_new_player_whose_name_is_taken_is_asked_again_then_logs_in_with_a_free_name()
+        {
+            GameRun.Server.NewUser("someone-elses-device-0001", "Taken");
+            using (GameRun run = new GameRun())
+            {
+                Assert.True(run.WaitFor(GameRun.NameAsked));
+                run.Do("type \"" + Center + "NickWindow/Input/Label\" Taken", "click \"" + Center + "NickWindow/OKButton\"", "wait 1");
+                Assert.Equal(1, Count(run, "Account/CheckName AAS1002"));
+                Assert.Equal("", GameRun.Get<UILabel>(Center + "NickWindow/Input/Label").text);
+
+                run.Do("click \"" + Center + "NickWindow/OKButton\"", "wait 1");
+                Assert.Equal(1, Count(run, "Account/CheckName AAS1002"));
+                Assert.DoesNotContain("Account/CheckName AAS1000", run.Text);
+
+                Assert.True(run.LogIn("Fresh"));
+                Assert.Contains("Account/CheckName AAS1000", run.Text);
+                Assert.Equal("Fresh", Player.classPlayer.me);
+                Assert.True(Player.classPlayer.isTuto);
+            }
+        }
+
+        [Fact]
+        public void A_returning_player_logs_in_without_the_name_window_and_keeps_the_saved_profile()
+        {
+            string device;
+            using (GameRun first = new GameRun())
+            {
+                device = first.DataDir;
+                Assert.True(first.LogIn("Returner"));
+                Assert.False(string.IsNullOrEmpty(PlayerPrefs.GetString("PlayerInfo")));
+            }
+            using (GameRun again = new GameRun(device))
+            {
+                Assert.True(again.LogIn());
+                Assert.DoesNotContain("Account/CheckName", again.Text);
+                Assert.Contains("Account/CheckUUID AAS0000", again.Text);
+                Assert.True(CsUserDataManager.instance.isLoad);
+                Assert.Equal("Returner", Player.playerInfo.UserName);
+                Assert.DoesNotContain("Character/CharacterList", again.Text);
+                Assert.False(Player.classPlayer.isTuto);
+            }
+        }
+
+        [Fact]
+        public void Update_maintenance_and_bad_player_replies_stop_the_login_with_their_popup()
+        {
+            server::GameServer.Server server = GameRun.Server;
+            try
+            {
+                server.UpdateStatus = 1;
+                server.GameVersion = "1.1.5";
+                using (GameRun run = new GameRun())
+                {
+                    Assert.False(run.LogIn("Updater"));
+                    Assert.StartsWith("不是最新版本。", PopupText);
+                    run.Do("click TextPopup(Clone)/Panel1/OKButton");
+                    Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details", run.Text);
+                }
+                server.UpdateStatus = 0;
+                server.IsServerCheck = 1;
+                using (GameRun run = new GameRun())
+                {
+                    Assert.False(run.LogIn("Maintained"));
+                    Assert.StartsWith("正在维护服务器。", PopupText);
+                    Assert.Contains(server.StartTime + "~" + server.EndTime, PopupText);
+                }
+                server.IsServerCheck = 0;
+                server.UserStatus = 200;
+                using (GameRun run = new GameRun())
+                {
+                    Assert.False(run.LogIn("Refused"));
+                    Assert.Equal("玩家信息错误。", PopupText);
+                    Assert.Equal("", PlayerPrefs.GetString("LOGIN_ID"));
+                }
+            }
+            finally
+            {
+                server.UpdateStatus = 0;
+                server.GameVersion = "1.1.4";
+                server.IsServerCheck = 0;
+                server.UserStatus = 0;
+            }
+        }
+
+        [Fact]
+        public void The_terms_are_accepted_then_guest_and_typed_id_logins_reach_auth()
+        {
+            using (GameRun run = new GameRun())
+            {
+                Assert.True(run.WaitFor(GameRun.NameAsked));
+                run.Do("click \"" + Center + "ConditionsPopup/OKButton\"");
+                Assert.Equal("", PlayerPrefs.GetString("CONDITION_APPLY"));
+                run.Do("click \"" + Center + "ConditionsPopup/ConditionCheck\"", "click \"" + Center + "ConditionsPopup/PrivateCheck\"");
+                Assert.True(GameRun.Get<UIButton>(Center + "ConditionsPopup/OKButton").isEnabled);
+                run.Do("click \"" + Center + "ConditionsPopup/OKButton\"");
+                Assert.Equal("APPLY", PlayerPrefs.GetString("CONDITION_APPLY"));
+
+                run.Do("click \"" + Center + "Login/ButtonGuest\"", "click TextPopup(Clone)/Panel1/OKButton", "wait 1");
+                Assert.Equal(1, Count(run, "Account/Auth AAS2000"));
+                Assert.NotNull(GameRun.Server.FindUserByUuid(Global.uuid));
+            }
+
+            string device = System.IO.Directory.CreateTempSubdirectory("game-test").FullName;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(device, "prefs.txt"), "CONDITION_APPLY\tAPPLY\n");
+            using (GameRun run = new GameRun(device))
+            {
+                Assert.True(run.WaitFor(GameRun.NameAsked));
+                run.Do("click \"" + Center + "Login/ButtonLogin\"", "gui \"LOG IN\" TypedId");
+                Assert.Equal("TypedId", PlayerPrefs.GetString("LOGIN_ID"));
+                run.Do("wait 1");
+                Assert.Equal(1, Count(run, "Account/Auth AAS2000"));
+            }
+        }
+    }
+}
