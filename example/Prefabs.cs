@@ -5,13 +5,22 @@ using UnityEngine;
 
 namespace Host
 {
-    public static class Prefabs
+    public static partial class Prefabs
     {
         public static void Register()
         {
             Driver.Prefabs.Clear();
             Driver.Prefabs["Prefabs/Lobby/TextPopup"] = TextPopup;
             Driver.Prefabs["Prefabs/Lobby/BlacknText"] = BlacknText;
+            RegisterMain();
+            RegisterGarage();
+            RegisterPartSetting();
+            RegisterShop();
+            RegisterPurchase();
+            RegisterRun();
+            RegisterMainGame();
+            RegisterMail();
+            RegisterSetting();
         }
 
         /// <summary>The message popup: OK sends ButtonClick to its own object, whose handler script CsTextPopup adds.</summary>

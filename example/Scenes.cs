@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public static void Register()
         {
@@ -15,6 +15,16 @@ namespace Host
             Driver.Scenes["Prologue"] = Prologue;
             Driver.Scenes["Intro"] = Intro;
             Driver.Scenes["Lobby(Main)"] = LobbyMain;
+            Driver.Scenes["Lobby(Garage)"] = LobbyGarage;
+            Driver.Scenes["Lobby(PartSetting)"] = LobbyPartSetting;
+            Driver.Scenes["Lobby(Shop)"] = LobbyShop;
+            Driver.Scenes["Lobby(GameStart)"] = LobbyGameStart;
+            Driver.Scenes["GameLoad"] = GameLoad;
+            Driver.Scenes["MainGame"] = MainGame;
+            Driver.Scenes["GameResult"] = GameResult;
+            Driver.Scenes["Lobby(Mail)"] = LobbyMail;
+            Driver.Scenes["Lobby(Friend)"] = LobbyFriend;
+            Driver.Scenes["Lobby(Setting)"] = LobbySetting;
         }
 
         /// <summary>An object at a path (made with its parents), with these components added.</summary>
@@ -100,9 +110,5 @@ namespace Host
             buttons.ButtonLogin = Button(Center + "Login/ButtonLogin", login, "OnLogin");
         }
     
-        /// <summary>Lobby(Main): the end of the login. Its lobby objects come with the lobby's own jobs.</summary>
-        static void LobbyMain()
-        {
-        }
     }
 }

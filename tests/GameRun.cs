@@ -77,6 +77,18 @@ namespace Game.Tests
             return WaitFor(() => Application.loadedLevelName == "Lobby(Main)");
         }
 
+        /// <summary>A player the server already knows (not in the tutorial), started on a new device and logged in to Lobby(Main).</summary>
+        public static GameRun Player(string name)
+        {
+            string dir = Directory.CreateTempSubdirectory("game-test").FullName;
+            string device = Guid.NewGuid().ToString("N");
+            File.WriteAllText(Path.Combine(dir, "device-id"), device);
+            Server.NewUser(device, name);
+            GameRun run = new GameRun(dir);
+            if (!run.LogIn()) throw new InvalidOperationException("login failed:\n" + run.Text);
+            return run;
+        }
+
         public static bool NameAsked()
         {
             GameObject window = Driver.Find(Center + "NickWindow");
