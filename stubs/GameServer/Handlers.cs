@@ -70,7 +70,7 @@ namespace GameServer
         const int SpecialGachaGarnets = 10, NormalGachaGold = 2000, RefreshGarnets = 2;
         // Friend-invite milestones at 5/10/20/30/40 invites (InviteEventType 1-5): gold, garnets, gold, garnets, a pet.
         static readonly int[] InviteMilestones = { 5, 10, 20, 30, 40 };
-        static readonly Reward[] InviteRewards = { new Reward("ZB000", 3000), new Reward("ZA000", 10), new Reward("ZB000", 10000), new Reward("ZA000", 30), new Reward("ZZ001", 1) };
+        static readonly Reward[] InviteRewards = { new Reward("ZB000", 3000), new Reward("ZA000", 10), new Reward("ZB000", 10000), new Reward("ZA000", 30), new Reward("ZZA00", 1) };
 
         // ---- helpers ----
 
@@ -576,14 +576,20 @@ namespace GameServer
             return status;
         }
 
-        // Reached only when the phone's payment succeeded; AHS0001 for an unknown pack, no payment id or a repeated key.
+        // Payment ids already credited (a receipt counts once) and the users whose payload VerifyPayLoad has just accepted.
+        readonly HashSet<string> PaidIds = new HashSet<string>();
+        readonly HashSet<long> VerifiedPayLoads = new HashSet<long>();
+
+        // Reached only when the payment succeeded: the phone's payment id, or (Google billing) a payload VerifyPayLoad just
+        // accepted; AHS0001 for an unknown pack, a repeated key, no payment or a payment id already credited.
         string PurchaseMoneyPoint(Call c)
         {
             User u = c.User;
             int garnets;
             string payId = c.S("purchaseId");
             string status;
-            if (Seen(c) || !GarnetPacks.TryGetValue(c.S("itemCode") ?? "", out garnets) || string.IsNullOrEmpty(payId) || payId == "FAIL" || payId == "WAIT")
+            if (Seen(c) || !GarnetPacks.TryGetValue(c.S("itemCode") ?? "", out garnets)
+                || !(VerifiedPayLoads.Remove(u.UserId) || (!string.IsNullOrEmpty(payId) && payId != "FAIL" && payId != "WAIT" && PaidIds.Add(payId))))
                 status = c.Err('1');
             else
             {
@@ -607,7 +613,12 @@ namespace GameServer
 
         string VerifyPayLoad(Call c)
         {
-            if (c.User.PayLoad != null && c.S("payLoad") == c.User.PayLoad) return c.Ok;
+            if (c.User.PayLoad != null && c.S("payLoad") == c.User.PayLoad)
+            {
+                c.User.PayLoad = null;   // a payload is accepted once
+                VerifiedPayLoads.Add(c.User.UserId);
+                return c.Ok;
+            }
             c.SaltedNextSk = true;   // the client skips its next-sk line on an error
             return c.Err('1');
         }
@@ -739,7 +750,8 @@ namespace GameServer
 
         // ---- Active, Friend, Coupon ----
 
-        // One gift ticket for 1-5 garnets, 500-2000 gold or 1-3 cubes.
+        // One gift ticket for 1-5 garnets, 500, 800, 1000 or 2000 gold (the gold amounts the client has a prize animation
+        // for, src/CsUIFXManager.cs) or 1-3 cubes.
         string ActiveChange(Call c)
         {
             User u = c.User;
@@ -749,7 +761,7 @@ namespace GameServer
                 u.ActiveCount--;
                 int k = Random.Next(3);
                 string code = new[] { "ZA000", "ZB000", "ZC000" }[k];
-                int count = k == 0 ? Random.Next(1, 6) : k == 1 ? Random.Next(1, 5) * 500 : Random.Next(1, 4);
+                int count = k == 0 ? Random.Next(1, 6) : k == 1 ? new[] { 500, 800, 1000, 2000 }[Random.Next(4)] : Random.Next(1, 4);
                 Credit(u, code, count);
                 c.Reply["itemCode"] = code;
                 c.Reply["itemCount"] = count;
