@@ -1,4 +1,4 @@
-// The host's commands (DESIGN.md): click, press, release, type, send, trigger, gui, pause, resume,
+// The host's commands (DESIGN.md): click, press/release [X Y] (the touch's screen position), type, send, trigger, gui, pause, resume,
 // wait, show, quit. Paths name objects as "Root/Child/...".
 using System;
 using System.Collections.Generic;
@@ -48,8 +48,11 @@ namespace Host
                     if (button.Length > 0 && !button[0].isEnabled) { output.WriteLine("button disabled: " + a[1]); break; }
                     Driver.Send(go, "OnClick", null);
                     break;
-                case "press": Driver.Send(go, "OnPress", true); break;
-                case "release": Driver.Send(go, "OnPress", false); break;
+                case "press":
+                case "release":
+                    if (a.Count > 3) UICamera.currentTouch.pos = new Vector2(float.Parse(a[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(a[3], System.Globalization.CultureInfo.InvariantCulture));
+                    Driver.Send(go, "OnPress", cmd == "press");
+                    break;
                 case "type":
                     foreach (UILabel l in go.GetComponents<UILabel>()) l.text = a.Count > 2 ? a[2] : "";
                     break;

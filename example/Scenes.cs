@@ -25,6 +25,7 @@ namespace Host
             Driver.Scenes["Lobby(Mail)"] = LobbyMail;
             Driver.Scenes["Lobby(Friend)"] = LobbyFriend;
             Driver.Scenes["Lobby(Setting)"] = LobbySetting;
+            RegisterTools();
         }
 
         /// <summary>An object at a path (made with its parents), with these components added.</summary>
@@ -72,7 +73,7 @@ namespace Host
                 typeof(CsLoadingTablePartLevel), typeof(CsLoadingTableCharacterInfo), typeof(CsLoadingTableCharacterLevel),
                 typeof(CsLoadingTableMission), typeof(CsLoadingTableNpcInfo), typeof(CsLoadingTableNpcParts));
             Make("Crayg", typeof(Crayg), typeof(CsTextPopup), typeof(CsBlocknText));
-            Make("CCS", typeof(CCS), typeof(PurchaseGold), typeof(PurchaseMoneyPoint), typeof(CreatePayLoad),
+            Make("CCS", typeof(CCS), typeof(PurchaseGold), typeof(PurchaseMoneyPoint), typeof(PurchasePlayPoint), typeof(CreatePayLoad),
                 typeof(FriendInvite), typeof(CsBi), typeof(VerifyPayLoad));
             Make("CCS/SoundManagerSE", typeof(CsMenuSoundSE));
             Make("Prologue", typeof(PrologueManager), typeof(ResourcesDownLoad), typeof(CsLogo), typeof(tk2dSprite));

@@ -21,10 +21,10 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun())
             {
-                Assert.True(run.LogIn("KeyUser"));
+                Assert.True(run.LogIn("LoginKeyUser"));
                 Assert.Contains("/ 00S0000", run.Text);
                 Assert.Equal(DefineString.UK_KEY, Global.uk);
-                Assert.Equal(GameRun.Server.TempOf(GameRun.Server.FindUserByName("KeyUser")), Global.temp);
+                Assert.Equal(GameRun.Server.TempOf(GameRun.Server.FindUserByName("LoginKeyUser")), Global.temp);
                 Assert.Equal(20, Global.temp.Length);
             }
         }
@@ -32,11 +32,11 @@ namespace Game.Tests
         [Fact]
         public void A_new_player_whose_name_is_taken_is_asked_again_then_logs_in_with_a_free_name()
         {
-            GameRun.Server.NewUser("someone-elses-device-0001", "Taken");
+            GameRun.Server.NewUser("someone-elses-device-0001", "LoginTaken");
             using (GameRun run = new GameRun())
             {
                 Assert.True(run.WaitFor(GameRun.NameAsked));
-                run.Do("type \"" + Center + "NickWindow/Input/Label\" Taken", "click \"" + Center + "NickWindow/OKButton\"", "wait 1");
+                run.Do("type \"" + Center + "NickWindow/Input/Label\" LoginTaken", "click \"" + Center + "NickWindow/OKButton\"", "wait 1");
                 Assert.Equal(1, Count(run, "Account/CheckName AAS1002"));
                 Assert.Equal("", GameRun.Get<UILabel>(Center + "NickWindow/Input/Label").text);
 
@@ -44,9 +44,9 @@ namespace Game.Tests
                 Assert.Equal(1, Count(run, "Account/CheckName AAS1002"));
                 Assert.DoesNotContain("Account/CheckName AAS1000", run.Text);
 
-                Assert.True(run.LogIn("Fresh"));
+                Assert.True(run.LogIn("LoginFresh"));
                 Assert.Contains("Account/CheckName AAS1000", run.Text);
-                Assert.Equal("Fresh", Player.classPlayer.me);
+                Assert.Equal("LoginFresh", Player.classPlayer.me);
                 Assert.True(Player.classPlayer.isTuto);
             }
         }
@@ -58,7 +58,7 @@ namespace Game.Tests
             using (GameRun first = new GameRun())
             {
                 device = first.DataDir;
-                Assert.True(first.LogIn("Returner"));
+                Assert.True(first.LogIn("LoginReturner"));
                 Assert.False(string.IsNullOrEmpty(PlayerPrefs.GetString("PlayerInfo")));
             }
             using (GameRun again = new GameRun(device))
@@ -67,7 +67,7 @@ namespace Game.Tests
                 Assert.DoesNotContain("Account/CheckName", again.Text);
                 Assert.Contains("Account/CheckUUID AAS0000", again.Text);
                 Assert.True(CsUserDataManager.instance.isLoad);
-                Assert.Equal("Returner", Player.playerInfo.UserName);
+                Assert.Equal("LoginReturner", Player.playerInfo.UserName);
                 Assert.DoesNotContain("Character/CharacterList", again.Text);
                 Assert.False(Player.classPlayer.isTuto);
             }
@@ -83,7 +83,7 @@ namespace Game.Tests
                 server.GameVersion = "1.1.5";
                 using (GameRun run = new GameRun())
                 {
-                    Assert.False(run.LogIn("Updater"));
+                    Assert.False(run.LogIn("LoginUpdater"));
                     Assert.StartsWith("不是最新版本。", PopupText);
                     run.Do("click TextPopup(Clone)/Panel1/OKButton");
                     Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details", run.Text);
@@ -92,7 +92,7 @@ namespace Game.Tests
                 server.IsServerCheck = 1;
                 using (GameRun run = new GameRun())
                 {
-                    Assert.False(run.LogIn("Maintained"));
+                    Assert.False(run.LogIn("LoginMaintained"));
                     Assert.StartsWith("正在维护服务器。", PopupText);
                     Assert.Contains(server.StartTime + "~" + server.EndTime, PopupText);
                 }
@@ -100,7 +100,7 @@ namespace Game.Tests
                 server.UserStatus = 200;
                 using (GameRun run = new GameRun())
                 {
-                    Assert.False(run.LogIn("Refused"));
+                    Assert.False(run.LogIn("LoginRefused"));
                     Assert.Equal("玩家信息错误。", PopupText);
                     Assert.Equal("", PlayerPrefs.GetString("LOGIN_ID"));
                 }

@@ -135,6 +135,15 @@ namespace GameServer
             string status = "-";
             try
             {
+                if (ctx.Request.HttpMethod == "GET" && path.StartsWith("JsonData/"))
+                {
+                    // CsIntro's table downloads: the client's tables from the Data folder, plain JSON
+                    string file = Path.Combine(AppContext.BaseDirectory, "Data", Path.GetFileName(path));
+                    bool found = File.Exists(file);
+                    Send(ctx, found ? 200 : 404, found ? File.ReadAllText(file) : "no table " + path);
+                    Console.WriteLine(path + (found ? " 200" : " 404"));
+                    return;
+                }
                 string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
                 string data = HttpUtility.ParseQueryString(body)["data"];
                 string reply;

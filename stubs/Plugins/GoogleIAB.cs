@@ -1,6 +1,6 @@
 // Stand-in for the Prime31 Google In-App Billing plugin, written for this project; not the library's code.
 // No store here: init reports billing supported, purchases answer unpaid (purchaseFailedEvent) unless a
-// test sets GoogleIAB.TestPays; events are raised synchronously.
+// test sets GoogleIAB.TestPays; events arrive at the next frame, as the store's answers come back through the phone.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -16,7 +16,7 @@ public static class GoogleIAB
 
     public static void init(string publicKey)
     {
-        GoogleIABManager.BillingSupported();
+        EngineHost.Driver.Later(() => GoogleIABManager.BillingSupported());
     }
 
     public static void unbindService() { }
@@ -26,7 +26,7 @@ public static class GoogleIAB
         List<GooglePurchase> purchases = new List<GooglePurchase>();
         foreach (GooglePurchase p in owned)
             if (Array.IndexOf(skus, p.productId) >= 0) purchases.Add(p);
-        GoogleIABManager.QueryInventorySucceeded(purchases, new List<GoogleSkuInfo>());
+        EngineHost.Driver.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, new List<GoogleSkuInfo>()));
     }
 
     public static void purchaseProduct(string sku) { purchaseProduct(sku, ""); }
@@ -35,7 +35,7 @@ public static class GoogleIAB
     {
         if (!TestPays)
         {
-            GoogleIABManager.PurchaseFailed("unpaid");
+            EngineHost.Driver.Later(() => GoogleIABManager.PurchaseFailed("unpaid"));
             return;
         }
         orderSeq++;
@@ -53,8 +53,8 @@ public static class GoogleIAB
             + "\",\"purchaseTime\":" + p.purchaseTime + ",\"purchaseState\":0,\"developerPayload\":\"" + p.developerPayload
             + "\",\"purchaseToken\":\"" + p.purchaseToken + "\"}";
         owned.Add(p);
-        GoogleIABManager.PurchaseAwaitingVerification(p.originalJson, p.signature);
-        GoogleIABManager.PurchaseSucceeded(p);
+        EngineHost.Driver.Later(() => GoogleIABManager.PurchaseAwaitingVerification(p.originalJson, p.signature));
+        EngineHost.Driver.Later(() => GoogleIABManager.PurchaseSucceeded(p));
     }
 
     public static void consumeProduct(string sku)
@@ -62,11 +62,11 @@ public static class GoogleIAB
         GooglePurchase p = owned.Find(x => x.productId == sku);
         if (p == null)
         {
-            GoogleIABManager.ConsumeFailed("item not owned: " + sku);
+            EngineHost.Driver.Later(() => GoogleIABManager.ConsumeFailed("item not owned: " + sku));
             return;
         }
         owned.Remove(p);
-        GoogleIABManager.ConsumeSucceeded(p);
+        EngineHost.Driver.Later(() => GoogleIABManager.ConsumeSucceeded(p));
     }
 
     public static void consumeProducts(string[] skus)

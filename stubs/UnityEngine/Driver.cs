@@ -118,6 +118,9 @@ namespace EngineHost
             return Engine.Send(go, method, arg, component);
         }
 
+        /// <summary>Runs a plugin's answer at the next frame, as the phone's callbacks arrive (UnitySendMessage).</summary>
+        public static void Later(Action a) { Engine.Later(a); }
+
         public static bool Has(Component c, string method) { return Engine.Has(c, method); }
 
         /// <summary>In the next OnGUI pass the button labelled label is pressed and text fields give text.</summary>

@@ -31,6 +31,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            // The old program ends: its scripts get OnDisable, as Unity gives them at quit (dropping their static event handlers).
+            foreach (GameObject go in live.ToArray()) if (go.activeInHierarchy) Deactivated(go);
             foreach (GameObject go in live.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             live.Clear(); destroyQueue.Clear(); pendingAwake.Clear(); tableComponents.Clear(); nextFrame.Clear(); inFlight.Clear(); sceneOps.Clear();
             buildingAsset = buildingTable = batch = 0; pendingScene = null;
@@ -350,6 +352,13 @@ namespace UnityEngine
         {
             if (arg == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
             if (t.IsInstanceOfType(arg)) return arg;
+            // "x,y" as a Vector2 (OnDrag's delta).
+            if (t == typeof(Vector2) && arg is string)
+            {
+                string[] xy = ((string)arg).Split(',');
+                try { return new Vector2(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture)); }
+                catch (Exception) { return Vector2.zero; }
+            }
             try { return System.Convert.ChangeType(arg, t, System.Globalization.CultureInfo.InvariantCulture); }
             catch (Exception) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
         }

@@ -1,6 +1,7 @@
 // A plain stand-in for the Unity engine, written for this project: colliders, the character
 // controller and rigidbodies keep their settings. There is no physics engine: nothing collides,
-// CharacterController.Move just moves the transform, and triggers are fired by the host.
+// CharacterController.Move just moves the transform (stopping only on ground, below), and triggers are
+// fired by the host.
 using System;
 
 namespace UnityEngine
@@ -63,18 +64,33 @@ namespace UnityEngine
         public float stepOffset { get; set; } = 0.3f;
         public bool detectCollisions { get; set; } = true;
 
-        /// <summary>Always false: there is no ground to stand on without a physics engine.</summary>
-        public bool isGrounded { get { return false; } }
+        /// <summary>True when the last Move ended standing on a solid box collider.</summary>
+        public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
-        public CollisionFlags collisionFlags { get { return CollisionFlags.None; } }
+        public CollisionFlags collisionFlags { get { return isGrounded ? CollisionFlags.Below : CollisionFlags.None; } }
 
-        /// <summary>Moves the transform by the whole motion; nothing is in the way.</summary>
+        /// <summary>Moves the transform by the whole motion; the one thing in the way is ground: a move down stops on the
+        /// top of an enabled, non-trigger BoxCollider under the controller's foot (the only contact kept without a physics engine).</summary>
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position = transform.position + motion;
+            Vector3 to = transform.position + motion;
+            float foot = center.y - height * 0.5f, from = transform.position.y + foot, top = float.NegativeInfinity;
+            isGrounded = false;
+            if (motion.y <= 0f)
+                foreach (GameObject go in Engine.Live())
+                    foreach (BoxCollider box in go.GetComponents<BoxCollider>())
+                    {
+                        Bounds b = box.bounds;
+                        if (!box.enabled || box.isTrigger || !go.activeInHierarchy || go.transform.root == transform.root) continue;
+                        if (to.x < b.min.x || to.x > b.max.x || b.max.y > from + 0.01f || b.max.y < to.y + foot || b.max.y <= top) continue;
+                        top = b.max.y;
+                        isGrounded = true;
+                    }
+            if (isGrounded) to.y = top - foot;
+            transform.position = to;
             float dt = Time.deltaTime;
             velocity = dt > 0f ? motion / dt : Vector3.zero;
-            return CollisionFlags.None;
+            return collisionFlags;
         }
     }
 

@@ -1,6 +1,7 @@
 // Plain stand-in for the Unity engine, written for this project: not Unity's code. WWW does real HTTP
 // with HttpClient (form POST, GET); a request completes at the start of the next frame. Bundles from
-// jar:file:// and LoadFromCacheOrDownload are blank placeholder bundles.
+// jar:file:// and LoadFromCacheOrDownload are placeholder bundles: LoadAll gives the host's prefabs
+// registered as "<bundle file>/<asset>", Load any prefab of the host or a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -82,8 +83,15 @@ namespace UnityEngine
         public Object mainAsset { get { return null; } }
         public Object Load(string name) { return Driver.Prefab(name) ?? Driver.Placeholder(typeof(GameObject), name); }
         public Object Load(string name, Type type) { return type.IsAssignableFrom(typeof(GameObject)) ? Load(name) : Driver.Placeholder(type, name); }
-        public Object[] LoadAll() { return new Object[0]; }
-        public Object[] LoadAll(Type type) { return new Object[0]; }
+        public Object[] LoadAll() { return LoadAll(typeof(Object)); }
+        public Object[] LoadAll(Type type)
+        {
+            string file = name.Substring(name.LastIndexOf('/') + 1) + "/";
+            List<Object> all = new List<Object>();
+            foreach (string key in new List<string>(Driver.Prefabs.Keys))
+                if (key.StartsWith(file) && type.IsAssignableFrom(typeof(GameObject))) all.Add(Driver.Prefab(key));
+            return all.ToArray();
+        }
         public bool Contains(string name) { return true; }
         public void Unload(bool unloadAllLoadedObjects) { }
     }

@@ -1,0 +1,202 @@
+using System.Linq;
+using EngineHost;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The run (MainGame) and the tutorial: lands and mobs from the tables, touches, hits, pickups, stage changes and the end.</summary>
+    public class MainGameTests
+    {
+        const string Hud = "UI Root (2D)/Camera/";
+        const string LandDetect = "Player/LandDetect";
+
+        static CsInGamePlayerData Data { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
+        static CsPlayer Runner { get { return GameObject.Find("Player").GetComponent<CsPlayer>(); } }
+        static string Label(string path) { return GameRun.Get<UILabel>(path).text; }
+        static bool Live(string name) { return Driver.Objects().Any(o => o.name == name && o.activeInHierarchy); }
+        static string Q(string path) { return "\"" + path + "\""; }
+
+        /// <summary>A known player from Lobby(Main) through Lobby(GameStart), its start button and GameLoad into MainGame, running.</summary>
+        static GameRun Run(string name)
+        {
+            GameRun run = GameRun.Player(name);
+            run.Do("wait 1", "click " + Q(Hud + "Anchor_BottomCenter/StartButton"));
+            Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(GameStart)"
+                && GameObject.Find("GameStartManager").GetComponent<PlayWithFriend>().GetIsLoad()), run.Text);
+            run.Do("click " + Q(Hud + "Anchor_BottomRight/StartButton"));
+            Assert.True(run.WaitFor(() => Application.loadedLevelName == "MainGame"), run.Text);
+            run.Do("wait 2.5");
+            Assert.True(Runner.startRun && Runner.isLand);
+            return run;
+        }
+
+        /// <summary>The land detector reaches the newest land's trigger (CsLandEach): the next land and its mobs are made.</summary>
+        static void NextLand(GameRun run)
+        {
+            GameObject next = Driver.Objects().Last(o => o.name == "Next" && o.transform.parent != null && o.GetComponent<CsLandEach>() != null);
+            run.Do("trigger " + Q(Driver.PathOf(next)) + " " + LandDetect, "wait 0.2");
+        }
+
+        /// <summary>Both pieces of the stage-change strip are passed (CsLoadMapEach): StageChange builds the next stage.</summary>
+        static void PassMidLand(GameRun run)
+        {
+            Assert.True(run.WaitFor(() => Driver.Objects().Count(o => o.name == "MidLand(Clone)") == 2, 3f), DOG.score.Value + " mode " + Data.classPlayer.mode + " " + Application.loadedLevelName + " " + GameObject.Find("Player")?.transform.position + string.Join(" ", Driver.Objects().Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name)));
+            foreach (GameObject next in Driver.Objects().Where(o => o.name == "Next" && o.transform.parent.name == "MidLand(Clone)"))
+                Driver.Send(next, "OnTriggerEnter", GameObject.Find(LandDetect).GetComponent<Collider>());
+            run.Do("wait 1");
+        }
+
+        /// <summary>The player's melee box meets the first living mob of that name.</summary>
+        static void Hit(GameRun run, string mob) { run.Do("trigger " + Q(mob + "(Clone)") + " Player/DefaultAttack", "wait 0.7"); }
+
+        [Fact]
+        public void R4_the_run_makes_lands_and_mobs_from_the_tables_counts_score_combo_gold_and_hp_and_ends_by_falling()
+        {
+            using (GameRun run = Run("Racer"))
+            {
+                Assert.Equal("0", Label(Hud + "Anchor_TopLeft/CurrentScoreLabel"));
+                Assert.Equal("300", Label(Hud + "Anchor_TopLeft/GoalScoreLabel"));
+
+                // The next land comes from the section table, its mobs from the mob position table (1001 and 1002 in both rows).
+                NextLand(run);
+                Assert.True(Live("Land01_01(Clone)"));
+                Assert.True(Live("1001(Clone)") && Live("1002(Clone)"));
+
+                // Touches: the left half jumps, the right half attacks.
+                run.Do("press " + Q(Hud + "Touch") + " 200 300", "release " + Q(Hud + "Touch") + " 200 300");
+                Assert.True(Runner.characterVelocity.y > 0 && !Runner.isLand);
+                Assert.True(run.WaitFor(() => Runner.isLand, 2f));
+                run.Do("press " + Q(Hud + "Touch") + " 1000 300");
+                Assert.Equal(4, Runner.characterStatus);
+                run.Do("release " + Q(Hud + "Touch") + " 1000 300");
+
+                Hit(run, "1001");
+                Assert.Equal("100", Label(Hud + "Anchor_TopLeft/CurrentScoreLabel"));
+                Assert.Equal("1", Label("Combo(Clone)/Num"));
+                Assert.True(Live("Coin1(Clone)"));
+
+                run.Do("trigger Coin1(Clone) Player/Magnet");
+                Assert.Equal("1", Label(Hud + "Anchor_TopRight/GetGoldLabel"));
+
+                float hp = Data.classPlayer.hp[Data.classPlayer.currentChar];
+                run.Do("trigger 1002(Clone) Player/Body", "wait 0.2");
+                Assert.Equal(hp - 8f, Data.classPlayer.hp[Data.classPlayer.currentChar]);
+                Assert.Equal(0, DOG.combo.Value);
+                Assert.Equal("----------", Label(Hud + "Anchor_TopCenter/HPBarLabel"));
+
+                // No more land is asked for: the player runs off its end and falls; the run ends in GameResult.
+                Assert.True(run.WaitFor(() => Runner.isDead, 10f));
+                Assert.True(GameObject.Find("Player").transform.position.y < 0f);
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "GameResult", 5f), run.Text);
+            }
+        }
+
+        [Fact]
+        public void The_goal_score_loads_the_boss_stage_beating_the_boss_the_next_stage_and_the_fever_score_the_fever_stage()
+        {
+            using (GameRun run = Run("Stager"))
+            {
+                NextLand(run);
+                foreach (string mob in new[] { "1001", "1002" }) Hit(run, mob);
+                Assert.Equal(0, Data.classPlayer.mode);
+                Hit(run, Live("3001(Clone)") ? "3001" : "1001");
+
+                // 300 reached: the stage-change strip, then the boss stage with the boss of the stage table.
+                PassMidLand(run);
+                Assert.Equal(1, Data.classPlayer.mode);
+                Assert.True(Live("Back07_Boss_01(Clone)") && Live("10001(Clone)"));
+                Assert.True(GameRun.Get<UILabel>(Hud + "Anchor_TopLeft/BossClearTextLabel").gameObject.activeInHierarchy);
+
+                NextLand(run);
+                for (int i = 0; i < 10 && !Data.classPlayer.bossdead; i++) Hit(run, "10001");
+                Assert.True(Data.classPlayer.bossdead);
+                Assert.True(run.WaitFor(() => Data.classPlayer.bossclear, 4f));
+
+                // The boss beaten: stage 2 with its goal score.
+                PassMidLand(run);
+                Assert.Equal(0, Data.classPlayer.mode);
+                Assert.Equal(2, Data.classPlayer.currentstage);
+                Assert.Equal("500", Label(Hud + "Anchor_TopLeft/GoalScoreLabel"));
+
+                // Two more kills fill the fever gauge (20 a mob): the fever stage with its fever mob.
+                NextLand(run);
+                Hit(run, "1001");
+                Hit(run, "1002");
+                Assert.Equal(100f, Data.classPlayer.fiverscore);
+                PassMidLand(run);
+                Assert.Equal(2, Data.classPlayer.mode);
+                Assert.True(Live("Back_Fiver_01(Clone)") && Live("9001(Clone)"));
+            }
+        }
+
+        [Fact]
+        public void At_hp_0_the_relay_robot_takes_over_once_then_the_run_ends()
+        {
+            using (GameRun run = Run("Relayer"))
+            {
+                NextLand(run);
+                ClassPlayer p = Data.classPlayer;
+                Runner.relayItemCount = true;
+                p.relayChar = 1;
+                p.chacode[1] = "B0000";
+                p.hp[p.currentChar] = 1f;
+                run.Do("trigger 1001(Clone) Player/Body", "wait 0.2");
+                Assert.Equal(1, p.currentChar);
+                Assert.True(Live("leira"));
+                Assert.Equal(p.maxhp[1], p.hp[1]);
+
+                p.hp[1] = 0f;
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "GameResult", 10f), run.Text);
+            }
+        }
+
+        [Fact]
+        public void Pause_freezes_the_run_resume_goes_on_and_the_menu_returns_to_the_lobby()
+        {
+            using (GameRun run = Run("Pauser"))
+            {
+                run.Do("click " + Q(Hud + "Anchor_TopRight/PauseButton"));
+                Assert.Equal(0f, Time.timeScale);
+                float x = GameObject.Find("Player").transform.position.x;
+                run.Do("wait 1");
+                Assert.Equal(x, GameObject.Find("Player").transform.position.x);
+                run.Do("click PausePopup(Clone)/Panel1/ResumeButton", "wait 0.5");
+                Assert.Equal(1f, Time.timeScale);
+                Assert.True(GameObject.Find("Player").transform.position.x > x);
+
+                run.Do("pause");
+                Assert.True(Live("PausePopup(Clone)"));
+                run.Do("click PausePopup(Clone)/Panel1/MenuButton");
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Main)"), run.Text);
+                Assert.Equal(1f, Time.timeScale);
+            }
+        }
+
+        [Fact]
+        public void R6_the_tutorial_replayed_from_the_settings_runs_the_tutorial_run_and_its_menu_returns_to_Lobby_Main()
+        {
+            using (GameRun run = GameRun.Player("Learner"))
+            {
+                run.Do("wait 1", "click " + Q(Hud + "Anchor_BottomCenter/SettingButton"));
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Setting)"), run.Text);
+                run.Do("wait 0.5", "click " + Q(GameRun.Center + "TutoButton"));
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "GameLoad"), run.Text);
+                Assert.True(Data.classPlayer.isTuto);
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "MainGame", 5f), run.Text);
+
+                // The tutorial run: the operator talks, the land is the tutorial's own.
+                run.Do("wait 2.5");
+                NextLand(run);
+                Assert.True(Runner.startRun);
+                Assert.True(GameObject.Find(Hud + "Anchor_Center/Operator").activeInHierarchy);
+                Assert.False(string.IsNullOrEmpty(Label(Hud + "Anchor_Center/Operator/Label")));
+                Assert.True(Live("Land01_01(Clone)"));
+
+                run.Do("click " + Q(Hud + "Anchor_TopRight/PauseButton"), "click PausePopup(Clone)/Panel1/MenuButton");
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Main)"), run.Text);
+                Assert.False(Data.classPlayer.isTuto);
+            }
+        }
+    }
+}
