@@ -1,5 +1,6 @@
 // The host's commands (DESIGN.md): click, press/release [X Y] (the touch's screen position), type, send, trigger, gui, pause, resume,
-// wait, show, quit. Paths name objects as "Root/Child/...".
+// wait, show, quit, and load SCENE (opens a scene of the host's table as the editor would, e.g. the
+// table tool's). Paths name objects as "Root/Child/...".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,6 +33,7 @@ namespace Host
             if (cmd == "quit") return false;
             if (cmd == "wait") { Driver.Wait(a.Count > 1 ? float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture) : 1f); return true; }
             if (cmd == "show") { Show(); return true; }
+            if (cmd == "load") { Application.LoadLevel(a[1]); Driver.Step(); return true; }
             if (cmd == "gui") { Driver.Gui(a[1], a.Count > 2 ? a[2] : null); Driver.Step(); return true; }
             if (cmd == "pause" || cmd == "resume")
             {

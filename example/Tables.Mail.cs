@@ -86,18 +86,6 @@ namespace Host
         {
             Driver.Prefabs["Prefabs/Lobby/Mail"] = Mail;
             Driver.Prefabs["Prefabs/Lobby/FriendItem"] = FriendItem;
-
-            // The friend league lives on Lobby(Main)'s LobbyMainManager: FriendLeagueInfo and FriendLeagueGift take
-            // MainManager from their own object (its WeekendRank shows the weekly ranking). Added after that scene's table.
-            Action lobbyMain;
-            if (Driver.Scenes.TryGetValue("Lobby(Main)", out lobbyMain))
-                Driver.Scenes["Lobby(Main)"] = () =>
-                {
-                    lobbyMain();
-                    GameObject manager = GameObject.Find("LobbyMainManager");
-                    if (manager.GetComponent<FriendLeagueInfo>() == null) manager.AddComponent<FriendLeagueInfo>();
-                    if (manager.GetComponent<FriendLeagueGift>() == null) manager.AddComponent<FriendLeagueGift>();
-                };
         }
 
         /// <summary>A mail row (GAME-FACTS 2.1): sender, the item icon with its amount for each item code, the fixed labels,

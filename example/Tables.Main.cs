@@ -83,7 +83,7 @@ namespace Host
 
             GameObject manager = Make("LobbyMainManager", typeof(MainManager), typeof(UIScrollViewBarManager), typeof(BaseInfo),
                 typeof(MainFriendInfo), typeof(ActivePointChange), typeof(BlockPost), typeof(PesterPost), typeof(UserDetailInfo),
-                typeof(SendPost), typeof(CsCubeTimeCheck), typeof(CsApp));
+                typeof(SendPost), typeof(FriendLeagueInfo), typeof(FriendLeagueGift), typeof(CsCubeTimeCheck), typeof(CsApp));
             MainManager main = manager.GetComponent<MainManager>();
             main.playerText = Make(MainCamera + "Anchor_TopLeft/PlayerText");
             main.operatortag = operatorTag;

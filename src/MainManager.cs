@@ -176,10 +176,9 @@ public class MainManager : MonoBehaviour
 		nameLabel = playerText.transform.FindChild("NameLabel").GetComponent<UILabel>();
 		expLabel = playerText.transform.FindChild("ExpLabel").GetComponent<UILabel>();
 		
-		// Both 0 and 3 show the same display name but load different prefabs.
 		if (csInGamePlayerData.classPlayer.currentChar == 0) {
 			player = Resources.Load ("Prefabs/Lobby/elias") as GameObject;
-			t.AppendFormat ("{0} {1} {2}", "Lv.", csInGamePlayerData.classPlayer.level [csInGamePlayerData.classPlayer.currentChar].ToString (), "诺瓦");
+			t.AppendFormat ("{0} {1} {2}", "Lv.", csInGamePlayerData.classPlayer.level [csInGamePlayerData.classPlayer.currentChar].ToString (), "埃利亚斯");
 			nameLabel.text = t.ToString ();
 		} else if (csInGamePlayerData.classPlayer.currentChar == 1) {
 			player = Resources.Load ("Prefabs/Lobby/leira") as GameObject;

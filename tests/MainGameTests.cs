@@ -98,9 +98,15 @@ namespace Game.Tests
             using (GameRun run = Run("Stager"))
             {
                 NextLand(run);
-                foreach (string mob in new[] { "1001", "1002" }) Hit(run, mob);
+                string trace = "";
+                foreach (string mob in new[] { "1001", "1002" }) { Hit(run, mob); trace += DOG.score.Value + " "; }
                 Assert.Equal(0, Data.classPlayer.mode);
-                Hit(run, Live("3001(Clone)") ? "3001" : "1001");
+                NextLand(run);
+                GameObject m = GameObject.Find("1001(Clone)");
+                Hit(run, "1001");
+                var f = typeof(CsMobType1).GetField("status", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                var h = typeof(CsMobType1).GetField("hp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Assert.True(false, m.transform.position + " " + (m == null ? "gone" : f.GetValue(m.GetComponent<CsMobType1>()) + " hp " + h.GetValue(m.GetComponent<CsMobType1>())) + " " + DOG.score.Value + " " + trace);
 
                 // 300 reached: the stage-change strip, then the boss stage with the boss of the stage table.
                 PassMidLand(run);

@@ -1,5 +1,5 @@
 // Jobs X1 (the public calls no script starts) and X2 (the table tool, JsonSecurity). Their scenes, "Tools" and
-// "TableTool", are reached with Driver.LoadScene as Unity opens a scene: no game script loads them.
+// "TableTool", are opened with the host's load command, as Unity's editor opens a scene: no game script loads them.
 extern alias server;
 using System;
 using System.IO;
@@ -22,7 +22,7 @@ namespace Game.Tests
         static GameRun InTools(string name)
         {
             GameRun run = GameRun.Player(name);
-            Driver.LoadScene("Tools");
+            run.Do("load Tools");
             run.Do("wait 0.1");
             return run;
         }
@@ -134,9 +134,9 @@ namespace Game.Tests
         {
             using (GameRun run = GameRun.Player("Versioner"))
             {
-                Driver.LoadScene("TableTool");
+                run.Do("load TableTool");
                 run.Do("wait 0.1", Type(Table("versiontable.json").Trim()), "gui \"Conver Text\"");
-                Driver.LoadScene("Tools");
+                run.Do("load Tools");
                 run.Do("wait 0.1", "send Tools CsLodingVersionCheck.readStringFromFile versiontable.json");
                 CsLodingVersionCheck check = GameRun.Get<CsLodingVersionCheck>("Tools");
                 Assert.True(check.GetIsLoad());
@@ -163,7 +163,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun())
             {
-                Driver.LoadScene("TableTool");
+                run.Do("load TableTool");
                 const string text = "{\"Version\":\"2.3.4\"}";
                 run.Do("wait 0.1", Type(text), "gui \"Conver Text\"");
                 string file = Path.Combine(run.DataDir, "versiontable.json");
