@@ -75,7 +75,7 @@ namespace Host
             Make(MainCamera + "Anchor_Center/Operator/Label", typeof(UILabel));
             operatorTag.SetActive(false);
             GameObject tutoStart = Make(BottomCenter + "TutoStart");
-            GameObject tutoTouch = Make(BottomCenter + "TutoTouch", typeof(UISprite));
+            GameObject tutoTouch = Button(BottomCenter + "TutoTouch", null, "ButtonClick", typeof(UISprite), typeof(CsMenuTutoTouch));
             tutoStart.SetActive(false);
             tutoTouch.SetActive(false);
             GameObject info = Make(MainCamera + "Anchor_Center/InfoMain");

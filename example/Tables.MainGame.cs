@@ -7,10 +7,10 @@ namespace Host
 {
     public static partial class Scenes
     {
-        const string Hud = "UI Root (2D)/Camera/";
+        const string GameHud = "UI Root (2D)/Camera/";
 
         /// <summary>A trigger collider with this tag, as the scene's hit boxes are.</summary>
-        static GameObject Hit(string path, string tag, Type collider, params Type[] scripts)
+        static GameObject HitBox(string path, string tag, Type collider, params Type[] scripts)
         {
             GameObject go = Make(path, scripts);
             go.tag = tag;
@@ -32,26 +32,26 @@ namespace Host
             csPlayer.characterJump = 5f;
             csPlayer.characterdash = 8f;
             csPlayer.scrollSpeed = 0f;
-            Hit("Player/Body", "PLAYER", typeof(BoxCollider));
-            Hit("Player/JumpAttack", "JUMPATTACK", typeof(BoxCollider));
-            Hit("Player/ChoBody", "SPEEDSKILL", typeof(BoxCollider));
-            Hit("Player/EMPRange", "SPECIALBOOM", typeof(SphereCollider));
-            Hit("Player/DefaultAttack", "DEFAULTSKILL", typeof(CapsuleCollider)).GetComponent<Collider>().enabled = false;
-            Hit("Player/Magnet", "MAGNET", typeof(BoxCollider));
-            Hit("Player/LandDetect", "LANDDETECT", typeof(BoxCollider));
+            HitBox("Player/Body", "PLAYER", typeof(BoxCollider));
+            HitBox("Player/JumpAttack", "JUMPATTACK", typeof(BoxCollider));
+            HitBox("Player/ChoBody", "SPEEDSKILL", typeof(BoxCollider));
+            HitBox("Player/EMPRange", "SPECIALBOOM", typeof(SphereCollider));
+            HitBox("Player/DefaultAttack", "DEFAULTSKILL", typeof(CapsuleCollider)).GetComponent<Collider>().enabled = false;
+            HitBox("Player/Magnet", "MAGNET", typeof(BoxCollider));
+            HitBox("Player/LandDetect", "LANDDETECT", typeof(BoxCollider));
             Make("Player/Shadow");
 
             // The managers: land and stage, HUD, dropped items, effects, the boss cut scene; the backgrounds.
             GameObject lands = Make("LandManager", typeof(CsLand), typeof(UIManager), typeof(CsInGameItem), typeof(EffectManager), typeof(CsCutScene));
-            lands.GetComponent<UIManager>().UI = Make("UI Root (2D)/Camera");
+            lands.GetComponent<UIManager>().UI = Make(GameHud.TrimEnd('/'));
             CsInGameItem drops = lands.GetComponent<CsInGameItem>();
             drops.items = new GameObject[11];
             string[] coins = { "Coin1", "Coin5", "Coin10", "Coin20", "Heal1", "Heal2", "Magnet", "Speed", "Attack1", "Attack2", "FeverCoin" };
             for (int i = 0; i < coins.Length; i++) drops.items[i] = Resources.Load("Prefabs/MainGame/" + coins[i]) as GameObject;
-            lands.GetComponent<CsCutScene>().cutScene = Make("UI Root (2D)/Camera/Anchor_Center/CutScene");
+            lands.GetComponent<CsCutScene>().cutScene = Make(GameHud + "Anchor_Center/CutScene");
             lands.GetComponent<CsCutScene>().cutScene.SetActive(false);
-            lands.GetComponent<UIManager>().operatortag = Make(Hud + "Anchor_Center/Operator");
-            Make(Hud + "Anchor_Center/Operator/Label", typeof(UILabel));
+            lands.GetComponent<UIManager>().operatortag = Make(GameHud + "Anchor_Center/Operator");
+            Make(GameHud + "Anchor_Center/Operator/Label", typeof(UILabel));
             lands.GetComponent<UIManager>().operatortag.SetActive(false);
             Make("App", typeof(CsApp));
 
@@ -76,28 +76,29 @@ namespace Host
             cam.tag = "MainCamera";
             cam.transform.localPosition = new Vector3(5f, 2.4f, -10f);
             Make("CameraManager/Main Camera/SoundManager", typeof(CsSound));
-            Make("Fade", typeof(CsFade)).SetActive(true);
+            Make("Fade", typeof(CsFade));
             Make("SkillFade");
 
             // The HUD: UIManager writes the score, goal, stage, distance and gold labels; the HP bar label has its script.
-            Make(Hud + "Anchor_TopCenter/HPBarLabel", typeof(UILabel), typeof(UIHP));
+            Make(GameHud + "Anchor_TopCenter/HPBarLabel", typeof(UILabel), typeof(UIHP));
 
             // The touch area (left half jumps, right half attacks) and the buttons.
-            Make(Hud + "Touch", typeof(BoxCollider), typeof(CsPlayerTouch));
-            Button(Hud + "Anchor_BottomRight/GunButton", null, "ButtonClick", typeof(UIGun));
-            Button(Hud + "Anchor_BottomRight/BoosterButton", null, "ButtonClick", typeof(UIBooster));
-            Button(Hud + "Anchor_BottomRight/EMPButton", null, "ButtonClick", typeof(UIEMP));
-            Button(Hud + "Anchor_BottomRight/TagButton", null, "ButtonClick", typeof(UITag));
-            Button(Hud + "Anchor_TopRight/PauseButton", null, "ButtonClick", typeof(UIPause));
+            Make(GameHud + "Touch", typeof(BoxCollider), typeof(CsPlayerTouch));
+            Button(GameHud + "Anchor_BottomRight/GunButton", null, "ButtonClick", typeof(UIGun));
+            Button(GameHud + "Anchor_BottomRight/BoosterButton", null, "ButtonClick", typeof(UIBooster));
+            Button(GameHud + "Anchor_BottomRight/EMPButton", null, "ButtonClick", typeof(UIEMP));
+            Button(GameHud + "Anchor_BottomRight/TagButton", null, "ButtonClick", typeof(UITag));
+            Button(GameHud + "Anchor_TopRight/PauseButton", null, "ButtonClick", typeof(UIPause));
         }
 
-        /// <summary>A land's floor (solid, top at y 0, 37.5 wide around the land's x) and its trigger for the next land.</summary>
+        /// <summary>A land's floor (solid, top at y 0, 37.5 wide around the land's x) and, at its start, the trigger for the next land.</summary>
         internal static void GroundOf(GameObject land)
         {
             BoxCollider floor = land.AddComponent<BoxCollider>();
             floor.center = new Vector3(0f, -0.5f, 0f);
             floor.size = new Vector3(37.5f, 1f, 4f);
             GameObject next = land.transform.Find("Next").gameObject;
+            next.transform.localPosition = new Vector3(-18.75f, 0f, 0f);
             next.AddComponent<BoxCollider>().isTrigger = true;
             next.AddComponent<CsLandEach>();
         }
@@ -126,7 +127,7 @@ namespace Host
             }
 
             // The lands the tables name, each with its floor and next-land trigger.
-            foreach (string land in new[] { "Land01_01", "Land01_09", "Land01_21" })
+            foreach (string land in new[] { "Land01_00", "Land01_01", "Land01_09", "Land01_21" })
             {
                 string name = land;
                 Driver.Prefabs["Prefabs/MainGame/" + name] = () =>

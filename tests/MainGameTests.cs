@@ -31,24 +31,56 @@ namespace Game.Tests
             return run;
         }
 
-        /// <summary>The land detector reaches the newest land's trigger (CsLandEach): the next land and its mobs are made.</summary>
+        /// <summary>The player runs onto the newest land, whose trigger (CsLandEach, at the land's start) the land detector
+        /// meets: the next land and its mobs are made.</summary>
         static void NextLand(GameRun run)
         {
-            GameObject next = Driver.Objects().Last(o => o.name == "Next" && o.transform.parent != null && o.GetComponent<CsLandEach>() != null);
-            run.Do("trigger " + Q(Driver.PathOf(next)) + " " + LandDetect, "wait 0.2");
+            GameObject last = Newest();
+            for (int i = 0; i < 80 && Newest() == last; i++) Wait(run, 0.1f);
+            Assert.NotEqual(last, Newest());
+            run.Do("wait 0.2");
         }
 
-        /// <summary>Both pieces of the stage-change strip are passed (CsLoadMapEach): StageChange builds the next stage.</summary>
+        static GameObject Newest()
+        {
+            return Driver.Objects().LastOrDefault(o => o.name == "Next" && o.GetComponent<CsLandEach>() != null && o.GetComponent<Collider>().enabled);
+        }
+
+        static bool Reached()
+        {
+            GameObject next = Newest(), player = GameObject.Find("Player");
+            return next != null && player != null && player.transform.position.x >= next.transform.position.x;
+        }
+
+        /// <summary>Waits, the land detector meeting each land's trigger as the player reaches it (the run goes on).</summary>
+        static void Wait(GameRun run, float seconds)
+        {
+            for (float t = 0f; t < seconds; t += 0.1f)
+            {
+                if (Reached()) run.Do("trigger " + Q(Driver.PathOf(Newest())) + " " + LandDetect);
+                run.Do("wait 0.1");
+            }
+        }
+
+        /// <summary>Once StageLoad has laid the stage-change strip and set the mode, both its pieces are passed (CsLoadMapEach):
+        /// StageChange builds the next stage.</summary>
         static void PassMidLand(GameRun run)
         {
-            Assert.True(run.WaitFor(() => Driver.Objects().Count(o => o.name == "MidLand(Clone)") == 2, 3f), DOG.score.Value + " mode " + Data.classPlayer.mode + " " + Application.loadedLevelName + " " + GameObject.Find("Player")?.transform.position + string.Join(" ", Driver.Objects().Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name)));
+            for (int i = 0; i < 30 && Driver.Objects().Count(o => o.name == "MidLand(Clone)") < 2; i++) Wait(run, 0.1f);
+            Assert.Equal(2, Driver.Objects().Count(o => o.name == "MidLand(Clone)"));
+            run.Do("wait 1.5");
             foreach (GameObject next in Driver.Objects().Where(o => o.name == "Next" && o.transform.parent.name == "MidLand(Clone)"))
                 Driver.Send(next, "OnTriggerEnter", GameObject.Find(LandDetect).GetComponent<Collider>());
             run.Do("wait 1");
         }
 
-        /// <summary>The player's melee box meets the first living mob of that name.</summary>
-        static void Hit(GameRun run, string mob) { run.Do("trigger " + Q(mob + "(Clone)") + " Player/DefaultAttack", "wait 0.7"); }
+        /// <summary>The player's melee box meets the newest mob of that name (as the host's trigger does, for one of several alike).</summary>
+        static void Hit(GameRun run, string mob)
+        {
+            GameObject target = Driver.Objects().Last(o => o.name == mob + "(Clone)" && o.activeInHierarchy);
+            Driver.Send(target, "OnTriggerEnter", GameObject.Find("Player/DefaultAttack").GetComponent<Collider>());
+            Wait(run, 0.7f);
+        }
 
         [Fact]
         public void R4_the_run_makes_lands_and_mobs_from_the_tables_counts_score_combo_gold_and_hp_and_ends_by_falling()
@@ -97,16 +129,14 @@ namespace Game.Tests
         {
             using (GameRun run = Run("Stager"))
             {
-                NextLand(run);
-                string trace = "";
-                foreach (string mob in new[] { "1001", "1002" }) { Hit(run, mob); trace += DOG.score.Value + " "; }
-                Assert.Equal(0, Data.classPlayer.mode);
-                NextLand(run);
-                GameObject m = GameObject.Find("1001(Clone)");
-                Hit(run, "1001");
-                var f = typeof(CsMobType1).GetField("status", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                var h = typeof(CsMobType1).GetField("hp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Assert.True(false, m.transform.position + " " + (m == null ? "gone" : f.GetValue(m.GetComponent<CsMobType1>()) + " hp " + h.GetValue(m.GetComponent<CsMobType1>())) + " " + DOG.score.Value + " " + trace);
+                // 1001 (CsMobType1) is on every land of both sections and never guards: 100 a kill.
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.Equal(0, Data.classPlayer.mode);
+                    NextLand(run);
+                    Hit(run, "1001");
+                }
+                Assert.Equal(300, DOG.score.Value);
 
                 // 300 reached: the stage-change strip, then the boss stage with the boss of the stage table.
                 PassMidLand(run);
@@ -117,7 +147,8 @@ namespace Game.Tests
                 NextLand(run);
                 for (int i = 0; i < 10 && !Data.classPlayer.bossdead; i++) Hit(run, "10001");
                 Assert.True(Data.classPlayer.bossdead);
-                Assert.True(run.WaitFor(() => Data.classPlayer.bossclear, 4f));
+                for (int i = 0; i < 40 && !Data.classPlayer.bossclear; i++) Wait(run, 0.1f);
+                Assert.True(Data.classPlayer.bossclear);
 
                 // The boss beaten: stage 2 with its goal score.
                 PassMidLand(run);
@@ -126,9 +157,11 @@ namespace Game.Tests
                 Assert.Equal("500", Label(Hud + "Anchor_TopLeft/GoalScoreLabel"));
 
                 // Two more kills fill the fever gauge (20 a mob): the fever stage with its fever mob.
-                NextLand(run);
-                Hit(run, "1001");
-                Hit(run, "1002");
+                for (int i = 0; i < 2; i++)
+                {
+                    NextLand(run);
+                    Hit(run, "1001");
+                }
                 Assert.Equal(100f, Data.classPlayer.fiverscore);
                 PassMidLand(run);
                 Assert.Equal(2, Data.classPlayer.mode);
@@ -176,6 +209,24 @@ namespace Game.Tests
                 run.Do("click PausePopup(Clone)/Panel1/MenuButton");
                 Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Main)"), run.Text);
                 Assert.Equal(1f, Time.timeScale);
+            }
+        }
+
+        [Fact]
+        public void R6_a_new_players_menu_tutorial_leads_from_the_lobby_through_the_game_start_lobby_to_the_tutorial_run()
+        {
+            using (GameRun run = new GameRun())
+            {
+                Assert.True(run.LogIn("Newcomer"));
+                run.Do("wait 1", "click CalendarPopup(Clone)/Panel1/OKButton", "wait 1", "click GiftPopup(Clone)/Panel1/OKButton",
+                    "wait 1", "click MissionPopup(Clone)/Panel1/OKButton");
+                Assert.True(run.WaitFor(() => GameObject.Find(Hud + "Anchor_BottomCenter/TutoTouch") != null, 20f), run.Text);
+                run.Do("wait 0.5", "click " + Q(Hud + "Anchor_BottomCenter/TutoTouch"));
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(GameStart)"), run.Text);
+                Assert.True(run.WaitFor(() => GameObject.Find(Hud + "Anchor_BottomRight/TutoTouch") != null, 20f), run.Text);
+                run.Do("wait 0.5", "click " + Q(Hud + "Anchor_BottomRight/TutoTouch"));
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "MainGame", 10f), run.Text);
+                Assert.True(Data.classPlayer.isTuto);
             }
         }
 
