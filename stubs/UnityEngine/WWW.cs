@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine, written for this project: not Unity's code. WWW does real HTTP
-// with HttpClient (form POST, GET); a request completes at the start of the next frame. Bundles from
+// with HttpClient (form POST, GET) to this machine and the game server; a request completes at the start
+// of the next frame. Bundles from
 // jar:file:// and LoadFromCacheOrDownload are placeholder bundles: LoadAll gives the host's prefabs
 // registered as "<bundle file>/<asset>", Load any prefab of the host or a blank placeholder.
 using System;
@@ -49,10 +50,19 @@ namespace UnityEngine
             }
             try
             {
+                if (!Reachable(new Uri(url))) { error = "no connection to " + new Uri(url).Host; isDone = true; return; }
                 request = form == null ? client.GetAsync(url) : client.PostAsync(url, new FormUrlEncodedContent(form.fields));
                 Engine.inFlight.Add(this);
             }
             catch (Exception e) { error = e.Message; isDone = true; }
+        }
+
+        // The device reaches this machine and the game server's host (GAME_SERVER_URL) only; any other
+        // address answers as an unreachable host, without a lookup.
+        static bool Reachable(Uri u)
+        {
+            string server = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            return u.IsLoopback || (!string.IsNullOrEmpty(server) && new Uri(server).Host == u.Host);
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW("jar:" + url); }
