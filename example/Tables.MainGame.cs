@@ -40,6 +40,12 @@ namespace Host
             HitBox("Player/Magnet", "MAGNET", typeof(BoxCollider));
             HitBox("Player/LandDetect", "LANDDETECT", typeof(BoxCollider));
             Make("Player/Shadow");
+            // The attack effects CsPlayer places and plays, one per weapon and combo.
+            foreach (string effect in new[] { "Sword", "Dagger", "Fist", "Claw" })
+            {
+                Make("Player/" + effect + "Effect", typeof(tk2dAnimatedSprite), typeof(CsAttackEffect));
+                Make("Player/" + effect + "ComboEffect", typeof(tk2dAnimatedSprite), typeof(CsAttackEffect));
+            }
 
             // The managers: land and stage, HUD, dropped items, effects, the boss cut scene; the backgrounds.
             GameObject lands = Make("LandManager", typeof(CsLand), typeof(UIManager), typeof(CsInGameItem), typeof(EffectManager), typeof(CsCutScene));
@@ -82,8 +88,8 @@ namespace Host
             // The HUD: UIManager writes the score, goal, stage, distance and gold labels; the HP bar label has its script.
             Make(GameHud + "Anchor_TopCenter/HPBarLabel", typeof(UILabel), typeof(UIHP));
 
-            // The touch area (left half jumps, right half attacks) and the buttons.
-            Make(GameHud + "Touch", typeof(BoxCollider), typeof(CsPlayerTouch));
+            // The touch area (left half jumps, right half attacks; the booster turns it off through CsPlayer.touchonoff) and the buttons.
+            csPlayer.touchonoff = Make(GameHud + "Touch", typeof(BoxCollider), typeof(CsPlayerTouch));
             Button(GameHud + "Anchor_BottomRight/GunButton", null, "ButtonClick", typeof(UIGun));
             Button(GameHud + "Anchor_BottomRight/BoosterButton", null, "ButtonClick", typeof(UIBooster));
             Button(GameHud + "Anchor_BottomRight/EMPButton", null, "ButtonClick", typeof(UIEMP));
@@ -149,6 +155,20 @@ namespace Host
                 next.AddComponent<CsLoadMapEach>();
                 return go;
             };
+
+            // The gun shots CsPlayer makes (CsBullet knows each by its name): bullets and lasers, the hit box the mobs
+            // take as SPECIALSKILL (a laser's capsule is sized by CsBullet).
+            foreach (string shot in new[] { "RifleBullet", "PistolBullet", "BazukaBullet", "PlasmaBullet", "RifleLazor", "PistolLazor", "BazukaLazor", "BlasterLazor" })
+            {
+                string name = shot;
+                Driver.Prefabs["Prefabs/MainGame/" + name] = () =>
+                {
+                    GameObject go = new GameObject(name, typeof(CapsuleCollider), typeof(CsBullet));
+                    go.tag = "SPECIALSKILL";
+                    go.GetComponent<CapsuleCollider>().isTrigger = true;
+                    return go;
+                };
+            }
 
             // The combo count over the player.
             Driver.Prefabs["Prefabs/MainGame/Combo"] = () =>

@@ -17,13 +17,16 @@ namespace Game.Tests
         static bool Live(string name) { return Driver.Objects().Any(o => o.name == name && o.activeInHierarchy); }
         static string Q(string path) { return "\"" + path + "\""; }
 
-        /// <summary>A known player from Lobby(Main) through Lobby(GameStart), its start button and GameLoad into MainGame, running.</summary>
-        static GameRun Run(string name)
+        /// <summary>A known player from Lobby(Main) through Lobby(GameStart), its start button and GameLoad into MainGame, running;
+        /// with an item, the server gives one and its button in Lobby(GameStart) selects it.</summary>
+        static GameRun Run(string name, string item = null, string itemButton = null)
         {
             GameRun run = GameRun.Player(name);
+            if (item != null) GameRun.Server.FindUserByName(name).Items[item] = 1;
             run.Do("wait 1", "click " + Q(Hud + "Anchor_BottomCenter/StartButton"));
             Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(GameStart)"
                 && GameObject.Find("GameStartManager").GetComponent<PlayWithFriend>().GetIsLoad()), run.Text);
+            if (itemButton != null) run.Do("click " + Q(Hud + "Anchor_Center/Items/" + itemButton));
             run.Do("click " + Q(Hud + "Anchor_BottomRight/StartButton"));
             Assert.True(run.WaitFor(() => Application.loadedLevelName == "MainGame"), run.Text);
             run.Do("wait 2.5");
@@ -209,6 +212,98 @@ namespace Game.Tests
                 run.Do("click PausePopup(Clone)/Panel1/MenuButton");
                 Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Main)"), run.Text);
                 Assert.Equal(1f, Time.timeScale);
+            }
+        }
+
+        const string Buttons = Hud + "Anchor_BottomRight/";
+
+        [Fact]
+        public void R4_the_gun_button_fires_a_bullet_that_hits_a_mob_and_uses_one_shot()
+        {
+            using (GameRun run = Run("Gunner"))
+            {
+                NextLand(run);
+                int shots = DOG.guncount_current.Value;
+                Assert.True(shots > 0);
+                run.Do("click " + Q(Buttons + "GunButton"));
+                Assert.Equal(shots - 1, DOG.guncount_current.Value);
+                run.Do("wait 0.3");
+                GameObject bullet = Driver.Objects().First(o => o.GetComponent<CsBullet>() != null);
+                float x = bullet.transform.position.x;
+                run.Do("wait 0.1");
+                Assert.True(bullet.transform.position.x > x);
+                Assert.Equal((shots - 1).ToString(), Label(Buttons + "GunButton/GunLabel"));
+                run.Do("trigger 1001(Clone) " + Q(Driver.PathOf(bullet)), "trigger " + Q(Driver.PathOf(bullet)) + " 1001(Clone)/Body");
+                Assert.True(bullet == null);
+                Wait(run, 0.7f);
+                Assert.Equal(100, DOG.score.Value);
+            }
+        }
+
+        [Fact]
+        public void R4_the_booster_bought_before_the_run_speeds_the_runner_up()
+        {
+            using (GameRun run = Run("Booster", "DA000", "item1"))
+            {
+                Assert.Equal("1", Label(Buttons + "BoosterButton/BoosterLabel"));
+                run.Do("click " + Q(Buttons + "BoosterButton"));
+                Assert.True(Runner.goBooster);
+                Assert.Equal(0, DOG.boostercount.Value);
+                Assert.True(run.WaitFor(() => Runner.characterStatus == 7, 3f), run.Text);
+                Assert.True(Runner.unbeatable);
+                Assert.True(GameObject.Find("Player/ChoBody").GetComponent<Collider>().enabled);
+                Assert.Equal(10.1f, Runner.characterVelocity.x, 2);
+                Assert.False(GameObject.Find(Hud + "Touch").GetComponent<Collider>().enabled);
+            }
+        }
+
+        [Fact]
+        public void R4_the_emp_bought_before_the_run_hits_the_mobs_on_screen()
+        {
+            using (GameRun run = Run("Emper", "DB000", "item2"))
+            {
+                Assert.Equal("3", Label(Buttons + "EMPButton/EMPLabel"));
+                NextLand(run);
+                run.Do("click " + Q(Buttons + "EMPButton"));
+                Assert.Equal(2, DOG.empcount.Value);
+                Assert.True(GameObject.Find("Player/EMPRange").GetComponent<Collider>().enabled);
+                run.Do("trigger 1001(Clone) Player/EMPRange");
+                Wait(run, 0.7f);
+                Assert.Equal(100, DOG.score.Value);
+                Assert.False(GameObject.Find("Player/EMPRange").GetComponent<Collider>().enabled);
+            }
+        }
+
+        [Fact]
+        public void R4_the_tag_button_calls_the_helper_robot_in()
+        {
+            using (GameRun run = Run("Tagger"))
+            {
+                ClassPlayer p = Data.classPlayer;
+                Assert.Equal(1, Runner.friendCount);
+                run.Do("click " + Q(Buttons + "TagButton"));
+                Assert.Equal(p.friendChar, p.currentChar);
+                Assert.True(Runner.callFriend);
+                Assert.True(Live("leira"));
+                Assert.Equal(p.maxhp[p.friendChar], p.hp[p.friendChar]);
+                Assert.Equal(DOG.guncount_friend.Value, DOG.guncount_current.Value);
+            }
+        }
+
+        [Fact]
+        public void R4_restart_from_the_pause_popup_returns_to_the_game_start_lobby_and_a_new_run_starts()
+        {
+            using (GameRun run = Run("Restarter"))
+            {
+                run.Do("click " + Q(Hud + "Anchor_TopRight/PauseButton"), "click PausePopup(Clone)/Panel1/RestartButton");
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(GameStart)"
+                    && GameObject.Find("GameStartManager").GetComponent<PlayWithFriend>().GetIsLoad()), run.Text);
+                Assert.Equal(1f, Time.timeScale);
+                run.Do("click " + Q(Hud + "Anchor_BottomRight/StartButton"));
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "MainGame"), run.Text);
+                run.Do("wait 2.5");
+                Assert.True(Runner.startRun);
+                Assert.Equal(0, DOG.score.Value);
             }
         }
 
