@@ -209,6 +209,7 @@ namespace Game.Tests
                 using (GameRun run = Shopper("ShopEarly", out user))
                 {
                     string[] before = Slots();
+                    lock (server.Sync) user.Shops["A0000"].RefreshAt = System.DateTime.Now.AddHours(1);
                     run.Do("wait 3");
                     Assert.Equal(1, Count(run, "Gacha/UserGachaRefresh AQS0002"));
                     Assert.Equal("还没到更新时间。", PopupText);
