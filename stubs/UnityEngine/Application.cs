@@ -19,7 +19,6 @@ namespace UnityEngine
         public static bool isLoadingLevel { get { return Engine.pendingScene != null; } }
         public static int targetFrameRate { get; set; }
         public static bool runInBackground { get; set; }
-        public static bool quitRequested { get; private set; }
 
         public static string persistentDataPath { get { return Dir("files"); } }
         public static string dataPath { get { return Dir("data"); } }
@@ -46,6 +45,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { System.Console.WriteLine("Application.OpenURL: " + url); }
 
-        public static void Quit() { quitRequested = true; System.Console.WriteLine("Application.Quit"); }
+        public static void Quit() { System.Console.WriteLine("Application.Quit"); }
     }
 }

@@ -23,7 +23,6 @@ namespace EngineHost
     {
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
-        public static readonly List<Exception> Errors = new List<Exception>();
         static readonly Dictionary<string, GameObject> builtPrefabs = new Dictionary<string, GameObject>();
         static string guiLabel, guiText;
         static bool guiArmed;
@@ -45,7 +44,6 @@ namespace EngineHost
             Time.Reset();
             Resources.Reset();
             builtPrefabs.Clear();
-            Errors.Clear();
             Device.PayAnswer = null;
             guiLabel = guiText = null;
             guiArmed = false;
@@ -70,15 +68,7 @@ namespace EngineHost
 
         internal static Object Placeholder(Type type, string name)
         {
-            if (type == typeof(Object) || type == typeof(GameObject))
-            {
-                Engine.buildingAsset++;
-                Engine.buildingTable++;
-                GameObject go = new GameObject(name);
-                Engine.buildingTable--;
-                Engine.buildingAsset--;
-                return go;
-            }
+            if (type == typeof(Object) || type == typeof(GameObject)) return Engine.Placeholder(name, null, true).gameObject;
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
             Object o = (Object)Activator.CreateInstance(type);
             o.name = name;
@@ -120,8 +110,6 @@ namespace EngineHost
 
         /// <summary>Runs a plugin's answer at the next frame, as the phone's callbacks arrive (UnitySendMessage).</summary>
         public static void Later(Action a) { Engine.Later(a); }
-
-        public static bool Has(Component c, string method) { return Engine.Has(c, method); }
 
         /// <summary>In the next OnGUI pass the button labelled label is pressed and text fields give text.</summary>
         public static void Gui(string label, string text)

@@ -43,7 +43,6 @@ namespace UnityEngine
         internal static void Report(Exception e, object where, string method)
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-            Driver.Errors.Add(e);
             Debug.LogError(e.GetType().Name + ": " + e.Message + " (in " + (where == null ? "" : where.GetType().Name + ".") + method + ")\n" + FirstFrame(e));
         }
 
@@ -84,15 +83,14 @@ namespace UnityEngine
         }
 
         // ---- objects ----
-        internal static Transform Placeholder(string name, Transform parent)
+        /// <summary>A blank lenient object (made as a table's object is), under parent when given; asset = part of a prefab, not live.</summary>
+        internal static Transform Placeholder(string name, Transform parent, bool asset)
         {
-            bool asset = parent != null && parent.gameObject.isAsset;
             if (asset) buildingAsset++;
             buildingTable++;
             GameObject go = new GameObject(name);
             buildingTable--;
             if (asset) buildingAsset--;
-            go.lenient = true;
             if (parent != null) { go.transform.parentT = parent; parent.children.Add(go.transform); go.layer = parent.gameObject.layer; }
             return go.transform;
         }
@@ -414,7 +412,7 @@ namespace UnityEngine
             foreach (MonoBehaviour m in Scripts())
                 if (m.enabled && !m.started && !m.destroyed && m.go.activeInHierarchy) { m.started = true; Call(m, "Start", null); }
             foreach (MonoBehaviour m in Scripts())
-                if (m.enabled && m.started && Has(m, "Update")) Call(m, "Update", null);
+                if (m.enabled && m.started) Call(m, "Update", null);
             foreach (MonoBehaviour m in Scripts())
             {
                 foreach (Invocation i in m.invokes.ToArray())
@@ -426,12 +424,12 @@ namespace UnityEngine
                 foreach (Coroutine co in m.routines.ToArray()) if (co.Ready(false)) co.Advance();
             }
             foreach (MonoBehaviour m in Scripts())
-                if (m.enabled && m.started && Has(m, "LateUpdate")) Call(m, "LateUpdate", null);
+                if (m.enabled && m.started) Call(m, "LateUpdate", null);
             inGui = true;
             try
             {
                 foreach (MonoBehaviour m in Scripts())
-                    if (m.enabled && m.started && Has(m, "OnGUI")) Call(m, "OnGUI", null);
+                    if (m.enabled && m.started) Call(m, "OnGUI", null);
             }
             finally { inGui = false; Driver.GuiPassDone(); }
             foreach (MonoBehaviour m in Scripts())

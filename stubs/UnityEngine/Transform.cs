@@ -69,7 +69,7 @@ namespace UnityEngine
                 if (next == null)
                 {
                     if (!t.gameObject.lenient) return null;
-                    next = Engine.Placeholder(part, t);
+                    next = Engine.Placeholder(part, t, t.gameObject.isAsset);
                 }
                 t = next;
             }
