@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.IO;
+using System.Linq;
 using EngineHost;
 using Host;
 using UnityEngine;
@@ -94,6 +95,14 @@ namespace Game.Tests
             GameObject window = Driver.Find(Center + "NickWindow");
             return window != null && window.activeSelf;
         }
+
+        /// <summary>The text of the open message popup, or null.</summary>
+        public static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
+
+        public static ClassGlobalData Global { get { return GameObject.Find("GlobalData").GetComponent<CsGlobalData>().globalData; } }
+
+        /// <summary>How many log lines read exactly line (the server's "path status" lines among them).</summary>
+        public static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
 
         public static T Get<T>(string path) where T : Component
         {

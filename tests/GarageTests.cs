@@ -14,7 +14,6 @@ namespace Game.Tests
         const string Ok = "click TextPopup(Clone)/Panel1/OKButton";
 
         static ClassPlayer Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>().classPlayer; } }
-        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
         static bool Shown(string path) { GameObject go = Driver.Find(Bottom + path); return go != null && go.activeInHierarchy; }
         static string Click(string button) { return "click \"" + Bottom + button + "\""; }
 
@@ -74,11 +73,11 @@ namespace Game.Tests
                 run.Do(Click("GarageButton"), "wait 1");
                 run.Do(DragRight);
                 run.Do(Click("BuyButton"));
-                Assert.StartsWith("100以石榴石购买雷拉机器人。", PopupText);
+                Assert.StartsWith("100以石榴石购买雷拉机器人。", GameRun.PopupText);
                 run.Do(Ok, "wait 1");
 
                 Assert.Contains("Character/PurchaseCharacter AMS0000", run.Text);
-                Assert.StartsWith("雷拉 完成机器人购买。", PopupText);
+                Assert.StartsWith("雷拉 完成机器人购买。", GameRun.PopupText);
                 Assert.True(user.Characters.ContainsKey("B0000"));
                 Assert.Equal(50, user.MoneyPoint);
                 Assert.Equal(50, Player.usermoneypoint);
@@ -103,7 +102,7 @@ namespace Game.Tests
                 run.Do(PressLeft);
                 run.Do(Click("BuyButton"), Ok, "wait 1");
                 Assert.Contains("Character/PurchaseCharacter AMS0003", run.Text);
-                Assert.Equal("石榴石不足。充值石榴石吗？", PopupText);
+                Assert.Equal("石榴石不足。充值石榴石吗？", GameRun.PopupText);
                 Assert.False(GameRun.Server.FindUserByName("ShortOfGarnet").Characters.ContainsKey("D0000"));
                 Assert.Equal(0, Player.currentChar);
                 Assert.True(Shown("BuyButton"));
@@ -123,7 +122,7 @@ namespace Game.Tests
                 device = run.DataDir;
                 run.Do(DragRight);
                 run.Do(Click("SelectButton"));
-                Assert.Equal("雷拉选择为进入游戏机器人吗？", PopupText);
+                Assert.Equal("雷拉选择为进入游戏机器人吗？", GameRun.PopupText);
                 run.Do(Ok);
                 Assert.Equal(1, Player.currentChar);
                 Assert.Equal("B0000", Player.mainchacode);
@@ -148,7 +147,7 @@ namespace Game.Tests
                 device = run.DataDir;
                 run.Do(DragRight);
                 run.Do(Click("RelayButton"));
-                Assert.Equal("雷拉选择为接替机器人吗？", PopupText);
+                Assert.Equal("雷拉选择为接替机器人吗？", GameRun.PopupText);
                 run.Do(Ok);
                 Assert.Equal(1, Player.relayChar);
                 Assert.Equal(0, Player.currentChar);

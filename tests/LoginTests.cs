@@ -10,11 +10,8 @@ namespace Game.Tests
     {
         const string Center = GameRun.Center;
 
-        static ClassGlobalData Global { get { return GameObject.Find("GlobalData").GetComponent<CsGlobalData>().globalData; } }
         static CsInGamePlayerData Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
-        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
 
-        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
 
         [Fact]
         public void Key_exchange_gives_the_client_the_servers_keys()
@@ -23,9 +20,9 @@ namespace Game.Tests
             {
                 Assert.True(run.LogIn("LoginKeyUser"));
                 Assert.Contains("/ 00S0000", run.Text);
-                Assert.Equal(DefineString.UK_KEY, Global.uk);
-                Assert.Equal(GameRun.Server.TempOf(GameRun.Server.FindUserByName("LoginKeyUser")), Global.temp);
-                Assert.Equal(20, Global.temp.Length);
+                Assert.Equal(DefineString.UK_KEY, GameRun.Global.uk);
+                Assert.Equal(GameRun.Server.TempOf(GameRun.Server.FindUserByName("LoginKeyUser")), GameRun.Global.temp);
+                Assert.Equal(20, GameRun.Global.temp.Length);
             }
         }
 
@@ -37,11 +34,11 @@ namespace Game.Tests
             {
                 Assert.True(run.WaitFor(GameRun.NameAsked));
                 run.Do("type \"" + Center + "NickWindow/Input/Label\" LoginTaken", "click \"" + Center + "NickWindow/OKButton\"", "wait 1");
-                Assert.Equal(1, Count(run, "Account/CheckName AAS1002"));
+                Assert.Equal(1, GameRun.Count(run, "Account/CheckName AAS1002"));
                 Assert.Equal("", GameRun.Get<UILabel>(Center + "NickWindow/Input/Label").text);
 
                 run.Do("click \"" + Center + "NickWindow/OKButton\"", "wait 1");
-                Assert.Equal(1, Count(run, "Account/CheckName AAS1002"));
+                Assert.Equal(1, GameRun.Count(run, "Account/CheckName AAS1002"));
                 Assert.DoesNotContain("Account/CheckName AAS1000", run.Text);
 
                 Assert.True(run.LogIn("LoginFresh"));
@@ -84,7 +81,7 @@ namespace Game.Tests
                 using (GameRun run = new GameRun())
                 {
                     Assert.False(run.LogIn("LoginUpdater"));
-                    Assert.StartsWith("不是最新版本。", PopupText);
+                    Assert.StartsWith("不是最新版本。", GameRun.PopupText);
                     run.Do("click TextPopup(Clone)/Panel1/OKButton");
                     Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details", run.Text);
                 }
@@ -93,15 +90,15 @@ namespace Game.Tests
                 using (GameRun run = new GameRun())
                 {
                     Assert.False(run.LogIn("LoginMaintained"));
-                    Assert.StartsWith("正在维护服务器。", PopupText);
-                    Assert.Contains(server.StartTime + "~" + server.EndTime, PopupText);
+                    Assert.StartsWith("正在维护服务器。", GameRun.PopupText);
+                    Assert.Contains(server.StartTime + "~" + server.EndTime, GameRun.PopupText);
                 }
                 server.IsServerCheck = 0;
                 server.UserStatus = 200;
                 using (GameRun run = new GameRun())
                 {
                     Assert.False(run.LogIn("LoginRefused"));
-                    Assert.Equal("玩家信息错误。", PopupText);
+                    Assert.Equal("玩家信息错误。", GameRun.PopupText);
                     Assert.Equal("", PlayerPrefs.GetString("LOGIN_ID"));
                 }
             }
@@ -128,8 +125,8 @@ namespace Game.Tests
                 Assert.Equal("APPLY", PlayerPrefs.GetString("CONDITION_APPLY"));
 
                 run.Do("click \"" + Center + "Login/ButtonGuest\"", "click TextPopup(Clone)/Panel1/OKButton", "wait 1");
-                Assert.Equal(1, Count(run, "Account/Auth AAS2000"));
-                Assert.NotNull(GameRun.Server.FindUserByUuid(Global.uuid));
+                Assert.Equal(1, GameRun.Count(run, "Account/Auth AAS2000"));
+                Assert.NotNull(GameRun.Server.FindUserByUuid(GameRun.Global.uuid));
             }
 
             string device = System.IO.Directory.CreateTempSubdirectory("game-test").FullName;
@@ -140,7 +137,7 @@ namespace Game.Tests
                 run.Do("click \"" + Center + "Login/ButtonLogin\"", "gui \"LOG IN\" TypedId");
                 Assert.Equal("TypedId", PlayerPrefs.GetString("LOGIN_ID"));
                 run.Do("wait 1");
-                Assert.Equal(1, Count(run, "Account/Auth AAS2000"));
+                Assert.Equal(1, GameRun.Count(run, "Account/Auth AAS2000"));
             }
         }
     }

@@ -20,10 +20,7 @@ namespace Game.Tests
 
         static server::GameServer.Server Server { get { return GameRun.Server; } }
         static ClassPlayer Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>().classPlayer; } }
-        static ClassGlobalData Global { get { return GameObject.Find("GlobalData").GetComponent<CsGlobalData>().globalData; } }
-        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
         static string Label(string path) { return GameRun.Get<UILabel>(path).text; }
-        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
         static server::GameServer.User User(string name) { return Server.FindUserByName(name); }
 
         /// <summary>A post in the player's mailbox on the server, as SendPost or a prize puts it there; its postNum.</summary>
@@ -62,7 +59,7 @@ namespace Game.Tests
                 string prize = Give("MailReader", "ZB000", 1000, "league prize");
                 To(run, "MailButton", "Lobby(Mail)");
 
-                Assert.Equal(1, Count(run, "Post/PostList AKS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Post/PostList AKS0000"));
                 Assert.True(Driver.Find(Grid + cube + "/Cube").activeSelf);
                 Assert.False(Driver.Find(Grid + cube + "/Gold").activeSelf);
                 Assert.Equal("1", Label(Grid + cube + "/Cube/AmountLabel"));
@@ -87,7 +84,7 @@ namespace Game.Tests
                 To(run, "MailButton", "Lobby(Mail)");
 
                 run.Do("click \"" + Grid + cube + "/RecieveButton\"", "wait 0.2");
-                Assert.Equal(1, Count(run, "Post/ReceivePost AKS3000"));
+                Assert.Equal(1, GameRun.Count(run, "Post/ReceivePost AKS3000"));
                 Assert.Null(Driver.Find(Grid + cube));
                 Assert.NotNull(Driver.Find(Grid + goldPost));
                 Assert.Equal(cubes + 1, Player.userplaypoint);
@@ -95,9 +92,9 @@ namespace Game.Tests
                 Assert.Equal("+" + (cubes + 1 - 5), Label(Camera + "Anchor_Top/Cube/Label"));
 
                 run.Do("click \"" + AllReceive + "\"");
-                Assert.Equal("收取所有邮件吗？", PopupText);
+                Assert.Equal("收取所有邮件吗？", GameRun.PopupText);
                 run.Do("click " + Ok, "wait 0.2");
-                Assert.Equal(2, Count(run, "Post/ReceivePost AKS3000"));
+                Assert.Equal(2, GameRun.Count(run, "Post/ReceivePost AKS3000"));
                 Assert.Null(Driver.Find(Grid + goldPost));
                 Assert.Null(Driver.Find(Grid + garnetPost));
                 Assert.True(Driver.Find(NoMail).activeSelf);
@@ -118,20 +115,20 @@ namespace Game.Tests
                 To(run, "MailButton", "Lobby(Mail)");
                 lock (Server.Sync) User("MailGone").Posts.Clear();
                 run.Do("click \"" + Grid + post + "/RecieveButton\"", "wait 0.2");
-                Assert.Equal(1, Count(run, "Post/ReceivePost AKS3001"));
-                Assert.Equal("无收取的邮件。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Post/ReceivePost AKS3001"));
+                Assert.Equal("无收取的邮件。", GameRun.PopupText);
                 run.Do("click " + Ok);
 
                 run.Do("click \"" + Camera + "Anchor_TopLeft/LobbyButton\"");
                 Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Main)"));
                 To(run, "MailButton", "Lobby(Mail)");
-                Assert.Equal(1, Count(run, "Post/PostList AKS0001"));
+                Assert.Equal(1, GameRun.Count(run, "Post/PostList AKS0001"));
                 Assert.True(Driver.Find(NoMail).activeSelf);
                 Assert.Equal("没有收到的邮件.", Label(NoMail));
 
                 run.Do("click \"" + AllReceive + "\"");
-                Assert.Equal("无收取的邮件。", PopupText);
-                Assert.Equal(1, Count(run, "Post/ReceivePost AKS3001"));
+                Assert.Equal("无收取的邮件。", GameRun.PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Post/ReceivePost AKS3001"));
             }
         }
 
@@ -146,9 +143,9 @@ namespace Game.Tests
                 Assert.Equal("邀请朋友奖励", Label(Camera + "Anchor_Bottom/Reward/Title"));
 
                 run.Do("send \"" + Row + "\" SetInfo 5550001", "click \"" + Row + "/InviteButton\"");
-                Assert.StartsWith("给5550001发送kakaotalk", PopupText);
+                Assert.StartsWith("给5550001发送kakaotalk", GameRun.PopupText);
                 run.Do("click " + Ok, "wait 0.2");
-                Assert.Equal(1, Count(run, "Friend/FriendInvite AHS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0000"));
                 Assert.Equal("目前邀请1名", Label(InviteCount));
                 Assert.True(User("Inviter").Invites.ContainsKey("5550001"));
             }
@@ -162,19 +159,19 @@ namespace Game.Tests
                 To(run, "FriendButton", "Lobby(Friend)");
                 lock (Server.Sync) Server.NewUser("already-playing-device", "AlreadyPlaying");
                 Invite(run, "AlreadyPlaying");
-                Assert.Equal(1, Count(run, "Friend/FriendInvite AHS0001"));
-                Assert.Equal("是已进入游戏的朋友。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0001"));
+                Assert.Equal("是已进入游戏的朋友。", GameRun.PopupText);
 
                 Invite(run, "5550002");
                 Invite(run, "5550002");
-                Assert.Equal(1, Count(run, "Friend/FriendInvite AHS0003"));
-                Assert.StartsWith("已邀请过的朋友。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0003"));
+                Assert.StartsWith("已邀请过的朋友。", GameRun.PopupText);
 
                 lock (Server.Sync)
                     for (int i = 0; i < 29; i++) User("Inviter2").Invites["other-" + i] = DateTime.Now;
                 Invite(run, "5550003");
-                Assert.Equal(1, Count(run, "Friend/FriendInvite AHS0002"));
-                Assert.Equal("已超过1天邀请数。1天可邀请30次。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0002"));
+                Assert.Equal("已超过1天邀请数。1天可邀请30次。", GameRun.PopupText);
                 Assert.Equal("目前邀请1名", Label(InviteCount));
             }
         }
@@ -188,12 +185,12 @@ namespace Game.Tests
             {
                 lock (Server.Sync) User(name).Record.Score = int.MaxValue;
                 run.Do("send LobbyMainManager FriendLeagueInfo.Work", "wait 0.2");
-                Assert.Equal(1, Count(run, "Friend/FriendLeagueInfo BLS0000"));
-                Assert.Equal(1, Count(run, "Post/FriendLeagueGift BMS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Friend/FriendLeagueInfo BLS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Post/FriendLeagueGift BMS0000"));
                 var league = GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>().classFriendLeague;
                 Assert.Equal(Server.Users.Count, league.Count);
                 Assert.Equal(1, league.Single(r => r.userid == User(name).UserId).rank);
-                Assert.Equal("OK", Global.leaguestring);
+                Assert.Equal("OK", GameRun.Global.leaguestring);
                 Assert.Equal(1, Player.postcount);
                 Assert.Equal("ZB000", User(name).Posts.Single().ItemCode);
             }
@@ -208,7 +205,7 @@ namespace Game.Tests
                 run.Do("click \"" + Camera + "Anchor_TopLeft/LobbyButton\"");
                 Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Main)"));
                 run.Do("wait 0.5", "send LobbyMainManager FriendLeagueInfo.Work", "wait 0.2");
-                Assert.Equal(1, Count(run, "Friend/FriendLeagueInfo BLS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Friend/FriendLeagueInfo BLS0000"));
                 Assert.DoesNotContain("Post/FriendLeagueGift", run.Text);
                 Assert.NotNull(Driver.Find("WeekRankPopup(Clone)"));
                 Assert.Empty(User("LeagueLoser").Posts);

@@ -23,12 +23,10 @@ namespace Game.Tests
 
         static CsInGamePlayerData Data { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
         static ClassPlayer Player { get { return Data.classPlayer; } }
-        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
         static string Shown { get { return GameRun.Get<UILabel>(Part + "Name").text; } }
         static string Level { get { return GameRun.Get<UILabel>(Part + "Level").text; } }
         static bool Active(string path) { GameObject go = Driver.Find(path); return go != null && go.activeInHierarchy; }
         static string Tab(string type) { return "click " + Tabs + type + "\""; }
-        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
 
         /// <summary>The code of a part of the client's table, by its name.</summary>
         static string Code(string partName)
@@ -104,7 +102,7 @@ namespace Game.Tests
                 device = run.DataDir;
                 run.Do(Tab("Weapon"), Right, Equip);
                 Assert.Equal(Code("elias 武器 II"), Player.weapon[0]);
-                Assert.Equal("elias 武器 II가 장착되었습니다.", PopupText);
+                Assert.Equal("elias 武器 II가 장착되었습니다.", GameRun.PopupText);
                 Assert.True(Active(Bottom + "EquipNot"));
                 run.Do(Ok, Tab("Card"), Right, Equip, Ok);
                 Assert.Equal(Code("战士卡片"), Player.card);
@@ -127,10 +125,10 @@ namespace Game.Tests
             using (GameRun run = Owner("PartBuyer", out user))
             {
                 run.Do(Tab("Weapon"), Right, Buy);
-                Assert.StartsWith("elias 武器 II进行购买。", PopupText);
+                Assert.StartsWith("elias 武器 II进行购买。", GameRun.PopupText);
                 run.Do(Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/PurchasePart ANS0000"));
-                Assert.Equal("elias 武器 II购买完成。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/PurchasePart ANS0000"));
+                Assert.Equal("elias 武器 II购买完成。", GameRun.PopupText);
                 Assert.Equal(4500, Player.usergold);
                 Assert.Equal(4500, user.Gold);
                 Assert.Equal(Code("elias 武器 II"), Player.weapon[0]);
@@ -142,7 +140,7 @@ namespace Game.Tests
                 Assert.Equal(3500, Player.usergold);
 
                 run.Do(Ok, Tab("Pet"), Right, Buy, Ok, "wait 1");
-                Assert.Equal(3, Count(run, "Part/PurchasePart ANS0000"));
+                Assert.Equal(3, GameRun.Count(run, "Part/PurchasePart ANS0000"));
                 Assert.Equal(Code("小猫宠物"), Player.pet);
                 Assert.Equal(20, Player.usermoneypoint);
                 Assert.Equal(20, user.MoneyPoint);
@@ -157,20 +155,20 @@ namespace Game.Tests
             using (GameRun run = Owner("PartPauper", out user, u => { u.Gold = 100; u.MoneyPoint = 5; }))
             {
                 run.Do(Tab("Weapon"), Right, Buy, Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/PurchasePart ANS0003"));
-                Assert.Equal("金币不足。充值金币吗？", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/PurchasePart ANS0003"));
+                Assert.Equal("金币不足。充值金币吗？", GameRun.PopupText);
                 Assert.NotNull(Driver.Find("TextPopup(Clone)/Panel1/OKButton").GetComponent<CsGoldPurchasePopupOpen>());
                 run.Do("click TextPopup(Clone)/Panel1/CancelButton", Right, Buy, Ok, "wait 1");
-                Assert.Equal(2, Count(run, "Part/PurchasePart ANS0003"));
-                Assert.Equal("石榴石不足。充值石榴石吗？", PopupText);
+                Assert.Equal(2, GameRun.Count(run, "Part/PurchasePart ANS0003"));
+                Assert.Equal("石榴石不足。充值石榴石吗？", GameRun.PopupText);
                 Assert.Equal(100, user.Gold);
                 Assert.Equal(5, user.MoneyPoint);
                 Assert.False(user.Parts.ContainsKey(Code("elias 武器 III")));
 
                 Own(user, "elias 武器 II");
                 run.Do("click TextPopup(Clone)/Panel1/CancelButton", "click " + Center + "LeftArrow\"", Buy, Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/PurchasePart ANS0002"));
-                Assert.Equal("已购买过的装备。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/PurchasePart ANS0002"));
+                Assert.Equal("已购买过的装备。", GameRun.PopupText);
                 Assert.NotEqual(Code("elias 武器 II"), Player.weapon[0]);
             }
         }
@@ -183,10 +181,10 @@ namespace Game.Tests
             {
                 int gold = 5000 - UpgradeGold("elias 头部 I", 1);
                 run.Do(Upgrade);
-                Assert.StartsWith("elias 头部 I 要进行强化吗？", PopupText);
+                Assert.StartsWith("elias 头部 I 要进行强化吗？", GameRun.PopupText);
                 run.Do(Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/UpgradePart AYS0000"));
-                Assert.Equal("elias 头部 I 强化完成。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0000"));
+                Assert.Equal("elias 头部 I 强化完成。", GameRun.PopupText);
                 Assert.Equal("2", Level);
                 Assert.Equal(gold, Player.usergold);
                 Assert.Equal(gold, user.Gold);
@@ -202,7 +200,7 @@ namespace Game.Tests
                 run.Do(Ok, Tab("Card"), Upgrade, Ok, "wait 1");
                 Assert.Equal("新手卡片", Shown);
                 Assert.Equal("2", Level);
-                Assert.Equal(3, Count(run, "Part/UpgradePart AYS0000"));
+                Assert.Equal(3, GameRun.Count(run, "Part/UpgradePart AYS0000"));
                 Assert.Equal(gold, Player.usergold);
             }
         }
@@ -215,9 +213,9 @@ namespace Game.Tests
             {
                 Assert.Equal("5", Level);
                 run.Do(Upgrade);
-                Assert.Equal("是最高级别装备。", PopupText);
+                Assert.Equal("是最高级别装备。", GameRun.PopupText);
                 run.Do(Ok, Tab("Weapon"), Upgrade);
-                Assert.Equal("金币不足。充值金币吗？", PopupText);
+                Assert.Equal("金币不足。充值金币吗？", GameRun.PopupText);
                 Assert.DoesNotContain("Part/UpgradePart", run.Text);
             }
 
@@ -226,13 +224,13 @@ namespace Game.Tests
             {
                 user.Parts[Code("elias 头部 I")].Level = 5;
                 run.Do(Upgrade, Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/UpgradePart AYS0002"));
-                Assert.Equal("是最高级别装备。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0002"));
+                Assert.Equal("是最高级别装备。", GameRun.PopupText);
                 user.Parts[Code("elias 头部 I")].Level = 1;
                 user.Gold = 10;
                 run.Do(Ok, Upgrade, Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/UpgradePart AYS0003"));
-                Assert.Equal("金币不足。充值金币吗？", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0003"));
+                Assert.Equal("金币不足。充值金币吗？", GameRun.PopupText);
                 Assert.Equal("1", Level);
                 Assert.Equal(10, user.Gold);
             }
@@ -247,13 +245,13 @@ namespace Game.Tests
                 const string detail = "PartsDetailPopup(Clone)/Panel1/";
                 run.Do("click \"UI Root (2D)/Camera/Anchor_TopLeft/PartsBookButton\"", "wait 0.1",
                     "click PartsPopup/Panel1/Elias/PartsHeadImage/" + Code("elias 头部 II"), "wait 0.1", "click " + detail + "BuyButton", Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/PurchasePart ANS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Part/PurchasePart ANS0000"));
                 Assert.Equal(Code("elias 头部 II"), Player.head[0]);
                 Assert.Equal("elias 头部 II", Shown);
 
                 run.Do(Ok, "click " + detail + "UpgradeButton", Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/UpgradePart AYS0000"));
-                Assert.Equal("elias 头部 II 强化完成。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0000"));
+                Assert.Equal("elias 头部 II 强化完成。", GameRun.PopupText);
                 Assert.Equal("(Lv.2)", GameRun.Get<UILabel>("PartsDetailPopup(Clone)/Panel2/Level").text);
                 Assert.Equal(2, user.Parts[Code("elias 头部 II")].Level);
             }
@@ -269,7 +267,7 @@ namespace Game.Tests
                 run.Do(Tab("Pet"));
                 new GameObject("PetUpgradeOK").AddComponent<CsPetUpgradeButton>();
                 run.Do("wait 0.1", "send PetUpgradeOK ButtonClick", "wait 1");
-                Assert.Equal(1, Count(run, "Part/UpgradePart AYS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0000"));
                 Assert.Equal(2, user.Parts[Code("小狗宠物")].Level);
                 Assert.Equal("2", Level);
                 Assert.Equal(2, Data.playerInfo.listPurchaseInfo.Find(p => p.PartCode == Code("小狗宠物")).PartLevel);
@@ -277,9 +275,9 @@ namespace Game.Tests
                 run.Do(Tab("Card"));
                 new GameObject("CardUpgradeOK").AddComponent<CsCardUpgradeButton>();
                 run.Do("wait 0.1", "send CardUpgradeOK ButtonClick", "wait 1");
-                Assert.Equal(2, Count(run, "Part/UpgradePart AYS0000"));
+                Assert.Equal(2, GameRun.Count(run, "Part/UpgradePart AYS0000"));
                 Assert.Equal(2, user.Parts[Code("新手卡片")].Level);
-                Assert.Equal("新手卡片 强化完成。", PopupText);
+                Assert.Equal("新手卡片 强化完成。", GameRun.PopupText);
             }
         }
     }

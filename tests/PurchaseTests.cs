@@ -16,12 +16,9 @@ namespace Game.Tests
         const string Garnet = "GarnetPurchasePopup(Clone)/Panel1/";
         const string OK = "click \"TextPopup(Clone)/Panel1/OKButton\"";
 
-        static ClassGlobalData Global { get { return GameObject.Find("GlobalData").GetComponent<CsGlobalData>().globalData; } }
         static ClassPlayer Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>().classPlayer; } }
-        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
         static Type PopupOK { get { return Driver.Find("TextPopup(Clone)/Panel1/OKButton").GetComponents<MonoBehaviour>().Last().GetType(); } }
 
-        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
 
         /// <summary>A known player in Lobby(Main), and the server's record of that player.</summary>
         static GameRun Start(string name, out server::GameServer.User user)
@@ -38,11 +35,11 @@ namespace Game.Tests
             using (GameRun run = Start("GoldBuyer", out user))
             {
                 run.Do("click \"" + TopRight + "GoldButton\"", "click \"" + Gold + "GoldButton1\"");
-                Assert.Equal("用10石榴石购买5000金币吗？", PopupText);
+                Assert.Equal("用10石榴石购买5000金币吗？", GameRun.PopupText);
                 run.Do(OK, "wait 1");
 
-                Assert.Equal(1, Count(run, "Shop/PurchaseGold AIS0000"));
-                Assert.Equal("完成金币购买", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseGold AIS0000"));
+                Assert.Equal("完成金币购买", GameRun.PopupText);
                 Assert.Equal(10000, Player.usergold);
                 Assert.Equal(40, Player.usermoneypoint);
                 Assert.Equal(10000, user.Gold);
@@ -57,11 +54,11 @@ namespace Game.Tests
             using (GameRun run = Start("CubeBuyer", out user))
             {
                 run.Do("click \"" + TopLeft + "CubeButton\"", "click \"" + Cube + "CubeButton2\"");
-                Assert.Equal("用10石榴石购买11个魔方吗？", PopupText);
+                Assert.Equal("用10石榴石购买11个魔方吗？", GameRun.PopupText);
                 run.Do(OK, "wait 1");
 
-                Assert.Equal(1, Count(run, "Shop/PurchasePlayPoint AJS0000"));
-                Assert.Equal("完成魔方购买", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchasePlayPoint AJS0000"));
+                Assert.Equal("完成魔方购买", GameRun.PopupText);
                 Assert.Equal(16, Player.userplaypoint);
                 Assert.Equal(40, Player.usermoneypoint);
                 Assert.Equal(16, user.PlayPoint);
@@ -77,8 +74,8 @@ namespace Game.Tests
             {
                 user.MoneyPoint = 5;
                 run.Do("click \"" + TopRight + "GoldButton\"", "click \"" + Gold + "GoldButton1\"", OK, "wait 1");
-                Assert.Equal(1, Count(run, "Shop/PurchaseGold AIS0002"));
-                Assert.Equal("石榴石不足。充值石榴石吗？", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseGold AIS0002"));
+                Assert.Equal("石榴石不足。充值石榴石吗？", GameRun.PopupText);
                 Assert.Equal(5000, user.Gold);
 
                 run.Do(OK, "wait 1");
@@ -86,8 +83,8 @@ namespace Game.Tests
                 Assert.NotNull(Driver.Find("GarnetPurchasePopup(Clone)"));
 
                 run.Do("click \"" + Garnet + "CubeTab\"", "click \"" + Cube + "CubeButton2\"", OK, "wait 1");
-                Assert.Equal(1, Count(run, "Shop/PurchasePlayPoint AJS0002"));
-                Assert.Equal("石榴石不足。充值石榴石吗？", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchasePlayPoint AJS0002"));
+                Assert.Equal("石榴石不足。充值石榴石吗？", GameRun.PopupText);
                 Assert.Equal(5, user.PlayPoint);
                 Assert.Equal(5, user.MoneyPoint);
             }
@@ -102,10 +99,10 @@ namespace Game.Tests
                 run.Do("click \"" + TopRight + "GarnetButton\"", "wait 0.1");
                 Assert.Equal("28元", GameRun.Get<UILabel>(Garnet + "GarnetButton3/Price").text);
                 run.Do("click \"" + Garnet + "GarnetButton3\"");
-                Assert.Equal("要以28元购买115石榴石吗？", PopupText);
+                Assert.Equal("要以28元购买115石榴石吗？", GameRun.PopupText);
                 run.Do(OK, "wait 1");
                 // The phone answered unpaid: the game's quit popup (its OK ends the game; not clicked here).
-                Assert.Equal("发生错误。请重启游戏。", PopupText);
+                Assert.Equal("发生错误。请重启游戏。", GameRun.PopupText);
                 Assert.Equal(typeof(CsGameQuitButton), PopupOK);
                 Assert.DoesNotContain("Shop/PurchaseMoneyPoint", run.Text);
 
@@ -115,11 +112,11 @@ namespace Game.Tests
                     run.Do("click \"" + Garnet + "GarnetButton3\"", OK, "wait 1");
                 }
                 finally { Device.PayAnswer = null; }
-                Assert.Equal(1, Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
-                Assert.Equal("已完成石榴石购买。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
+                Assert.Equal("已完成石榴石购买。", GameRun.PopupText);
                 Assert.Equal(165, Player.usermoneypoint);
-                Assert.Equal(2, Global.usergrade);
-                Assert.Equal(115, Global.buygarnetcount);
+                Assert.Equal(2, GameRun.Global.usergrade);
+                Assert.Equal(115, GameRun.Global.buygarnetcount);
                 Assert.Equal("02", GameRun.Get<UILabel>(Garnet + "VIP/VIPLevel").text);
                 Assert.Equal("115 / 250", GameRun.Get<UILabel>(Garnet + "VIP/VIPPoint").text);
                 Assert.Equal(165, user.MoneyPoint);
@@ -136,8 +133,8 @@ namespace Game.Tests
                 // The pack chosen as the garnet popup's button does; the store purchase is started as a scene's button would.
                 run.Do("click \"" + TopRight + "GarnetButton\"", "click \"" + Garnet + "GarnetButton1\"",
                     "click \"TextPopup(Clone)/Panel1/CancelButton\"", "send CCS CreatePayLoad.Work", "wait 1");
-                Assert.Equal(1, Count(run, "Purchase/CreatePayLoad AESA000"));
-                Assert.Equal("结算失败。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Purchase/CreatePayLoad AESA000"));
+                Assert.Equal("结算失败。", GameRun.PopupText);
                 Assert.DoesNotContain("Purchase/VerifyPayLoad", run.Text);
 
                 try
@@ -146,9 +143,9 @@ namespace Game.Tests
                     run.Do("click \"TextPopup(Clone)/Panel1/OKButton\"", "send CCS CreatePayLoad.Work", "wait 1");
                 }
                 finally { GoogleIAB.TestPays = false; }
-                Assert.Equal(1, Count(run, "Purchase/VerifyPayLoad AESB000"));
-                Assert.Equal(1, Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
-                Assert.Equal("已完成石榴石购买。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Purchase/VerifyPayLoad AESB000"));
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
+                Assert.Equal("已完成石榴石购买。", GameRun.PopupText);
                 Assert.Equal(70, Player.usermoneypoint);
                 Assert.Equal(70, user.MoneyPoint);
             }
@@ -167,9 +164,9 @@ namespace Game.Tests
                         "click \"" + Garnet + "GarnetButton1\"", OK, "wait 1");
                 }
                 finally { Device.PayAnswer = null; }
-                Assert.Equal(1, Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
-                Assert.Equal(1, Count(run, "Shop/PurchaseMoneyPoint AHS0001"));
-                Assert.Equal("认证书错误。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0001"));
+                Assert.Equal("认证书错误。", GameRun.PopupText);
                 Assert.Equal(70, user.MoneyPoint);
 
                 try
@@ -178,14 +175,14 @@ namespace Game.Tests
                     run.Do("send CCS CreatePayLoad.Work", "wait 1");
                 }
                 finally { GoogleIAB.TestPays = false; }
-                Assert.Equal(1, Count(run, "Purchase/VerifyPayLoad AESB000"));
+                Assert.Equal(1, GameRun.Count(run, "Purchase/VerifyPayLoad AESB000"));
                 Assert.Equal(90, user.MoneyPoint);
 
                 // The same payload sent again: the server accepts a payload once.
                 run.Do("send CCS VerifyPayLoad.Work", "wait 1");
-                Assert.Equal(1, Count(run, "Purchase/VerifyPayLoad AESB001"));
-                Assert.Equal("AESB001", PopupText);
-                Assert.Equal(2, Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Purchase/VerifyPayLoad AESB001"));
+                Assert.Equal("AESB001", GameRun.PopupText);
+                Assert.Equal(2, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
                 Assert.Equal(90, user.MoneyPoint);
             }
         }

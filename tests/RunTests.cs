@@ -17,10 +17,8 @@ namespace Game.Tests
         const string Result = Cam + "Anchor_Center/Result/";
 
         static CsInGamePlayerData Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
-        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
         static string Text(string path) { return GameRun.Get<UILabel>(path).text; }
         static bool Active(string path) { GameObject go = Driver.Find(path); return go != null && go.activeInHierarchy; }
-        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
         static string Q(string path) { return "\"" + path + "\""; }
 
         /// <summary>A known player, the server's state set up, from Lobby(Main) through the start button to a loaded Lobby(GameStart).</summary>
@@ -96,7 +94,7 @@ namespace Game.Tests
                 Assert.Equal("EMP冲击", Text(Items + "ItemNameLabel"));
 
                 run.Do("click " + Q(Items + "BuyButton"));
-                Assert.StartsWith("EMP冲击要购买道具吗？", PopupText);
+                Assert.StartsWith("EMP冲击要购买道具吗？", GameRun.PopupText);
                 run.Do("click TextPopup(Clone)/Panel1/OKButton", "wait 1");
                 Assert.Contains("Shop/PurchaseGameItem ATS0000", run.Text);
                 Assert.Equal("1", Text(Items + "item2/CountLabel"));
@@ -116,7 +114,7 @@ namespace Game.Tests
             {
                 run.Do("click " + Q(Items + "BuyButton"), "click TextPopup(Clone)/Panel1/OKButton", "wait 1");
                 Assert.Contains("Shop/PurchaseGameItem ATS0001", run.Text);
-                Assert.Equal("金币不足。充值金币吗？", PopupText);
+                Assert.Equal("金币不足。充值金币吗？", GameRun.PopupText);
                 Assert.Equal("0", Text(Items + "item1/CountLabel"));
                 Assert.Equal(100, GameRun.Server.FindUserByName("RunPoor").Gold);
                 Assert.False(GameRun.Server.FindUserByName("RunPoor").Items.ContainsKey("DA000"));
@@ -155,7 +153,7 @@ namespace Game.Tests
             {
                 run.Do("click " + Q(Cam + "Anchor_BottomRight/StartButton"), "wait 1");
                 Assert.Contains("Game/GameStart BYS0001", run.Text);
-                Assert.Equal("魔方不足。", PopupText);
+                Assert.Equal("魔方不足。", GameRun.PopupText);
                 Assert.Equal("Lobby(GameStart)", Application.loadedLevelName);
                 Assert.False(GameRun.Get<UIGameStartButton>(Cam + "Anchor_BottomRight/StartButton").onebutton);
                 run.Do("click TextPopup(Clone)/Panel1/OKButton", "wait 1");
@@ -178,7 +176,7 @@ namespace Game.Tests
                 Assert.Equal("210", Text(Result + "GetGoldLabel"));
                 Assert.Equal("23", Text(Result + "GetExp"));
                 Assert.Equal("13,045", Text(Result + "BestTotalScoreLabel"));
-                Assert.StartsWith("恭喜您！ \n更新了最高分", PopupText);
+                Assert.StartsWith("恭喜您！ \n更新了最高分", GameRun.PopupText);
                 Assert.False(Active(Cam + "Anchor_Center/LevelUp"));
 
                 User me = GameRun.Server.FindUserByName("RunResult");
@@ -203,7 +201,7 @@ namespace Game.Tests
                 Assert.Contains("Game/GameEnd BZS0000", run.Text);
                 Assert.True(Active(Cam + "Anchor_Center/LevelUp"));
                 Assert.Equal("2", Text(Cam + "Anchor_Center/LevelUp/LevelLabel"));
-                Assert.StartsWith("恭喜您！\n达成升级目标", PopupText);
+                Assert.StartsWith("恭喜您！\n达成升级目标", GameRun.PopupText);
                 Assert.Equal(2, GameRun.Server.FindUserByName("RunLevel").Characters["A0000"].Level);
                 PurchaseChaInfo robot = Player.playerInfo.listPurchaseChaCode.Find(c => c.ChaCode == "A0000");
                 Assert.Equal(2, robot.ChaLevel);
@@ -222,11 +220,11 @@ namespace Game.Tests
                 run.Do("click TextPopup(Clone)/Panel1/OKButton", "click " + Q(Cam + "Anchor_BottomLeft/ReviewButton"), "wait 1");
                 Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details", run.Text);
                 Assert.Contains("Post/ReviewReward BPS0000", run.Text);
-                Assert.StartsWith("谢谢参与评论活动。", PopupText);
+                Assert.StartsWith("谢谢参与评论活动。", GameRun.PopupText);
                 Assert.Equal(posts + 1, GameRun.Server.FindUserByName("RunReview").Posts.Count);
                 run.Do("click TextPopup(Clone)/Panel1/OKButton", "click " + Q(Cam + "Anchor_BottomLeft/ReviewButton"), "wait 1");
                 Assert.Contains("Post/ReviewReward BPS0001", run.Text);
-                Assert.StartsWith("已经参与过评论活动。", PopupText);
+                Assert.StartsWith("已经参与过评论活动。", GameRun.PopupText);
             }
         }
     }

@@ -16,11 +16,9 @@ namespace Game.Tests
 
         static ClassPlayer Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>().classPlayer; } }
         static ClassOption Option { get { return GameObject.Find("Option").GetComponent<CsOptionSetting>().option; } }
-        static string PopupText { get { GameObject t = Driver.Find("TextPopup(Clone)/Panel2/Text"); return t == null ? null : t.GetComponent<UILabel>().text; } }
         static bool Music { get { return GameObject.Find("SoundManager").GetComponent<AudioSource>().isPlaying; } }
         static bool Shown(string toggle) { return Driver.Find(Center + toggle + "/On").activeSelf; }
         static string OptionFile(string name) { return File.ReadAllText(Path.Combine(Application.persistentDataPath, name)); }
-        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
 
         /// <summary>From Lobby(Main) to Lobby(Setting) with the lobby's SettingButton.</summary>
         static void ToSetting(GameRun run)
@@ -77,7 +75,7 @@ namespace Game.Tests
             {
                 server::GameServer.User user = GameRun.Server.FindUserByName("PushSetter");
                 run.Do("click \"" + Center + "PushButton\"");
-                Assert.Equal("解除机甲酷跑推送通知吗？", PopupText);
+                Assert.Equal("解除机甲酷跑推送通知吗？", GameRun.PopupText);
                 run.Do("click TextPopup(Clone)/Panel1/CancelButton", "wait 1");
                 Assert.Null(Driver.Find("TextPopup(Clone)"));
                 Assert.DoesNotContain("User/BlockPush", run.Text);
@@ -160,15 +158,15 @@ namespace Game.Tests
             {
                 Assert.True(PlayerPrefs.HasKey("PlayerInfo"));
                 run.Do("click \"" + Center + "LogOutButton\"");
-                Assert.Equal("要从机甲酷跑退出吗？", PopupText);
+                Assert.Equal("要从机甲酷跑退出吗？", GameRun.PopupText);
                 run.Do("click " + Popup);
-                Assert.Equal("完成退出。", PopupText);
+                Assert.Equal("完成退出。", GameRun.PopupText);
                 Assert.False(PlayerPrefs.HasKey("PlayerInfo") || PlayerPrefs.HasKey("LOGIN_ID") || PlayerPrefs.HasKey("CONDITION_APPLY"));
 
                 run.Do("click " + Popup);
                 Assert.True(run.WaitFor(() => Application.loadedLevelName == "Prologue"));
                 Assert.True(run.LogIn(), run.Text);
-                Assert.Equal(2, Count(run, "Account/CheckUUID AAS0000"));
+                Assert.Equal(2, GameRun.Count(run, "Account/CheckUUID AAS0000"));
                 Assert.Equal("LogOutSetter", Player.me);
             }
         }
@@ -180,11 +178,11 @@ namespace Game.Tests
             {
                 PlayerPrefs.SetString("CONDITION_APPLY", "APPLY");
                 run.Do("click \"" + Center + "UnRegButton\"");
-                Assert.StartsWith("[!!同意退出游戏]", PopupText);
+                Assert.StartsWith("[!!同意退出游戏]", GameRun.PopupText);
                 run.Do("click " + Popup, "wait 1");
                 Assert.Contains("User/UserOut YAS0000", run.Text);
                 Assert.Null(GameRun.Server.FindUserByName("UnRegSetter"));
-                Assert.Equal("完成退出游戏。", PopupText);
+                Assert.Equal("完成退出游戏。", GameRun.PopupText);
                 Assert.False(PlayerPrefs.HasKey("LOGIN_ID") || PlayerPrefs.HasKey("CONDITION_APPLY"));
                 Assert.Equal("0", OptionFile("league"));
 
@@ -201,9 +199,9 @@ namespace Game.Tests
         {
             using (GameRun run = SettingPlayer("MovieSetter"))
             {
-                int before = Count(run, "Handheld.PlayFullScreenMovie: prolog.mp4");
+                int before = GameRun.Count(run, "Handheld.PlayFullScreenMovie: prolog.mp4");
                 run.Do("click \"" + Center + "MovieButton\"");
-                Assert.Equal(before + 1, Count(run, "Handheld.PlayFullScreenMovie: prolog.mp4"));
+                Assert.Equal(before + 1, GameRun.Count(run, "Handheld.PlayFullScreenMovie: prolog.mp4"));
             }
         }
     }

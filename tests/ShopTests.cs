@@ -24,12 +24,10 @@ namespace Game.Tests
         static CsInGamePlayerData Data { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
         static ClassPlayer Player { get { return Data.classPlayer; } }
         static ShopManager Shop { get { return GameObject.Find("ShopManager").GetComponent<ShopManager>(); } }
-        static string PopupText { get { return Text("TextPopup(Clone)/Panel2/Text"); } }
         static string GachaText { get { return Text("GachaPopup(Clone)/Panel2/Text"); } }
         static string Text(string path) { GameObject t = Driver.Find(path); return t == null ? null : t.GetComponent<UILabel>().text; }
         static bool Active(string path) { GameObject go = Driver.Find(path); return go != null && go.activeInHierarchy; }
         static string Click(string path) { return "click \"" + path + "\""; }
-        static int Count(GameRun run, string line) { return run.Text.Split('\n').Count(l => l.Trim() == line); }
         static string Name(string code) { return server::GameServer.Tables.Str(GameRun.Server.Tables.Part(code), "PartName"); }
         static int Icons(string code) { return Driver.Objects().Count(o => o.name == code + "(Clone)"); }
         static int Level(string code) { return Data.playerInfo.listPurchaseInfo.First(p => p.PartCode == code).PartLevel; }
@@ -75,17 +73,17 @@ namespace Game.Tests
             {
                 try
                 {
-                    Assert.Equal(1, Count(run, "Gacha/UserGachaInfo APS0000"));
+                    Assert.Equal(1, GameRun.Count(run, "Gacha/UserGachaInfo APS0000"));
                     Assert.Equal(ServerSlots(user, "A0000"), Slots());
                     Assert.StartsWith("다음 자동갱신 00:59:", Text(Right + "UpdateTime"));
                     Assert.True(Active(Left + "EliasDisable") && !Active(Left + "EliasButton") && Active(Left + "LeiraButton"));
 
                     run.Do(Click(Left + "VarnsButton"));
-                    Assert.Equal("为购买机器人要向基地移动吗？", PopupText);
+                    Assert.Equal("为购买机器人要向基地移动吗？", GameRun.PopupText);
                     Assert.Equal(0, Player.selectingChar);
                     run.Do(Cancel, "wait 1");
                     Assert.Null(Driver.Find("TextPopup(Clone)"));
-                    Assert.Equal(1, Count(run, "Gacha/UserGachaInfo APS0000"));
+                    Assert.Equal(1, GameRun.Count(run, "Gacha/UserGachaInfo APS0000"));
 
                     // Leira's catalogue comes with no time left: the countdown ends at once and asks for a new one.
                     server.GachaSeconds = 0;
@@ -95,7 +93,7 @@ namespace Game.Tests
                     Assert.True(Active(Left + "LeiraDisable") && Active(Left + "EliasButton"));
                     Assert.Equal(1, Player.selectingChar);
                     run.Do("wait 1");
-                    Assert.Equal(1, Count(run, "Gacha/UserGachaRefresh AQS0000"));
+                    Assert.Equal(1, GameRun.Count(run, "Gacha/UserGachaRefresh AQS0000"));
                     Assert.Equal(ServerSlots(user, "B0000"), Slots());
                     Assert.StartsWith("다음 자동갱신 00:59:5", Text(Right + "UpdateTime"));
                     Assert.Null(Driver.Find("TextPopup(Clone)"));
@@ -111,9 +109,9 @@ namespace Game.Tests
             using (GameRun run = Shopper("ShopLottery", out user, u => GameRun.Server.AddCharacter(u, "B0000")))
             {
                 run.Do(Click(Right + "SpecialButton"));
-                Assert.StartsWith("以10个石榴石开始进行特殊选取。", PopupText);
+                Assert.StartsWith("以10个石榴石开始进行特殊选取。", GameRun.PopupText);
                 run.Do(Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Gacha/PurchaseGacha ARS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Gacha/PurchaseGacha ARS0000"));
                 int slot = Animated("S");
                 Assert.InRange(slot, 1, 4);
                 string code = user.Shops["A0000"].Parts[slot - 1];
@@ -131,9 +129,9 @@ namespace Game.Tests
                 Assert.Null(Driver.Find("GachaPopup(Clone)"));
 
                 run.Do(Click(Left + "LeiraButton"), "wait 1", Click(Right + "NormalButton"));
-                Assert.StartsWith("以2000金币开始进行 普通选取。", PopupText);
+                Assert.StartsWith("以2000金币开始进行 普通选取。", GameRun.PopupText);
                 run.Do(Ok, "wait 1", AniEnd);
-                Assert.Equal(2, Count(run, "Gacha/PurchaseGacha ARS0000"));
+                Assert.Equal(2, GameRun.Count(run, "Gacha/PurchaseGacha ARS0000"));
                 slot = Animated("N");
                 Assert.InRange(slot, 1, 8);
                 code = user.Shops["B0000"].Parts[slot - 1];
@@ -152,7 +150,7 @@ namespace Game.Tests
             using (GameRun run = Shopper("ShopOwner", out user, u => { foreach (string c in elias) GameRun.Server.AddPart(u, c); }))
             {
                 run.Do(Click(Right + "SpecialButton"), Ok, "wait 1", AniEnd);
-                Assert.Equal(1, Count(run, "Gacha/PurchaseGacha ARS0001"));
+                Assert.Equal(1, GameRun.Count(run, "Gacha/PurchaseGacha ARS0001"));
                 string code = user.Shops["A0000"].Parts[Animated("S") - 1];
                 Assert.StartsWith("[抽中拥有部件]\n\n-抽中部件：" + Name(code) + "Lv。", GachaText);
                 Assert.Equal(2, Level(code));
@@ -161,7 +159,7 @@ namespace Game.Tests
                 foreach (server::GameServer.Part p in user.Parts.Values) p.Level = 5;
                 int posts = user.Posts.Count;
                 run.Do("click GachaPopup(Clone)/Panel1/OKButton", Click(Right + "SpecialButton"), Ok, "wait 1", AniEnd);
-                Assert.Equal(1, Count(run, "Gacha/PurchaseGacha ARS0004"));
+                Assert.Equal(1, GameRun.Count(run, "Gacha/PurchaseGacha ARS0004"));
                 Assert.StartsWith("[当选所持部件/不可强化]", GachaText);
                 Assert.EndsWith("(以邮寄方式派发了特殊选取安慰金！)", GachaText);
                 Assert.False(Active("GachaPopup(Clone)/Panel1/Ani"));
@@ -178,18 +176,18 @@ namespace Game.Tests
             {
                 string[] before = Slots();
                 run.Do(Click(Right + "RefreshButton"));
-                Assert.Equal("要以2个石榴石立即更新机甲库目录吗？", PopupText);
+                Assert.Equal("要以2个石榴石立即更新机甲库目录吗？", GameRun.PopupText);
                 run.Do(Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Gacha/UserGachaRefresh AQS0004"));
-                Assert.Equal("石榴石不足。充值石榴石吗？", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Gacha/UserGachaRefresh AQS0004"));
+                Assert.Equal("石榴石不足。充值石榴石吗？", GameRun.PopupText);
                 Assert.Equal(before, Slots());
 
                 run.Do(Cancel, Click(Right + "SpecialButton"), Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Gacha/PurchaseGacha ARS0005"));
-                Assert.Equal("石榴石不足。充值石榴石吗？", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Gacha/PurchaseGacha ARS0005"));
+                Assert.Equal("石榴石不足。充值石榴石吗？", GameRun.PopupText);
                 run.Do(Cancel, Click(Right + "NormalButton"), Ok, "wait 1");
-                Assert.Equal(2, Count(run, "Gacha/PurchaseGacha ARS0005"));
-                Assert.Equal("金币不足。充值金币吗？", PopupText);
+                Assert.Equal(2, GameRun.Count(run, "Gacha/PurchaseGacha ARS0005"));
+                Assert.Equal("金币不足。充值金币吗？", GameRun.PopupText);
 
                 Assert.Equal(0, Animated("S") + Animated("N"));
                 Assert.Equal(1, user.MoneyPoint);
@@ -211,8 +209,8 @@ namespace Game.Tests
                     string[] before = Slots();
                     lock (server.Sync) user.Shops["A0000"].RefreshAt = System.DateTime.Now.AddHours(1);
                     run.Do("wait 3");
-                    Assert.Equal(1, Count(run, "Gacha/UserGachaRefresh AQS0002"));
-                    Assert.Equal("还没到更新时间。", PopupText);
+                    Assert.Equal(1, GameRun.Count(run, "Gacha/UserGachaRefresh AQS0002"));
+                    Assert.Equal("还没到更新时间。", GameRun.PopupText);
                     Assert.Equal(before, Slots());
                 }
             }
@@ -226,8 +224,8 @@ namespace Game.Tests
             using (GameRun run = Shopper("ShopRefresher", out user))
             {
                 run.Do(Click(Right + "RefreshButton"), Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Gacha/UserGachaRefresh AQS0001"));
-                Assert.Equal("完成机甲库目录更新。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Gacha/UserGachaRefresh AQS0001"));
+                Assert.Equal("完成机甲库目录更新。", GameRun.PopupText);
                 Assert.Equal(48, Player.usermoneypoint);
                 Assert.Equal(48, user.MoneyPoint);
                 Assert.Equal(ServerSlots(user, "A0000"), Slots());
@@ -264,10 +262,10 @@ namespace Game.Tests
                 Assert.Equal("elias 武器 II", Text(Detail + "Panel2/Name"));
                 Assert.Equal("500", Text(Detail + "Panel1/Cost"));
                 run.Do(Click(Detail + "Panel1/BuyButton"));
-                Assert.StartsWith("elias 武器 II进行购买。", PopupText);
+                Assert.StartsWith("elias 武器 II进行购买。", GameRun.PopupText);
                 run.Do(Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/PurchasePart ANS0000"));
-                Assert.Equal("elias 武器 II购买完成。", PopupText);
+                Assert.Equal(1, GameRun.Count(run, "Part/PurchasePart ANS0000"));
+                Assert.Equal("elias 武器 II购买完成。", GameRun.PopupText);
                 Assert.Equal(4500, user.Gold);
                 Assert.Equal("AAB20", Player.weapon[0]);
                 Assert.True(Active(Book + "Cover1/B20") && Active(Book + "Cover/A10"));
@@ -277,9 +275,9 @@ namespace Game.Tests
                     Click(Book + "Elias/PartsWeaponImage/AAB20"));
                 Assert.True(Active(Detail + "Panel1/UpgradeButton") && !Active(Detail + "Panel1/BuyButton") && !Active(Detail + "Panel1/EquipButton"));
                 run.Do(Click(Detail + "Panel1/UpgradeButton"));
-                Assert.StartsWith("elias 武器 II 要进行强化吗？", PopupText);
+                Assert.StartsWith("elias 武器 II 要进行强化吗？", GameRun.PopupText);
                 run.Do(Ok, "wait 1");
-                Assert.Equal(1, Count(run, "Part/UpgradePart AYS0000"));
+                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0000"));
                 Assert.Equal("(Lv.2)", Text(Detail + "Panel2/Level"));
                 Assert.Equal(2, Level("AAB20"));
                 Assert.Equal(2, user.Parts["AAB20"].Level);
@@ -289,7 +287,7 @@ namespace Game.Tests
                 Assert.Equal("elias 武器 I", Text(Detail + "Panel2/Name"));
                 run.Do(Click(Detail + "Panel1/EquipButton"));
                 Assert.Equal("AAA10", Player.weapon[0]);
-                Assert.Equal("elias 武器 I가 장착되었습니다.", PopupText);
+                Assert.Equal("elias 武器 I가 장착되었습니다.", GameRun.PopupText);
                 Assert.True(Active(Book + "Cover1/A10") && Active(Book + "Cover/B20"));
 
                 run.Do(Ok, Click(Detail + "Panel1/OKButton"), Click(Book + "CloseButton"));

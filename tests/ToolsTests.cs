@@ -13,7 +13,6 @@ namespace Game.Tests
 {
     public class ToolsTests
     {
-        static ClassGlobalData Global { get { return GameObject.Find("GlobalData").GetComponent<CsGlobalData>().globalData; } }
         static CsInGamePlayerData Player { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
         static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
         static string Table(string name) { return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", name)); }
@@ -53,11 +52,11 @@ namespace Game.Tests
         {
             using (GameRun run = InTools("MainCha"))
             {
-                int seq = Global.seq;
+                int seq = GameRun.Global.seq;
                 run.Do("send Auth MainChaInfo.Work", "wait 1");
                 Assert.Contains("Character/MainChaInfo ACS0000", run.Text);
-                Assert.Equal(server::GameServer.Server.Salted(Global.requestcode), Global.sk);
-                Assert.Equal(seq, Global.seq);
+                Assert.Equal(server::GameServer.Server.Salted(GameRun.Global.requestcode), GameRun.Global.sk);
+                Assert.Equal(seq, GameRun.Global.seq);
                 Assert.Null(Driver.Find("TextPopup(Clone)"));
             }
         }
@@ -67,7 +66,7 @@ namespace Game.Tests
         {
             using (GameRun run = InTools("Roster2"))
             {
-                int seq = Global.seq;
+                int seq = GameRun.Global.seq;
                 run.Do("send Tools CharacterList2.Work false", "wait 1");
                 Assert.Contains("Character/CharacterList AOS0000", run.Text);
                 Assert.True(GameRun.Get<CharacterList2>("Tools").load);
@@ -76,7 +75,7 @@ namespace Game.Tests
                 Assert.True(Player.classPlayer.hp[0] > 0);
                 Assert.Equal(Player.classPlayer.hp[0], Player.classPlayer.maxhp[0]);
                 Assert.False(string.IsNullOrEmpty(Player.classPlayer.weapon[0]));
-                Assert.Equal(seq + 1, Global.seq);
+                Assert.Equal(seq + 1, GameRun.Global.seq);
             }
         }
 
@@ -86,11 +85,11 @@ namespace Game.Tests
             using (GameRun run = GameRun.Player("Pester"))
             {
                 run.Do("wait 1");
-                int seq = Global.seq;
+                int seq = GameRun.Global.seq;
                 run.Do("send LobbyMainManager PesterPost.Work", "wait 1");
                 Assert.Contains("Post/PesterPost AKS1000", run.Text);
                 Assert.True(GameRun.Get<PesterPost>("LobbyMainManager").GetIsLoad());
-                Assert.Equal(seq + 1, Global.seq);
+                Assert.Equal(seq + 1, GameRun.Global.seq);
                 Assert.Null(Driver.Find("TextPopup(Clone)"));
             }
         }
