@@ -41,6 +41,17 @@ namespace Host
             return target;
         }
 
+        /// <summary>A label at a path, on an object with these scripts.</summary>
+        public static UILabel Label(string path, params Type[] scripts) { return Make(path, scripts).GetComponent<UILabel>(); }
+
+        /// <summary>A sprite at a path, showing the named sprite.</summary>
+        public static GameObject Sprite(string path, string sprite)
+        {
+            GameObject go = Make(path, typeof(UISprite));
+            go.GetComponent<UISprite>().spriteName = sprite;
+            return go;
+        }
+
         /// <summary>A button whose click sends method to target (its own object when null), as the scene's UIButtonMessage does.</summary>
         public static GameObject Button(string path, GameObject target = null, string method = "ButtonClick", params Type[] scripts)
         {

@@ -43,10 +43,10 @@ namespace Host
             garage.relayselectButton = Button(GarageBottom + "RelayButton", null, "ButtonClick", typeof(CsSelectRelayQuestion));
             garage.cost = Make(GarageBottom + "Cost");
             Make(GarageBottom + "Cost/Label", typeof(UILabel));
-            garage.lockIcon = GarageSprite(GarageBottom + "LockIcon", "lock");
-            garage.charSelected = GarageSprite(GarageBottom + "SelectButton/Selected", "selected");
-            garage.relaySelected = GarageSprite(GarageBottom + "RelayButton/Selected", "selected");
-            garage.relayDeactivate = GarageSprite(GarageBottom + "RelayButton/Deactivate", "deactivate");
+            garage.lockIcon = Sprite(GarageBottom + "LockIcon", "lock");
+            garage.charSelected = Sprite(GarageBottom + "SelectButton/Selected", "selected");
+            garage.relaySelected = Sprite(GarageBottom + "RelayButton/Selected", "selected");
+            garage.relayDeactivate = Sprite(GarageBottom + "RelayButton/Deactivate", "deactivate");
             garage.partSettingButton = Button(GarageBottom + "PartSettingButton", null, "ButtonClick", typeof(UIPartSettingButton));
             Button(GarageBottom + "StartButton", null, "ButtonClick", typeof(UIStartButton));
             Button("UI Root (2D)/Camera/Anchor_TopLeft/LobbyButton", null, "ButtonClick", typeof(UILobbyButton));
@@ -58,23 +58,15 @@ namespace Host
             garage.la = new[]
             {
                 openClose.openText.GetComponent<UILabel>(), openClose.closeText.GetComponent<UILabel>(),
-                GarageLabel("UI Root (2D)/Camera/Anchor_TopCenter/Title"), GarageLabel("UI Root (2D)/Camera/Anchor_TopLeft/LobbyButton/Label"),
-                GarageLabel(GarageBottom + "PartSettingButton/Label"), GarageLabel(GarageBottom + "StartButton/Label"),
-                GarageLabel(GarageBottom + "SelectButton/Label"), GarageLabel(GarageBottom + "RelayButton/Label"), GarageLabel(GarageBottom + "BuyButton/Label"),
+                Label("UI Root (2D)/Camera/Anchor_TopCenter/Title"), Label("UI Root (2D)/Camera/Anchor_TopLeft/LobbyButton/Label"),
+                Label(GarageBottom + "PartSettingButton/Label"), Label(GarageBottom + "StartButton/Label"),
+                Label(GarageBottom + "SelectButton/Label"), Label(GarageBottom + "RelayButton/Label"), Label(GarageBottom + "BuyButton/Label"),
             };
 
             // Press and drag over the robots: CsPlayerChangeTouch turns to the next or previous one.
             Make("UI Root (2D)/Camera/TouchArea", typeof(BoxCollider), typeof(CsPlayerChangeTouch));
         }
 
-        static GameObject GarageSprite(string path, string sprite)
-        {
-            GameObject go = Make(path, typeof(UISprite));
-            go.GetComponent<UISprite>().spriteName = sprite;
-            return go;
-        }
-
-        static UILabel GarageLabel(string path) { return Make(path, typeof(UILabel)).GetComponent<UILabel>(); }
     }
 
     public static partial class Prefabs

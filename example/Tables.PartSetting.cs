@@ -34,8 +34,8 @@ namespace Host
                 CsCallPart call = Button(PartLeft + "PartButton" + tabs[i], null, "ButtonClick", typeof(CsCallPart)).GetComponent<CsCallPart>();
                 call.partSettingManager = psm;
                 call.csShowPart = show;
-                marks[i] = PartSprite(PartLeft + "PartButton" + tabs[i] + "/Selected", "tab_selected");
-                tabLabels[i] = PartLabel(PartLeft + "PartButton" + tabs[i] + "/Label");
+                marks[i] = Sprite(PartLeft + "PartButton" + tabs[i] + "/Selected", "tab_selected");
+                tabLabels[i] = Label(PartLeft + "PartButton" + tabs[i] + "/Label");
             }
             psm.weaponSprite = marks[0]; psm.gunSprite = marks[1]; psm.headSprite = marks[2]; psm.bodySprite = marks[3];
             psm.armsSprite = marks[4]; psm.legsSprite = marks[5]; psm.cardSprite = marks[6]; psm.petSprite = marks[7];
@@ -46,26 +46,26 @@ namespace Host
             Make(PartCenter + "TouchArea", typeof(BoxCollider), typeof(CsPartChangeTouch));
             Make(PartCenter + "ButtonRotateL", typeof(BoxCollider), typeof(CsRotate)).GetComponent<CsRotate>().speed = 90f;
             Make(PartCenter + "ButtonRotateR", typeof(BoxCollider), typeof(CsRotate)).GetComponent<CsRotate>().speed = 90f;
-            UILabel rotateLabel = PartLabel(PartCenter + "RotateLabel");
+            UILabel rotateLabel = Label(PartCenter + "RotateLabel");
             Button(PartCenter + "ResetButton", null, "ButtonClick", typeof(CsUIVisibleButton));
 
             // The buy, upgrade and equip buttons, their "not" marks, the price and the shop-only note.
             psm.UpgradeButton = Button(PartBottom + "UpgradeButton", null, "ButtonClick", typeof(CsPartUpgradeQuestion));
             psm.EquipButton = Button(PartBottom + "EquipButton", null, "ButtonClick", typeof(CsPartSelectButton));
             psm.BuyButton = Button(PartBottom + "BuyButton", null, "ButtonClick", typeof(CsPartBuyQuestion));
-            psm.UpgradeNot = PartSprite(PartBottom + "UpgradeNot", "button_off");
-            psm.EquipNot = PartSprite(PartBottom + "EquipNot", "button_off");
-            psm.BuyNot = PartSprite(PartBottom + "BuyNot", "button_off");
-            psm.BuyNotText = PartLabel(PartBottom + "BuyNot/Label");
-            psm._equipNotText = PartLabel(PartBottom + "EquipNot/Label");
-            psm.garnet = PartSprite(PartBottom + "Garnet", "garnet");
-            PartLabel(PartBottom + "Garnet/PriceLabel");
-            psm.coin = PartSprite(PartBottom + "Coin", "gold");
-            PartLabel(PartBottom + "Coin/PriceLabel");
-            psm.shopinfoLabel = PartLabel(PartBottom + "ShopInfo").gameObject;
+            psm.UpgradeNot = Sprite(PartBottom + "UpgradeNot", "button_off");
+            psm.EquipNot = Sprite(PartBottom + "EquipNot", "button_off");
+            psm.BuyNot = Sprite(PartBottom + "BuyNot", "button_off");
+            psm.BuyNotText = Label(PartBottom + "BuyNot/Label");
+            psm._equipNotText = Label(PartBottom + "EquipNot/Label");
+            psm.garnet = Sprite(PartBottom + "Garnet", "garnet");
+            Label(PartBottom + "Garnet/PriceLabel");
+            psm.coin = Sprite(PartBottom + "Coin", "gold");
+            Label(PartBottom + "Coin/PriceLabel");
+            psm.shopinfoLabel = Label(PartBottom + "ShopInfo").gameObject;
             psm.shopinfoLabel.GetComponent<UILabel>().text = DefineString.SHOP_ONLY;
-            psm.setCant = PartSprite(PartRight + "SetCant", "set_cant");
-            psm.setted = PartSprite(PartRight + "Setted", "setted");
+            psm.setCant = Sprite(PartRight + "SetCant", "set_cant");
+            psm.setted = Sprite(PartRight + "Setted", "setted");
             psm.m_obUpgradeFX = Make(PartCenter + "UpgradeFX", typeof(Animation));
             psm.m_obUpgradeFX.SetActive(false);
             psm.info_PartSettingObject = Make(PartCenter + "InfoPartSetting");
@@ -84,9 +84,9 @@ namespace Host
             info.bonusScore = PartInfo("BonusScore"); info.charSkill = PartInfo("CharSkill");
             info.special1Skill = PartInfo("Skill1"); info.special2Skill = PartInfo("Skill2"); info.special3Skill = PartInfo("Skill3");
             info.special4Skill = PartInfo("Skill4"); info.special5Skill = PartInfo("Skill5"); info.special6Skill = PartInfo("Skill6");
-            info.medalgold = PartSprite(PartRight + "Part/MedalGold", "medal_gold");
-            info.medalsilver = PartSprite(PartRight + "Part/MedalSilver", "medal_silver");
-            info.medalbronze = PartSprite(PartRight + "Part/MedalBronze", "medal_bronze");
+            info.medalgold = Sprite(PartRight + "Part/MedalGold", "medal_gold");
+            info.medalsilver = Sprite(PartRight + "Part/MedalSilver", "medal_silver");
+            info.medalbronze = Sprite(PartRight + "Part/MedalBronze", "medal_bronze");
             info.partlevel = PartInfo("Part/Level"); info.partname = PartInfo("Part/Name"); info.levellimit = PartInfo("Part/LevelLimit");
             info.parttype = PartInfo("Part/Type"); info.status1 = PartInfo("Part/Status1"); info.status2 = PartInfo("Part/Status2");
             info.status3 = PartInfo("Part/Status3"); info.status4 = PartInfo("Part/Status4");
@@ -96,23 +96,14 @@ namespace Host
             psm.la = new[]
             {
                 tabLabels[4], tabLabels[2], tabLabels[6], tabLabels[0], tabLabels[3], tabLabels[1], tabLabels[5], tabLabels[7],
-                rotateLabel, PartLabel(PartCenter + "ShopOnlyLabel"), PartLabel("UI Root (2D)/Camera/Anchor_Left/PartSelectUI/Title"),
-                PartLabel(PartCenter + "ResetButton/Label"), PartLabel(PartTop + "LobbyButton/Label"), PartLabel(PartTop + "PartsBookButton/Label"),
-                PartLabel(PartTop + "GarageButton/Label"), PartLabel(PartBottom + "UpgradeButton/Label"), PartLabel(PartBottom + "EquipButton/Label"),
-                PartLabel(PartBottom + "BuyButton/Label"), PartLabel(PartRight + "Setted/Label"),
+                rotateLabel, Label(PartCenter + "ShopOnlyLabel"), Label("UI Root (2D)/Camera/Anchor_Left/PartSelectUI/Title"),
+                Label(PartCenter + "ResetButton/Label"), Label(PartTop + "LobbyButton/Label"), Label(PartTop + "PartsBookButton/Label"),
+                Label(PartTop + "GarageButton/Label"), Label(PartBottom + "UpgradeButton/Label"), Label(PartBottom + "EquipButton/Label"),
+                Label(PartBottom + "BuyButton/Label"), Label(PartRight + "Setted/Label"),
             };
         }
 
-        static GameObject PartSprite(string path, string sprite)
-        {
-            GameObject go = Make(path, typeof(UISprite));
-            go.GetComponent<UISprite>().spriteName = sprite;
-            return go;
-        }
-
-        static UILabel PartLabel(string path) { return Make(path, typeof(UILabel)).GetComponent<UILabel>(); }
-
-        static GameObject PartInfo(string name) { return PartLabel(PartRight + name).gameObject; }
+        static GameObject PartInfo(string name) { return Label(PartRight + name).gameObject; }
     }
 
     public static partial class Prefabs

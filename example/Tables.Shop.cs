@@ -35,9 +35,9 @@ namespace Host
             for (int i = 0; i < 4; i++)
             {
                 button[i] = Button(ShopLeft + robots[i] + "Button", null, "ButtonClick", tabs[i]);
-                robotLabel[i] = ShopLabel(ShopLeft + robots[i] + "Button/Label");
-                disable[i] = ShopSprite(ShopLeft + robots[i] + "Disable", robots[i].ToLower() + "_selected");
-                connect[i] = ShopSprite(ShopLeft + robots[i] + "Connect", "connect");
+                robotLabel[i] = Label(ShopLeft + robots[i] + "Button/Label");
+                disable[i] = Sprite(ShopLeft + robots[i] + "Disable", robots[i].ToLower() + "_selected");
+                connect[i] = Sprite(ShopLeft + robots[i] + "Connect", "connect");
             }
             shop.eliasButton = button[0]; shop.leiraButton = button[1]; shop.varnsButton = button[2]; shop.novaButton = button[3];
             shop.eliasDisable = disable[0]; shop.leiraDisable = disable[1]; shop.varnsDisable = disable[2]; shop.novaDisable = disable[3];
@@ -47,42 +47,42 @@ namespace Host
             shop.itemList = Make(ShopCenter + "ItemList");
             for (int i = 1; i <= 4; i++)
             {
-                ShopLabel(ShopCenter + "ItemList/SpecialItem" + i);
-                ShopLabel(ShopCenter + "ItemList/NormalItem" + i);
+                Label(ShopCenter + "ItemList/SpecialItem" + i);
+                Label(ShopCenter + "ItemList/NormalItem" + i);
                 Button(ShopCenter + "ItemList/S" + i + "Button", null, "ButtonClick", typeof(CsItemPreview));
                 Button(ShopCenter + "ItemList/N" + i + "Button", null, "ButtonClick", typeof(CsItemPreview));
             }
 
             // The item tooltip and its OK.
-            shop.itemTooltip = ShopSprite(ShopCenter + "Tooltip", "tooltip");
-            shop.itemTooltipNameLabel = ShopLabel(ShopCenter + "Tooltip/NameLabel").gameObject;
-            shop.itemTooltipLabel = ShopLabel(ShopCenter + "Tooltip/StatusLabel").gameObject;
-            shop.itemSpecialTooltipLabel = ShopLabel(ShopCenter + "Tooltip/SpecialLabel").gameObject;
+            shop.itemTooltip = Sprite(ShopCenter + "Tooltip", "tooltip");
+            shop.itemTooltipNameLabel = Label(ShopCenter + "Tooltip/NameLabel").gameObject;
+            shop.itemTooltipLabel = Label(ShopCenter + "Tooltip/StatusLabel").gameObject;
+            shop.itemSpecialTooltipLabel = Label(ShopCenter + "Tooltip/SpecialLabel").gameObject;
             shop.itemTooltipOKButton = Button(ShopCenter + "Tooltip/OKButton", null, "ButtonClick", typeof(UIItemTooltipOKButton));
-            UILabel tooltipOk = ShopLabel(ShopCenter + "Tooltip/OKButton/Label");
+            UILabel tooltipOk = Label(ShopCenter + "Tooltip/OKButton/Label");
 
             // The lottery side: row captions, the countdown, the frames, the refresh, special and normal buttons and their prices.
-            UILabel specialCaption = ShopLabel(ShopRight + "SpecialText");
-            UILabel normalCaption = ShopLabel(ShopRight + "NormalText");
+            UILabel specialCaption = Label(ShopRight + "SpecialText");
+            UILabel normalCaption = Label(ShopRight + "NormalText");
             shop.specialTextLabel = specialCaption.gameObject;
             shop.normalTextLabel = normalCaption.gameObject;
-            shop.updateTimeLabel = ShopLabel(ShopRight + "UpdateTime").gameObject;
-            shop.rightShop1 = ShopSprite(ShopRight + "Frame1", "shop_frame");
-            shop.rightShop2 = ShopSprite(ShopRight + "Frame2", "shop_frame");
-            shop.rightShop3 = ShopSprite(ShopRight + "Frame3", "shop_frame");
+            shop.updateTimeLabel = Label(ShopRight + "UpdateTime").gameObject;
+            shop.rightShop1 = Sprite(ShopRight + "Frame1", "shop_frame");
+            shop.rightShop2 = Sprite(ShopRight + "Frame2", "shop_frame");
+            shop.rightShop3 = Sprite(ShopRight + "Frame3", "shop_frame");
             shop.listUpdateButton = Button(ShopRight + "RefreshButton", null, "ButtonClick", typeof(CsGachaRefreshQuestion));
             shop.specialButton = Button(ShopRight + "SpecialButton", null, "ButtonClick", typeof(CsPurchaseGachaQuestion));
             shop.normalButton = Button(ShopRight + "NormalButton", null, "ButtonClick", typeof(CsPurchaseGachaQuestion));
-            shop.garnetIcon1 = ShopSprite(ShopRight + "SpecialButton/Garnet", "garnet");
-            GameObject specialPrice = ShopLabel(ShopRight + "SpecialButton/Price").gameObject;
+            shop.garnetIcon1 = Sprite(ShopRight + "SpecialButton/Garnet", "garnet");
+            GameObject specialPrice = Label(ShopRight + "SpecialButton/Price").gameObject;
             specialPrice.GetComponent<UILabel>().text = "10";
             shop.garnetLabel1 = specialPrice;
-            shop.goldIcon = ShopSprite(ShopRight + "NormalButton/Gold", "gold");
-            GameObject normalPrice = ShopLabel(ShopRight + "NormalButton/Price").gameObject;
+            shop.goldIcon = Sprite(ShopRight + "NormalButton/Gold", "gold");
+            GameObject normalPrice = Label(ShopRight + "NormalButton/Price").gameObject;
             normalPrice.GetComponent<UILabel>().text = "2000";
             shop.goldLabel = normalPrice;
-            shop.garnetIcon2 = ShopSprite(ShopRight + "RefreshButton/Garnet", "garnet");
-            GameObject refreshPrice = ShopLabel(ShopRight + "RefreshButton/Price").gameObject;
+            shop.garnetIcon2 = Sprite(ShopRight + "RefreshButton/Garnet", "garnet");
+            GameObject refreshPrice = Label(ShopRight + "RefreshButton/Price").gameObject;
             refreshPrice.GetComponent<UILabel>().text = "2";
             shop.garnetLabel2 = refreshPrice;
             shop.info_ShopObject = Make(ShopCenter + "InfoShop");
@@ -108,18 +108,18 @@ namespace Host
             GameObject book = PartsPopup();
             Button(ShopTop + "PartsBookButton", null, "ButtonClick", typeof(CsPartsBookButton)).GetComponent<CsPartsBookButton>().partspopup = book;
             Button(ShopTop + "PartSettingButton", null, "ButtonClick", typeof(UIPartSettingButton)).GetComponent<UIPartSettingButton>()._la =
-                ShopLabel(ShopTop + "PartSettingButton/Label");
-            UILabel garage = ShopLabel(ShopTop + "GarageButton/Label");
+                Label(ShopTop + "PartSettingButton/Label");
+            UILabel garage = Label(ShopTop + "GarageButton/Label");
             Button(ShopTop + "GarageButton", null, "ButtonClick", typeof(UIGarageButton)).GetComponent<UIGarageButton>().m_labelButtonName = garage;
             Make("PartSettingManager", typeof(UpgradePart));
 
             // la[0..14] (ShopManager.TextSet): tabs, row titles, buttons, the tooltip's OK, row captions, navigation.
             shop.la = new[]
             {
-                robotLabel[0], ShopLabel(ShopCenter + "ItemList/SpecialTitle"), robotLabel[1], ShopLabel(ShopCenter + "ItemList/NormalTitle"),
-                robotLabel[3], robotLabel[2], ShopLabel(ShopRight + "RefreshButton/Label"), ShopLabel(ShopRight + "SpecialButton/Label"),
-                ShopLabel(ShopRight + "NormalButton/Label"), tooltipOk, specialCaption, normalCaption,
-                ShopLabel(ShopTop + "LobbyButton/Label"), ShopLabel(ShopTop + "PartsBookButton/Label"), garage,
+                robotLabel[0], Label(ShopCenter + "ItemList/SpecialTitle"), robotLabel[1], Label(ShopCenter + "ItemList/NormalTitle"),
+                robotLabel[3], robotLabel[2], Label(ShopRight + "RefreshButton/Label"), Label(ShopRight + "SpecialButton/Label"),
+                Label(ShopRight + "NormalButton/Label"), tooltipOk, specialCaption, normalCaption,
+                Label(ShopTop + "LobbyButton/Label"), Label(ShopTop + "PartsBookButton/Label"), garage,
             };
         }
 
@@ -164,9 +164,9 @@ namespace Host
                 b.BookManager = book;
                 b.SelectCharacter = who[r];
                 b.DefaultPartType = r < 4 ? "C" : "Y";
-                la.Add(ShopLabel(p + robots[r] + "/NotSelected/Label"));
-                ShopSprite(p + robots[r] + "/Selected", "book_selected");
-                la.Add(ShopLabel(p + robots[r] + "/Selected/Label"));
+                la.Add(Label(p + robots[r] + "/NotSelected/Label"));
+                Sprite(p + robots[r] + "/Selected", "book_selected");
+                la.Add(Label(p + robots[r] + "/Selected/Label"));
             }
 
             // The type tabs in la order (head, body, arms, legs, weapon, gun, card, pet) and each robot's three parts of each type.
@@ -178,9 +178,9 @@ namespace Host
                 CsSelectPartButton tab = Button(p + tabs[t] + "/NotSelected", null, "ButtonClick", typeof(CsSelectPartButton)).GetComponent<CsSelectPartButton>();
                 tab.strSelectPartType = types[t];
                 tab.BookManager = book;
-                la.Add(ShopLabel(p + tabs[t] + "/NotSelected/Label"));
-                ShopSprite(p + tabs[t] + "/Selected", "tab_selected");
-                la.Add(ShopLabel(p + tabs[t] + "/Selected/Label"));
+                la.Add(Label(p + tabs[t] + "/NotSelected/Label"));
+                Sprite(p + tabs[t] + "/Selected", "tab_selected");
+                la.Add(Label(p + tabs[t] + "/Selected/Label"));
                 if (t < 6)
                     for (int r = 0; r < 4; r++)
                     {
@@ -210,14 +210,14 @@ namespace Host
             foreach (string cover in new[] { "Cover", "Cover1" })
                 foreach (string suffix in new[] { "A00", "B00", "C00", "D00", "E00", "F00", "G00", "H00", "I00", "J00", "Z00",
                     "A10", "A20", "A30", "A40", "B10", "B20", "B30", "B40", "C10", "C20", "C30", "C40" })
-                    ShopSprite(p + cover + "/" + suffix, cover == "Cover" ? "owned" : "equipped").SetActive(false);
+                    Sprite(p + cover + "/" + suffix, cover == "Cover" ? "owned" : "equipped").SetActive(false);
 
             // Close: hides the book (CsPartsPopupCloseButton) and resets its type (PartsBookManager.ClosePopup).
             GameObject close = Button(p + "CloseButton", null, "ButtonClick", typeof(CsPartsPopupCloseButton));
             UIButtonMessage reset = close.AddComponent<UIButtonMessage>();
             reset.target = root;
             reset.functionName = "ClosePopup";
-            la.Add(ShopLabel(p + "CloseButton/Label"));
+            la.Add(Label(p + "CloseButton/Label"));
             book.la = la.ToArray();
             root.SetActive(false);
             return root;
@@ -227,18 +227,10 @@ namespace Host
         static UILabel DetailIcon(string path)
         {
             Button(path, null, "ButtonClick", typeof(CsDetailButton));
-            ShopSprite(path + "/Background", "icon");
-            return ShopLabel(path + "/Label");
+            Sprite(path + "/Background", "icon");
+            return Label(path + "/Label");
         }
 
-        static GameObject ShopSprite(string path, string sprite)
-        {
-            GameObject go = Make(path, typeof(UISprite));
-            go.GetComponent<UISprite>().spriteName = sprite;
-            return go;
-        }
-
-        static UILabel ShopLabel(string path) { return Make(path, typeof(UILabel)).GetComponent<UILabel>(); }
     }
 
     public static partial class Prefabs
