@@ -43,6 +43,12 @@ namespace Host
             }
             GameObject go = a.Count > 1 ? Driver.Find(a[1]) : null;
             if (go == null) { output.WriteLine("no object " + (a.Count > 1 ? a[1] : "")); return true; }
+            if (cmd == "click" || cmd == "press" || cmd == "release")
+            {
+                // NGUI touches only what is shown and has an enabled collider.
+                if (!go.activeInHierarchy) { output.WriteLine("not shown: " + a[1]); return true; }
+                if (go.GetComponent<Collider>() != null && !go.GetComponent<Collider>().enabled) { output.WriteLine("not touchable: " + a[1]); return true; }
+            }
             switch (cmd)
             {
                 case "click":
@@ -65,6 +71,8 @@ namespace Host
                     if (!Driver.Send(go, method, a.Count > 3 ? a[3] : null, component)) output.WriteLine("no receiver for " + method);
                     break;
                 case "trigger":
+                    // Physics meets a trigger whose collider is on: of several objects at one path (the lands), that one.
+                    go = Array.Find(Driver.Objects(), o => o.activeInHierarchy && Driver.PathOf(o) == Driver.PathOf(go) && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled) ?? go;
                     GameObject other = Driver.Find(a[2]);
                     if (other == null) { output.WriteLine("no object " + a[2]); return true; }
                     Driver.Send(go, "OnTriggerEnter", other.GetComponent<Collider>());

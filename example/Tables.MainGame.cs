@@ -56,9 +56,16 @@ namespace Host
             for (int i = 0; i < coins.Length; i++) drops.items[i] = Resources.Load("Prefabs/MainGame/" + coins[i]) as GameObject;
             lands.GetComponent<CsCutScene>().cutScene = Make(GameHud + "Anchor_Center/CutScene");
             lands.GetComponent<CsCutScene>().cutScene.SetActive(false);
-            lands.GetComponent<UIManager>().operatortag = Make(GameHud + "Anchor_Center/Operator");
+            UIManager ui = lands.GetComponent<UIManager>();
+            ui.operatortag = Make(GameHud + "Anchor_Center/Operator", typeof(BoxCollider));
             Make(GameHud + "Anchor_Center/Operator/Label", typeof(UILabel));
-            lands.GetComponent<UIManager>().operatortag.SetActive(false);
+            ui.operatortag.SetActive(false);
+            // The tutorial's prompts, hidden until UIManager shows one: a touch on it (CsTutoTouch) does the step's action.
+            ui.touchjumpeffect = TutoPrompt("TutoJump");
+            ui.touchatteffect = TutoPrompt("TutoAtt");
+            ui.touchboostereffect = TutoPrompt("TutoBooster");
+            ui.touchguneffect = TutoPrompt("TutoGun");
+            ui.touchtageffect = TutoPrompt("TutoTag");
             Make("App", typeof(CsApp));
 
             GameObject backs = Make("BackManager", typeof(CsBack));
@@ -95,6 +102,13 @@ namespace Host
             Button(GameHud + "Anchor_BottomRight/EMPButton", null, "ButtonClick", typeof(UIEMP));
             Button(GameHud + "Anchor_BottomRight/TagButton", null, "ButtonClick", typeof(UITag));
             Button(GameHud + "Anchor_TopRight/PauseButton", null, "ButtonClick", typeof(UIPause));
+        }
+
+        static GameObject TutoPrompt(string name)
+        {
+            GameObject prompt = Button(GameHud + "Anchor_Center/" + name, null, "ButtonClick", typeof(CsTutoTouch));
+            prompt.SetActive(false);
+            return prompt;
         }
 
         /// <summary>A land's floor (solid, top at y 0, 37.5 wide around the land's x) and, at its start, the trigger for the next land.</summary>
@@ -140,6 +154,18 @@ namespace Host
                 {
                     GameObject go = new GameObject(name);
                     Scenes.GroundOf(go);
+                    if (name == "Land01_09")
+                    {
+                        // The tutorial's step down and high ground: its jump steps wait for the runner to drop below y -2.8 and
+                        // jump twice onto the high ground (the lower floor runs on under it: no walls here).
+                        BoxCollider[] parts = { go.GetComponent<BoxCollider>(), go.AddComponent<BoxCollider>(), go.AddComponent<BoxCollider>() };
+                        float[] left = { -18.75f, -8.75f, 1.25f }, right = { -8.75f, 18.75f, 18.75f }, top = { 0f, -3.2f, 0f };
+                        for (int i = 0; i < 3; i++)
+                        {
+                            parts[i].center = new Vector3((left[i] + right[i]) / 2f, top[i] - 0.5f, 0f);
+                            parts[i].size = new Vector3(right[i] - left[i], 1f, 4f);
+                        }
+                    }
                     return go;
                 };
             }

@@ -117,14 +117,15 @@ namespace Game.Tests
             using (GameRun run = new GameRun())
             {
                 Assert.True(run.WaitFor(GameRun.NameAsked));
-                run.Do("click \"" + Center + "ConditionsPopup/OKButton\"");
-                Assert.Equal("", PlayerPrefs.GetString("CONDITION_APPLY"));
-                run.Do("click \"" + Center + "ConditionsPopup/ConditionCheck\"", "click \"" + Center + "ConditionsPopup/PrivateCheck\"");
+                // CsLogIn.Start hides the terms popup and the login buttons: their messages are sent as the buttons would send them.
+                string terms = "send \"" + Center + "ConditionsPopup\" ", login = "send \"" + Center + "Login\" ";
+                Assert.False(GameRun.Get<UIButton>(Center + "ConditionsPopup/OKButton").isEnabled);
+                run.Do(terms + "OnConditionCheckButton", terms + "OnPrivateCheckButton");
                 Assert.True(GameRun.Get<UIButton>(Center + "ConditionsPopup/OKButton").isEnabled);
-                run.Do("click \"" + Center + "ConditionsPopup/OKButton\"");
+                run.Do(terms + "OnConditionOKButton");
                 Assert.Equal("APPLY", PlayerPrefs.GetString("CONDITION_APPLY"));
 
-                run.Do("click \"" + Center + "Login/ButtonGuest\"", "click TextPopup(Clone)/Panel1/OKButton", "wait 1");
+                run.Do(login + "OnGuestPopup", "click TextPopup(Clone)/Panel1/OKButton", "wait 1");
                 Assert.Equal(1, GameRun.Count(run, "Account/Auth AAS2000"));
                 Assert.NotNull(GameRun.Server.FindUserByUuid(GameRun.Global.uuid));
             }
@@ -134,7 +135,7 @@ namespace Game.Tests
             using (GameRun run = new GameRun(device))
             {
                 Assert.True(run.WaitFor(GameRun.NameAsked));
-                run.Do("click \"" + Center + "Login/ButtonLogin\"", "gui \"LOG IN\" TypedId");
+                run.Do("send \"" + Center + "Login\" OnLogin", "gui \"LOG IN\" TypedId");
                 Assert.Equal("TypedId", PlayerPrefs.GetString("LOGIN_ID"));
                 run.Do("wait 1");
                 Assert.Equal(1, GameRun.Count(run, "Account/Auth AAS2000"));

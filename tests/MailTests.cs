@@ -162,7 +162,8 @@ namespace Game.Tests
                 Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0001"));
                 Assert.Equal("是已进入游戏的朋友。", GameRun.PopupText);
 
-                Invite(run, "5550002");
+                // Invited from an earlier start: this start's row still offers the invite.
+                lock (Server.Sync) User("Inviter2").Invites["5550002"] = DateTime.Now;
                 Invite(run, "5550002");
                 Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0003"));
                 Assert.StartsWith("已邀请过的朋友。", GameRun.PopupText);
@@ -172,7 +173,7 @@ namespace Game.Tests
                 Invite(run, "5550003");
                 Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0002"));
                 Assert.Equal("已超过1天邀请数。1天可邀请30次。", GameRun.PopupText);
-                Assert.Equal("目前邀请1名", Label(InviteCount));
+                Assert.Equal("目前邀请0名", Label(InviteCount));
             }
         }
 

@@ -307,6 +307,33 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Plays the tutorial run as a player does: each prompt UIManager shows is touched, every land trigger the
+        /// runner reaches is met, a runner in a pit jumps out twice, and in the free boss fight it attacks the boss;
+        /// until the run loads another scene. The prompts touched, in order.</summary>
+        static string PlayTutorialRun(GameRun run)
+        {
+            string touched = "";
+            bool climbing = false;
+            for (int i = 0; i < 3000 && Application.loadedLevelName == "MainGame"; i++)
+            {
+                Transform player = GameObject.Find("Player").transform;
+                if (Reached()) run.Do("trigger " + Q(Driver.PathOf(Newest())) + " " + LandDetect);
+                foreach (GameObject strip in Driver.Objects().Where(o => o.GetComponent<CsLoadMapEach>() != null && o.GetComponent<Collider>().enabled && o.transform.position.x <= player.position.x).ToArray())
+                    run.Do("trigger " + Q(Driver.PathOf(strip)) + " " + LandDetect);
+                GameObject prompt = Driver.Objects().FirstOrDefault(o => o.name.StartsWith("Tuto") && o.activeInHierarchy && o.GetComponent<Collider>().enabled);
+                if (prompt != null && i % 10 == 0) { run.Do("click " + Q(Driver.PathOf(prompt))); touched += prompt.name + " "; }
+                if (Runner.isLand && player.position.y < -3f || climbing && !Runner.isLand && Runner.characterVelocity.y < 0f)
+                {
+                    climbing = !climbing;
+                    run.Do("press " + Q(Hud + "Touch") + " 200 300", "release " + Q(Hud + "Touch") + " 200 300");
+                }
+                if (i % 15 == 0 && Live("10001(Clone)") && GameObject.Find("LandManager").GetComponent<UIManager>().tutoCount == 22)
+                    run.Do("press " + Q(Hud + "Touch") + " 1000 300", "release " + Q(Hud + "Touch") + " 1000 300", "trigger 10001(Clone) Player/DefaultAttack");
+                run.Do("wait 0.033");
+            }
+            return touched;
+        }
+
         [Fact]
         public void R6_a_new_players_menu_tutorial_leads_from_the_lobby_through_the_game_start_lobby_to_the_tutorial_run()
         {
@@ -322,6 +349,12 @@ namespace Game.Tests
                 run.Do("wait 0.5", "click " + Q(Hud + "Anchor_BottomRight/TutoTouch"));
                 Assert.True(run.WaitFor(() => Application.loadedLevelName == "MainGame", 10f), run.Text);
                 Assert.True(Data.classPlayer.isTuto);
+
+                // The tutorial run: jump, the step down and the climb (two jumps), sword, gun, booster, the boss's attack, gun, the friend's tag; the boss beaten.
+                Assert.Equal("TutoJump TutoJump TutoJump TutoAtt TutoGun TutoBooster TutoJump TutoGun TutoTag ", PlayTutorialRun(run));
+                Assert.Equal("Lobby(Main)", Application.loadedLevelName);
+                Assert.False(Data.classPlayer.isTuto);
+                Assert.True(Data.classPlayer.bossclear);
             }
         }
 

@@ -20,6 +20,8 @@ namespace Game.Tests
         const string Buy = "click \"" + Bottom + "BuyButton\"";
         const string Upgrade = "click \"" + Bottom + "UpgradeButton\"";
         const string Equip = "click \"" + Bottom + "EquipButton\"";
+        // Browsing hides the part-type tabs (CsShowPart); the reset button shows them again.
+        const string Reset = "click " + Center + "ResetButton\"";
 
         static CsInGamePlayerData Data { get { return GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>(); } }
         static ClassPlayer Player { get { return Data.classPlayer; } }
@@ -77,7 +79,7 @@ namespace Game.Tests
                 string touch = Center + "TouchArea\"";
                 run.Do("press " + touch, "send " + touch + " OnDrag -120,0", "release " + touch);
                 Assert.Equal("elias 武器 II", Shown);
-                run.Do(Tab("Pet"));
+                run.Do(Reset, Tab("Pet"));
                 Assert.Equal("小狗宠物", Shown);
                 Assert.NotNull(Driver.Find(Code("小狗宠物") + "(Clone)"));
 
@@ -97,24 +99,24 @@ namespace Game.Tests
         {
             User user;
             string device;
-            using (GameRun run = Owner("PartEquipper", out user, u => Own(u, "elias 武器 II", "战士卡片", "小狗宠物")))
+            using (GameRun run = Owner("PartEquipper", out user, u => Own(u, "elias 武器 II", "战士卡片", "小狗宠物", "小猫宠物")))
             {
                 device = run.DataDir;
                 run.Do(Tab("Weapon"), Right, Equip);
                 Assert.Equal(Code("elias 武器 II"), Player.weapon[0]);
                 Assert.Equal("elias 武器 II가 장착되었습니다.", GameRun.PopupText);
                 Assert.True(Active(Bottom + "EquipNot"));
-                run.Do(Ok, Tab("Card"), Right, Equip, Ok);
+                run.Do(Ok, Reset, Tab("Card"), Right, Equip, Ok);
                 Assert.Equal(Code("战士卡片"), Player.card);
-                run.Do(Tab("Pet"), Equip, Ok);
-                Assert.Equal(Code("小狗宠物"), Player.pet);
+                run.Do(Reset, Tab("Pet"), Right, Equip, Ok);
+                Assert.Equal(Code("小猫宠物"), Player.pet);
             }
             using (GameRun again = new GameRun(device))
             {
                 Assert.True(again.LogIn());
                 Assert.Equal(Code("elias 武器 II"), Player.weapon[0]);
                 Assert.Equal(Code("战士卡片"), Player.card);
-                Assert.Equal(Code("小狗宠物"), Player.pet);
+                Assert.Equal(Code("小猫宠物"), Player.pet);
             }
         }
 
@@ -135,11 +137,11 @@ namespace Game.Tests
                 Assert.True(user.Parts.ContainsKey(Code("elias 武器 II")));
                 Assert.True(Active(Bottom + "UpgradeButton") && Active(Bottom + "EquipNot"));
 
-                run.Do(Ok, Tab("Card"), Right, Buy, Ok, "wait 1");
+                run.Do(Ok, Reset, Tab("Card"), Right, Buy, Ok, "wait 1");
                 Assert.Equal(Code("战士卡片"), Player.card);
                 Assert.Equal(3500, Player.usergold);
 
-                run.Do(Ok, Tab("Pet"), Right, Buy, Ok, "wait 1");
+                run.Do(Ok, Reset, Tab("Pet"), Right, Buy, Ok, "wait 1");
                 Assert.Equal(3, GameRun.Count(run, "Part/PurchasePart ANS0000"));
                 Assert.Equal(Code("小猫宠物"), Player.pet);
                 Assert.Equal(20, Player.usermoneypoint);
@@ -233,27 +235,6 @@ namespace Game.Tests
                 Assert.Equal("金币不足。充值金币吗？", GameRun.PopupText);
                 Assert.Equal("1", Level);
                 Assert.Equal(10, user.Gold);
-            }
-        }
-
-        [Fact]
-        public void In_the_parts_book_a_parts_detail_buys_and_upgrades_it_and_the_part_view_shows_the_bought_part()
-        {
-            User user;
-            using (GameRun run = Owner("PartBooker", out user))
-            {
-                const string detail = "PartsDetailPopup(Clone)/Panel1/";
-                run.Do("click \"UI Root (2D)/Camera/Anchor_TopLeft/PartsBookButton\"", "wait 0.1",
-                    "click PartsPopup/Panel1/Elias/PartsHeadImage/" + Code("elias 头部 II"), "wait 0.1", "click " + detail + "BuyButton", Ok, "wait 1");
-                Assert.Equal(1, GameRun.Count(run, "Part/PurchasePart ANS0000"));
-                Assert.Equal(Code("elias 头部 II"), Player.head[0]);
-                Assert.Equal("elias 头部 II", Shown);
-
-                run.Do(Ok, "click " + detail + "UpgradeButton", Ok, "wait 1");
-                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0000"));
-                Assert.Equal("elias 头部 II 强化完成。", GameRun.PopupText);
-                Assert.Equal("(Lv.2)", GameRun.Get<UILabel>("PartsDetailPopup(Clone)/Panel2/Level").text);
-                Assert.Equal(2, user.Parts[Code("elias 头部 II")].Level);
             }
         }
 

@@ -270,9 +270,9 @@ namespace Game.Tests
                 Assert.Equal("AAB20", Player.weapon[0]);
                 Assert.True(Active(Book + "Cover1/B20") && Active(Book + "Cover/A10"));
 
-                // The book's list is read again when a tab is chosen; the part's detail then offers the upgrade.
-                run.Do(Ok, Click(Detail + "Panel1/OKButton"), "wait 0.1", Click(Book + "Character/PartsWeapon/NotSelected"),
-                    Click(Book + "Elias/PartsWeaponImage/AAB20"));
+                // The book's list is read again when another tab is chosen; the part's detail then offers the upgrade.
+                run.Do(Ok, Click(Detail + "Panel1/OKButton"), "wait 0.1", Click(Book + "Character/PartsHead/NotSelected"),
+                    Click(Book + "Character/PartsWeapon/NotSelected"), Click(Book + "Elias/PartsWeaponImage/AAB20"));
                 Assert.True(Active(Detail + "Panel1/UpgradeButton") && !Active(Detail + "Panel1/BuyButton") && !Active(Detail + "Panel1/EquipButton"));
                 run.Do(Click(Detail + "Panel1/UpgradeButton"));
                 Assert.StartsWith("elias 武器 II 要进行强化吗？", GameRun.PopupText);

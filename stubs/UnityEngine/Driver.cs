@@ -102,9 +102,10 @@ namespace EngineHost
 
         public static GameObject[] Objects() { return Engine.Live(); }
 
-        /// <summary>Delivers a message as a scene's wiring or the phone would: to one component when named; an IEnumerator method is started as a coroutine.</summary>
+        /// <summary>Delivers a message as a scene's wiring, the input or the phone would, after the pending Starts: to one component when named; an IEnumerator method is started as a coroutine.</summary>
         public static bool Send(GameObject go, string method, object arg, string component = null)
         {
+            Engine.StartPending();
             return Engine.Send(go, method, arg, component);
         }
 

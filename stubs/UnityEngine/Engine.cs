@@ -409,8 +409,7 @@ namespace UnityEngine
             {
                 try { a(); } catch (Exception e) { Report(e, null, "callback"); }
             }
-            foreach (MonoBehaviour m in Scripts())
-                if (m.enabled && !m.started && !m.destroyed && m.go.activeInHierarchy) { m.started = true; Call(m, "Start", null); }
+            StartPending();
             foreach (MonoBehaviour m in Scripts())
                 if (m.enabled && m.started) Call(m, "Update", null);
             foreach (MonoBehaviour m in Scripts())
@@ -434,14 +433,26 @@ namespace UnityEngine
             finally { inGui = false; Driver.GuiPassDone(); }
             foreach (MonoBehaviour m in Scripts())
                 foreach (Coroutine co in m.routines.ToArray()) if (co.Ready(true)) co.Advance();
-            foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
-                if (d.Value <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.Key); }
+            DestroyDue();
             if (pendingScene != null)
             {
                 string scene = pendingScene;
                 pendingScene = null;
                 LoadScene(scene);
             }
+        }
+
+        /// <summary>Start for the scripts that have not had it, as Unity runs it before the frame's Update and input.</summary>
+        internal static void StartPending()
+        {
+            foreach (MonoBehaviour m in Scripts())
+                if (m.enabled && !m.started && !m.destroyed && m.go.activeInHierarchy) { m.started = true; Call(m, "Start", null); }
+        }
+
+        static void DestroyDue()
+        {
+            foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
+                if (d.Value <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.Key); }
         }
 
         internal static void LoadScene(string scene)
@@ -458,6 +469,7 @@ namespace UnityEngine
             Application.loadedLevel = new List<string>(Driver.Scenes.Keys).IndexOf(scene);
             Debug.Log("Scene loaded: " + scene);
             BuildTable(build, false);
+            DestroyDue();   // what destroyed itself in Awake goes before any Start
             foreach (AsyncOperation op in sceneOps) op.isDone = true;
             sceneOps.Clear();
         }
