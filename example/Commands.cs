@@ -71,8 +71,9 @@ namespace Host
                     if (!Driver.Send(go, method, a.Count > 3 ? a[3] : null, component)) output.WriteLine("no receiver for " + method);
                     break;
                 case "trigger":
-                    // Physics meets a trigger whose collider is on: of several objects at one path (the lands), that one.
-                    go = Array.Find(Driver.Objects(), o => o.activeInHierarchy && Driver.PathOf(o) == Driver.PathOf(go) && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled) ?? go;
+                    // Physics meets only a collider that is on: of several objects at one path (the lands), that one.
+                    go = Array.Find(Driver.Objects(), o => o.activeInHierarchy && Driver.PathOf(o) == Driver.PathOf(go) && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled);
+                    if (go == null) { output.WriteLine("not touchable: " + a[1]); return true; }
                     GameObject other = Driver.Find(a[2]);
                     if (other == null) { output.WriteLine("no object " + a[2]); return true; }
                     Driver.Send(go, "OnTriggerEnter", other.GetComponent<Collider>());
@@ -84,7 +85,7 @@ namespace Host
             return true;
         }
 
-        /// <summary>The screen: each active object's label texts and sprite names, by path.</summary>
+        /// <summary>The screen: each active object's label texts and sprite names, and where its runner or mob stands, by path.</summary>
         public void Show()
         {
             output.WriteLine("scene " + Application.loadedLevelName);
@@ -95,6 +96,7 @@ namespace Host
                 List<string> parts = new List<string>();
                 foreach (UILabel l in go.GetComponents<UILabel>()) if (l.enabled) parts.Add("label \"" + l.text + "\"");
                 foreach (UISprite s in go.GetComponents<UISprite>()) if (s.enabled) parts.Add("sprite " + s.spriteName);
+                if (go.GetComponents<CharacterController>().Length > 0) parts.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "at {0:0.0},{1:0.0}", go.transform.position.x, go.transform.position.y));
                 output.WriteLine(parts.Count == 0 ? path : path + ": " + string.Join(", ", parts));
             }
         }

@@ -308,7 +308,8 @@ namespace Game.Tests
         }
 
         /// <summary>Plays the tutorial run as a player does: each prompt UIManager shows is touched, every land trigger the
-        /// runner reaches is met, a runner in a pit jumps out twice, and in the free boss fight it attacks the boss;
+        /// runner reaches is met, a runner down in a pit after the taught double jump jumps out twice, and in the free boss
+        /// fight it attacks the boss;
         /// until the run loads another scene. The prompts touched, in order.</summary>
         static string PlayTutorialRun(GameRun run)
         {
@@ -322,12 +323,13 @@ namespace Game.Tests
                     run.Do("trigger " + Q(Driver.PathOf(strip)) + " " + LandDetect);
                 GameObject prompt = Driver.Objects().FirstOrDefault(o => o.name.StartsWith("Tuto") && o.activeInHierarchy && o.GetComponent<Collider>().enabled);
                 if (prompt != null && i % 10 == 0) { run.Do("click " + Q(Driver.PathOf(prompt))); touched += prompt.name + " "; }
-                if (Runner.isLand && player.position.y < -3f || climbing && !Runner.isLand && Runner.characterVelocity.y < 0f)
+                UIManager ui = GameObject.Find("LandManager").GetComponent<UIManager>();
+                if (Runner.isLand && player.position.y < -3f && ui.tutoCount > 8 || climbing && !Runner.isLand && Runner.characterVelocity.y < 0f)
                 {
                     climbing = !climbing;
                     run.Do("press " + Q(Hud + "Touch") + " 200 300", "release " + Q(Hud + "Touch") + " 200 300");
                 }
-                if (i % 15 == 0 && Live("10001(Clone)") && GameObject.Find("LandManager").GetComponent<UIManager>().tutoCount == 22)
+                if (i % 15 == 0 && Live("10001(Clone)") && ui.tutoCount == 22)
                     run.Do("press " + Q(Hud + "Touch") + " 1000 300", "release " + Q(Hud + "Touch") + " 1000 300", "trigger 10001(Clone) Player/DefaultAttack");
                 run.Do("wait 0.033");
             }
