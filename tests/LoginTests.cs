@@ -76,7 +76,6 @@ namespace Game.Tests
             server::GameServer.Server server = GameRun.Server;
             try
             {
-                server.UpdateStatus = 1;
                 server.GameVersion = "1.1.5";
                 using (GameRun run = new GameRun())
                 {
@@ -85,7 +84,7 @@ namespace Game.Tests
                     run.Do("click TextPopup(Clone)/Panel1/OKButton");
                     Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details", run.Text);
                 }
-                server.UpdateStatus = 0;
+                server.GameVersion = "1.1.4";
                 server.IsServerCheck = 1;
                 using (GameRun run = new GameRun())
                 {
@@ -94,7 +93,7 @@ namespace Game.Tests
                     Assert.Contains(server.StartTime + "~" + server.EndTime, GameRun.PopupText);
                 }
                 server.IsServerCheck = 0;
-                server.UserStatus = 200;
+                server.RefusedPlayer = "LoginRefused";
                 using (GameRun run = new GameRun())
                 {
                     Assert.False(run.LogIn("LoginRefused"));
@@ -104,10 +103,9 @@ namespace Game.Tests
             }
             finally
             {
-                server.UpdateStatus = 0;
                 server.GameVersion = "1.1.4";
                 server.IsServerCheck = 0;
-                server.UserStatus = 0;
+                server.RefusedPlayer = null;
             }
         }
 

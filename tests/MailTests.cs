@@ -133,7 +133,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_friend_lobby_shows_its_labels_and_an_invite_confirmed_with_ok_raises_the_count()
+        public void The_friend_lobby_shows_its_labels_and_an_invite_confirmed_with_ok_raises_the_count_and_pays_its_rewards()
         {
             using (GameRun run = InLobby("Inviter"))
             {
@@ -148,6 +148,13 @@ namespace Game.Tests
                 Assert.Equal(1, GameRun.Count(run, "Friend/FriendInvite AHS0000"));
                 Assert.Equal("目前邀请1名", Label(InviteCount));
                 Assert.True(User("Inviter").Invites.ContainsKey("5550001"));
+                // The popup's rewards: 1 cube, 100 gold, 20 AP; at five invites the friend lobby's 5,000 gold.
+                Assert.Equal("参与 20AP", Label(Camera + "ActivePointNotification_Popup(Clone)/Label"));
+                Assert.Equal(new[] { 6, 5100, 20 }, new[] { Player.userplaypoint, Player.usergold, Player.useractivepoint });
+                for (int i = 2; i <= 5; i++) Invite(run, "555000" + i);
+                Assert.StartsWith("祝贺邀请成功5名朋友!", GameRun.PopupText);
+                Assert.Equal(new[] { 10, 10500, 0, 1 }, new[] { Player.userplaypoint, Player.usergold, Player.useractivepoint, Player.useractivecount });
+                Assert.Equal(10500, User("Inviter").Gold);
             }
         }
 
@@ -177,7 +184,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_friend_league_lists_the_players_and_gives_a_top_three_player_the_prize_post()
+        public void The_friend_league_lists_the_players_and_gives_a_top_three_player_the_prize_post_once_a_week()
         {
             // The league finds the player's own row by comparing the player's name with the userId: a name that is the id.
             string name = Server.NextUserId.ToString();
@@ -193,6 +200,11 @@ namespace Game.Tests
                 Assert.Equal("OK", GameRun.Global.leaguestring);
                 Assert.Equal(1, Player.postcount);
                 Assert.Equal("ZB000", User(name).Posts.Single().ItemCode);
+
+                // A second time in the same week: refused, no second prize.
+                run.Do("send LobbyMainManager FriendLeagueInfo.Work", "wait 0.2");
+                Assert.Equal(1, GameRun.Count(run, "Post/FriendLeagueGift BMS0002"));
+                Assert.Single(User(name).Posts);
             }
         }
 

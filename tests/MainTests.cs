@@ -186,10 +186,22 @@ namespace Game.Tests
 
         // M6
         [Fact]
-        public void An_activity_gift_ticket_is_exchanged_the_prize_plays_then_its_popup_and_the_wallet_show()
+        public void Points_earned_in_a_run_make_an_activity_gift_ticket_that_is_exchanged_the_prize_plays_then_its_popup_and_the_wallet_show()
         {
-            using (GameRun run = Known("ActiveM6", u => { u.ActivePoint = 100; u.ActiveCount = 1; }))
+            using (GameRun run = Known("ActiveM6", u => u.ActivePoint = 70))
             {
+                // A run from this lobby, ended by running off the last land: 10 points at its start, 20 at its end, 10 for the best score.
+                run.Do("click \"" + Bottom + "StartButton\"");
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(GameStart)"
+                    && GameObject.Find("GameStartManager").GetComponent<PlayWithFriend>().GetIsLoad()), run.Text);
+                run.Do("click \"" + Cam + "Anchor_BottomRight/StartButton\"");
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "GameResult", 30f), run.Text);
+                run.Do("wait 1", "click TextPopup(Clone)/Panel1/OKButton", "click \"" + Cam + "Anchor_BottomRight/LobbyButton\"");
+                Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(Main)"), run.Text);
+                run.Do("wait 1");
+                Assert.Equal("10P", Text(Cam + "Anchor_TopLeft/Active/ActivePoint"));
+                Assert.Equal("X1", Text(Cam + "Anchor_TopLeft/Active/ActiveCount"));
+
                 run.Do("click \"" + Cam + "Anchor_TopLeft/Active/GiftButton\"", "wait 0.1");
                 Assert.Equal("交换礼品 X 1", Text("ActivePointPopup(Clone)/Panel1/PresentChangeButton/Label"));
                 Assert.False(Shown("ActivePointPopup(Clone)/Panel1/NoPresent"));

@@ -109,6 +109,7 @@ namespace Game.Tests
                 try
                 {
                     Device.PayAnswer = "PAY-" + Guid.NewGuid().ToString("N");
+                    Device.Paid.Add(Device.PayAnswer);
                     run.Do("click \"" + Garnet + "GarnetButton3\"", OK, "wait 1");
                 }
                 finally { Device.PayAnswer = null; }
@@ -152,7 +153,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void A_payment_id_or_payload_used_twice_is_refused()
+        public void A_payment_id_never_paid_or_used_twice_and_a_payload_used_twice_are_refused()
         {
             server::GameServer.User user;
             using (GameRun run = Start("TwiceBuyer", out user))
@@ -160,6 +161,7 @@ namespace Game.Tests
                 try
                 {
                     Device.PayAnswer = "PAY-" + Guid.NewGuid().ToString("N");
+                    Device.Paid.Add(Device.PayAnswer);
                     run.Do("click \"" + TopRight + "GarnetButton\"", "click \"" + Garnet + "GarnetButton1\"", OK, "wait 1",
                         "click \"" + Garnet + "GarnetButton1\"", OK, "wait 1");
                 }
@@ -167,6 +169,11 @@ namespace Game.Tests
                 Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0000"));
                 Assert.Equal(1, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0001"));
                 Assert.Equal("认证书错误。", GameRun.PopupText);
+                Assert.Equal(70, user.MoneyPoint);
+
+                // A payment id that no payment made, sent as the phone would send a paid one.
+                run.Do("send CCS PurchaseMoneyPoint.onPayCallback PAY-NEVER-PAID", "wait 1");
+                Assert.Equal(2, GameRun.Count(run, "Shop/PurchaseMoneyPoint AHS0001"));
                 Assert.Equal(70, user.MoneyPoint);
 
                 try

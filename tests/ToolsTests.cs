@@ -80,16 +80,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PesterPost_from_the_lobby_manager_is_acknowledged()
+        public void PesterPost_from_the_lobby_manager_names_no_receiver_and_is_refused_with_a_popup_that_closes()
         {
             using (GameRun run = GameRun.Player("Pester"))
             {
                 run.Do("wait 1");
                 int seq = GameRun.Global.seq;
+                // Its receiver number is never set: 0, no player.
                 run.Do("send LobbyMainManager PesterPost.Work", "wait 1");
-                Assert.Contains("Post/PesterPost AKS1000", run.Text);
-                Assert.True(GameRun.Get<PesterPost>("LobbyMainManager").GetIsLoad());
+                Assert.Contains("Post/PesterPost AKS1001", run.Text);
+                Assert.False(GameRun.Get<PesterPost>("LobbyMainManager").GetIsLoad());
                 Assert.Equal(seq + 1, GameRun.Global.seq);
+                Assert.Equal("대상 유저 정보가 없습니다.", GameRun.PopupText);
+                run.Do("click TextPopup(Clone)/Panel1/OKButton", "wait 0.1");
                 Assert.Null(Driver.Find("TextPopup(Clone)"));
             }
         }

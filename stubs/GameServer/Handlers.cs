@@ -1,6 +1,6 @@
-// The stand-in for the game's server, written for this project: one small method per endpoint of
-// PROTOCOL.md §11.2, each computing its answer from the request and the user's state. A method sets
-// the reply keys the client's parser reads (PROTOCOL §4) and returns the serverStatus.
+// The stand-in for the game's server, written for this project: one small method per endpoint the
+// client calls, each computing its answer from the request and the user's state. A method sets
+// the reply keys the client's parser reads and returns the serverStatus.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,7 +43,7 @@ namespace GameServer
                 { "Part/UpgradePart", UpgradePart },
                 { "Active/ActiveChange", ActiveChange },
                 { "Post/BlockPost", c => { c.User.IsBlockPost = c.I("isBlockPost"); return c.Ok; } },
-                { "Post/PesterPost", c => c.Ok },
+                { "Post/PesterPost", c => Users.ContainsKey(c.L("receiveUserNum")) ? c.Ok : c.Err('1') },   // AKS1001 no such player
                 { "User/UserDetailInfo", UserDetailInfo },
                 { "Friend/FriendInvite", FriendInvite },
                 { "Friend/FriendLeagueInfo", FriendLeagueInfo },
@@ -57,7 +57,7 @@ namespace GameServer
             };
         }
 
-        // Price lists hard-coded in the client scripts: garnets → gold (§4.16), garnets → cubes (§5), garnet packs (§4.17).
+        // Price lists hard-coded in the client scripts: garnets → gold, garnets → cubes, garnet packs.
         static readonly Dictionary<string, int[]> GoldPacks = new Dictionary<string, int[]>
         { { "BA000", new[] { 10, 5000 } }, { "BB000", new[] { 30, 16500 } }, { "BC000", new[] { 50, 29900 } },
           { "BD000", new[] { 100, 60000 } }, { "BE000", new[] { 260, 170000 } }, { "BF000", new[] { 490, 370000 } } };
@@ -68,9 +68,15 @@ namespace GameServer
         { { "AA000", 20 }, { "AB000", 55 }, { "AC000", 115 }, { "AD000", 360 }, { "AE000", 650 }, { "AF000", 1500 },
           { "AG000", 20 }, { "AH000", 55 }, { "AI000", 115 }, { "AJ000", 360 }, { "AK000", 650 }, { "AL000", 1500 } };
         const int SpecialGachaGarnets = 10, NormalGachaGold = 2000, RefreshGarnets = 2;
-        // Friend-invite milestones at 5/10/20/30/40 invites (InviteEventType 1-5): gold, garnets, gold, garnets, a pet.
+        // Active points, under the letters the client's point toast names (src/ActivePointNotification_Popup.cs): A taking
+        // part (a run started; a friend invited), B a run ended, C a robot's level-up, I a best score, J garnets bought, K an
+        // item bought; 100 make one gift ticket (the lobby's gauge grows 2.4 per point).
+        static readonly Dictionary<string, int> ActivePoints = new Dictionary<string, int> { { "A", 10 }, { "B", 20 }, { "C", 10 }, { "I", 10 }, { "J", 10 }, { "K", 5 } };
+        const int PointsPerTicket = 100;
+        // Friend-invite milestones at 5/10/20/30/40 invites (InviteEventType 1-5): gold, garnets, gold, garnets, a pet, as the
+        // friend lobby's labels name them (src/FriendManager.cs); each invite 1 cube, 100 gold and 20 points (its question popup).
         static readonly int[] InviteMilestones = { 5, 10, 20, 30, 40 };
-        static readonly Reward[] InviteRewards = { new Reward("ZB000", 3000), new Reward("ZA000", 10), new Reward("ZB000", 10000), new Reward("ZA000", 30), new Reward("ZZA00", 1) };
+        static readonly Reward[] InviteRewards = { new Reward("ZB000", 5000), new Reward("ZA000", 10), new Reward("ZB000", 10000), new Reward("ZA000", 30), new Reward("ZZA00", 1) };
 
         // ---- helpers ----
 
@@ -103,6 +109,25 @@ namespace GameServer
         static JsonObject PartJson(string code, Part p)
         {
             return new JsonObject { ["partCode"] = code, ["partType"] = p.Type, ["partLevel"] = p.Level };
+        }
+
+        /// <summary>Adds active points; every PointsPerTicket of them become one gift ticket. Returns the points.</summary>
+        static int Earn(User u, int points)
+        {
+            u.ActivePoint += points;
+            u.ActiveCount += u.ActivePoint / PointsPerTicket;
+            u.ActivePoint %= PointsPerTicket;
+            return points;
+        }
+
+        /// <summary>The points of a kind earned, written as the point toast reads them (activePointType, activePointCount as a
+        /// string) into o, or a new object.</summary>
+        static JsonObject Earn(User u, string type, JsonObject o = null)
+        {
+            o = o ?? new JsonObject();
+            o["activePointType"] = type;
+            o["activePointCount"] = Earn(u, ActivePoints[type]).ToString();
+            return o;
         }
 
         static JsonArray Array(IEnumerable<JsonNode> nodes) { return new JsonArray(nodes.ToArray()); }
@@ -147,7 +172,7 @@ namespace GameServer
         {
             User u = c.User ?? (c.User = NewUser(c.S("uuid"), c.S("userName")));   // unknown device: a guest account
             u.PurchaseKeys.Clear();
-            int userStatus = u.UserStatus != 0 ? u.UserStatus : UserStatus;
+            int userStatus = u.UserName == RefusedPlayer ? 200 : 0;   // 200: "player info error"
             c.Reply["accountKey"] = u.AccountKey;
             c.Reply["userId"] = u.UserId;
             c.Reply["userName"] = u.UserName;
@@ -155,9 +180,9 @@ namespace GameServer
             c.Reply["isServerCheck"] = IsServerCheck;
             c.Reply["startTime"] = StartTime;
             c.Reply["endTime"] = EndTime;
-            c.Reply["updateStatus"] = UpdateStatus;
+            c.Reply["updateStatus"] = 1;   // the client compares its version with gameVersion
             c.Reply["gameVersion"] = GameVersion;
-            bool update = UpdateStatus == 1 && Digits(GameVersion) > Digits(c.S("version") ?? "1.1.4");
+            bool update = Digits(GameVersion) > Digits(c.S("version") ?? "1.1.4");
             if (userStatus == 200 || IsServerCheck > 0 || update)
             {
                 c.SaltedNextSk = true;   // the client stops before its next-sk line
@@ -195,7 +220,7 @@ namespace GameServer
             return c.Ok;
         }
 
-        // AOC0000: the 4 robots of CharacterInfo with table stats, and the equipped parts with theirs (PROTOCOL §4.5).
+        // AOC0000: the 4 robots of CharacterInfo with table stats, and the equipped parts with theirs.
         string CharacterList2(Call c)
         {
             User u = c.User;
@@ -241,7 +266,7 @@ namespace GameServer
                 o["part" + k] = Tables.Int(row, k);
                 o["level" + k] = Tables.Int(lv, "Level" + k);
             }
-            // a pet's bonus keys are read capitalised (PROTOCOL §9)
+            // a pet's bonus keys are read capitalised
             o["PartBonusGold"] = Tables.Int(row, "BonusGold");
             o["PartBonusScore"] = Tables.Int(row, "BonusScore");
             o["LevelBonusGold"] = Tables.Int(lv, "LevelBonusGold");
@@ -257,7 +282,8 @@ namespace GameServer
             string cha = c.S("chaCode");
             int price = Tables.Int(Tables.Character(cha), "MoneyPointPrice");
             string status;
-            if (Seen(c)) status = c.Err('1');
+            if (Tables.Character(cha) == null) status = c.Err('4');
+            else if (Seen(c)) status = c.Err('1');
             else if (u.Characters.ContainsKey(cha)) status = c.Err('2');
             else if (u.MoneyPoint < price) status = c.Err('3');
             else
@@ -374,6 +400,8 @@ namespace GameServer
             User u = c.User;
             Regenerate(u);
             string status = c.Err('1');
+            c.Reply["activePointType"] = "";
+            c.Reply["activePointCount"] = "0";
             if (u.PlayPoint > 0)
             {
                 u.PlayPoint--;
@@ -382,10 +410,9 @@ namespace GameServer
                     string code = (string)item;
                     if (u.Items.ContainsKey(code) && u.Items[code] > 0) u.Items[code]--;
                 }
+                Earn(u, "A", c.Reply);
                 status = c.Ok;
             }
-            c.Reply["activePointType"] = "";
-            c.Reply["activePointCount"] = "0";
             c.Reply["missions"] = new JsonArray();
             c.Reply["missionCode"] = new JsonArray();
             c.Reply["saveStage"] = u.Record.SaveStage;
@@ -457,8 +484,11 @@ namespace GameServer
             c.Reply["isLevelUp"] = levelUp ? 1 : 0;
             c.Reply["isBestScore"] = best ? 1 : 0;
             c.Reply["takeExp"] = takeExp;
+            var actives = new JsonArray(Earn(u, "B"));
+            if (levelUp) actives.Add(Earn(u, "C"));
+            if (best) actives.Add(Earn(u, "I"));
             Wallet(c, "userGold", "userPlayPoint", "userActivePoint", "userActiveCount");
-            c.Reply["actives"] = new JsonArray();
+            c.Reply["actives"] = actives;
             c.Reply["isRankUp"] = 0;
             return c.Ok;
         }
@@ -495,15 +525,25 @@ namespace GameServer
         {
             User friend;
             if (!Users.TryGetValue(c.L("receiveUserId"), out friend) || friend.IsBlockPost == 1) return c.Err('1');
-            AddPost(friend, c.S("itemCode"), c.I("itemCount"), c.User.UserName);
+            AddPost(friend, "ZC000", 1, c.User.UserName);
             return c.Ok;
         }
 
+        // The league's top three get the prize once a week: BMS0001 outside the top three, BMS0002 already given this week.
         string FriendLeagueGift(Call c)
         {
-            AddPost(c.User, "ZB000", 1000, "league prize");
+            DateTime week = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek);
+            string status;
+            if (Ranked().IndexOf(c.User) >= 3) status = c.Err('1');
+            else if (c.User.LeagueGiftWeek == week) status = c.Err('2');
+            else
+            {
+                c.User.LeagueGiftWeek = week;
+                AddPost(c.User, "ZB000", 1000, "league prize");
+                status = c.Ok;
+            }
             Wallet(c, "postCount");
-            return c.Ok;
+            return status;
         }
 
         string ReviewReward(Call c)
@@ -522,16 +562,17 @@ namespace GameServer
             string code = c.S("itemCode");
             int cost = Tables.ItemGoldCost(code);
             string status;
+            c.Reply["activePointType"] = "";
+            c.Reply["activePointCount"] = "0";
             if (cost < 0) status = c.Err('2');
             else if (u.Gold < cost) status = c.Err('1');
             else
             {
                 u.Gold -= cost;
                 Credit(u, code, 1);
+                Earn(u, "K", c.Reply);
                 status = c.Ok;
             }
-            c.Reply["activePointType"] = "";
-            c.Reply["activePointCount"] = "0";
             Wallet(c, "userGold", "userActivePoint", "userActiveCount");
             c.Reply["itemCode"] = code;
             c.Reply["itemCount"] = code != null && u.Items.ContainsKey(code) ? u.Items[code] : 0;
@@ -576,12 +617,12 @@ namespace GameServer
             return status;
         }
 
-        // Payment ids already credited (a receipt counts once) and the users whose payload VerifyPayLoad has just accepted.
-        readonly HashSet<string> PaidIds = new HashSet<string>();
+        // The users whose payload VerifyPayLoad has just accepted.
         readonly HashSet<long> VerifiedPayLoads = new HashSet<long>();
 
-        // Reached only when the payment succeeded: the phone's payment id, or (Google billing) a payload VerifyPayLoad just
-        // accepted; AHS0001 for an unknown pack, a repeated key, no payment or a payment id already credited.
+        // Reached only when the payment succeeded: a payment id a test has paid (EngineHost.Device.Paid; nothing else fills
+        // it, so the server started alone refuses every one), or (Google billing) a payload VerifyPayLoad just accepted;
+        // AHS0001 for an unknown pack, a repeated key, no payment or a payment id already credited.
         string PurchaseMoneyPoint(Call c)
         {
             User u = c.User;
@@ -589,13 +630,14 @@ namespace GameServer
             string payId = c.S("purchaseId");
             string status;
             if (Seen(c) || !GarnetPacks.TryGetValue(c.S("itemCode") ?? "", out garnets)
-                || !(VerifiedPayLoads.Remove(u.UserId) || (!string.IsNullOrEmpty(payId) && payId != "FAIL" && payId != "WAIT" && PaidIds.Add(payId))))
+                || !(VerifiedPayLoads.Remove(u.UserId) || (payId != null && EngineHost.Device.Paid.Remove(payId))))
                 status = c.Err('1');
             else
             {
                 u.MoneyPoint += garnets;
                 u.BuyMoneyPointCount += garnets;
                 u.UserGrade = Grade(u.BuyMoneyPointCount);
+                Earn(u, ActivePoints["J"]);
                 status = c.Ok;
             }
             Wallet(c, "userMoneyPoint", "userActivePoint", "userActiveCount", "userGrade");
@@ -705,10 +747,11 @@ namespace GameServer
             User u = c.User;
             string code = c.S("partCode");
             JsonNode row = Tables.Part(code);
-            bool garnets = (c.S("purchaseType") ?? Tables.Str(row, "Purchasetype")) == "A";
+            bool garnets = Tables.Str(row, "Purchasetype") == "A";
             int price = Tables.Int(row, garnets ? "MoneyPointPrice" : "GoldPrice");
             string status;
-            if (Seen(c)) status = c.Err('1');
+            if (row == null) status = c.Err('4');
+            else if (Seen(c)) status = c.Err('1');
             else if (u.Parts.ContainsKey(code)) status = c.Err('2');
             else if ((garnets ? u.MoneyPoint : u.Gold) < price) status = c.Err('3');
             else
@@ -788,6 +831,10 @@ namespace GameServer
             {
                 u.Invites[id] = DateTime.Now;
                 u.InviteCount++;
+                Credit(u, "ZC000", 1);
+                Credit(u, "ZB000", 100);
+                c.Reply["pointType"] = "A";
+                c.Reply["givePoint"] = Earn(u, 20).ToString();
                 int i = System.Array.IndexOf(InviteMilestones, u.InviteCount);
                 if (i >= 0)
                 {

@@ -1,7 +1,7 @@
 // The stand-in for the game's server, written for this project. One HttpListener answers the
-// client's encrypted form posts (PROTOCOL.md §1, §2, §11.1) from per-user state kept in memory.
-// Tests start it in-process: new Server("http://127.0.0.1:PORT/").Start(), set or read the public
-// fields below, Stop() (or Dispose) at the end.
+// client's encrypted form posts (field "data": AES of the request JSON) from per-user state kept in memory.
+// Tests start it in-process: new Server("http://127.0.0.1:PORT/").Start(), then set or read the public
+// fields below.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,15 +54,15 @@ namespace GameServer
         public int I(string key) { return (int)L(key); }
     }
 
-    public partial class Server : IDisposable
+    public partial class Server
     {
-        // Auth settings (PROTOCOL §4.3)
-        public string GameVersion = "1.1.4";
-        public int UpdateStatus = 0;
-        public int IsServerCheck = 0;
+        // Auth settings, from the environment: the current game version (a client older than it is sent to update),
+        // maintenance on ("1") and a player's name that is refused at login.
+        public string GameVersion = Environment.GetEnvironmentVariable("GAME_VERSION") ?? "1.1.4";
+        public int IsServerCheck = Environment.GetEnvironmentVariable("GAME_MAINTENANCE") == "1" ? 1 : 0;
         public string StartTime = DateTime.Today.ToString("yyyy-MM-dd 02:00:00");
         public string EndTime = DateTime.Today.ToString("yyyy-MM-dd 06:00:00");
-        public int UserStatus = 0;      // for every player; User.UserStatus for one
+        public string RefusedPlayer = Environment.GetEnvironmentVariable("GAME_REFUSED_PLAYER");
 
         // Users by userId, coupons by code, the ServerKey (temp) each device got from Index (keyed by the
         // last 15 characters of the device id, as the client cuts them for its requestCode).
@@ -82,7 +82,6 @@ namespace GameServer
 
         readonly string baseUrl, basePath;
         readonly HttpListener listener = new HttpListener();
-        Thread thread;
         readonly Dictionary<string, Func<Call, string>> handlers;
 
         static readonly JsonSerializerOptions JsonOut = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -99,19 +98,8 @@ namespace GameServer
         public void Start()
         {
             listener.Start();
-            thread = new Thread(Loop) { IsBackground = true, Name = "GameServer" };
-            thread.Start();
+            new Thread(Loop) { IsBackground = true, Name = "GameServer" }.Start();
         }
-
-        public void Stop()
-        {
-            if (!listener.IsListening) return;
-            listener.Stop();
-            listener.Close();
-            thread.Join();
-        }
-
-        public void Dispose() { Stop(); }
 
         public User FindUserByName(string userName) { return Users.Values.FirstOrDefault(u => u.UserName == userName); }
         public User FindUserByUuid(string uuid) { return Users.Values.FirstOrDefault(u => u.Uuid == uuid); }
@@ -142,6 +130,12 @@ namespace GameServer
                     bool found = File.Exists(file);
                     Send(ctx, found ? 200 : 404, found ? File.ReadAllText(file) : "no table " + path);
                     Console.WriteLine(path + (found ? " 200" : " 404"));
+                    return;
+                }
+                if (path != "" && !handlers.ContainsKey(path))
+                {
+                    Send(ctx, 404, "no endpoint " + path);
+                    Console.WriteLine(path + " 404");
                     return;
                 }
                 string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
@@ -178,12 +172,12 @@ namespace GameServer
             ctx.Response.Close();
         }
 
-        // PROTOCOL §11.1
+        // The request decrypted with the request key; the reply encrypted with the key the client will decrypt it with.
         string Envelope(string path, string data, out string status)
         {
             var c = new Call { Path = path, Req = JsonNode.Parse(AESHelper.decrypt(data, DefineString.UK_KEY)) };
             bool index = path == "";
-            c.Cs = c.S(index ? "ClientStatus" : "clientStatus") ?? DefaultStatus(path);
+            c.Cs = c.S(index ? "ClientStatus" : "clientStatus");
             c.Rc = c.S(index ? "RequestCode" : "requestCode");
             long userId = c.L("userId");
             c.User = userId != 0 && Users.ContainsKey(userId) ? Users[userId] : c.S("uuid") != null ? FindUserByUuid(c.S("uuid")) : null;
@@ -197,12 +191,9 @@ namespace GameServer
                 : Salted(c.Rc);
             int keyBytes = Encoding.UTF8.GetByteCount(key);
             if (keyBytes != 16 && keyBytes != 24 && keyBytes != 32)
-                throw new InvalidOperationException("the client holds a " + keyBytes + "-byte key and cannot decrypt any reply (PROTOCOL §2.4); nothing changed");
+                throw new InvalidOperationException("the client holds a " + keyBytes + "-byte key and cannot decrypt any reply (AES takes 16, 24 or 32 bytes); nothing changed");
 
-            Func<Call, string> handler;
-            if (index) handler = Index;
-            else if (!handlers.TryGetValue(path, out handler)) handler = Unknown;
-            status = handler(c);
+            status = index ? Index(c) : handlers[path](c);
             c.Reply["serverStatus"] = status;
             string reply = AESHelper.encrypt(c.Reply.ToJsonString(JsonOut), key);
 
@@ -231,21 +222,7 @@ namespace GameServer
         // The last 15 characters of a device id, as the client cuts them for its requestCode.
         static string DeviceKey(string uuid) { return uuid.Substring(Math.Abs(15 - uuid.Length)); }
 
-        // clientStatus for the senders missing from src (no parser says which code they send)
-        static string DefaultStatus(string path)
-        {
-            switch (path)
-            {
-                case "Shop/PurchasePlayPoint": return "AJC0000";
-                case "Post/ReceivePost": return "AKC2000";
-                case "Post/SendPost": return "AKC3000";
-                default: return "ZZC0000";
-            }
-        }
-
-        string Unknown(Call c) { return c.Ok; }
-
-        // PROTOCOL §2.6: UserKey and ServerKey RSA-encrypted (PKCS#1 v1.5) as UTF-16LE under the sent public key.
+        // UserKey and ServerKey RSA-encrypted (PKCS#1 v1.5) as UTF-16LE under the sent public key.
         string Index(Call c)
         {
             const string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
@@ -262,7 +239,7 @@ namespace GameServer
 
         // ---- shared rules ----
 
-        /// <summary>Cube regeneration (PROTOCOL §8): one cube per PlayPointSeconds up to MaxPlayPoint; returns the seconds to the next cube.</summary>
+        /// <summary>Cube regeneration: one cube per PlayPointSeconds up to MaxPlayPoint; returns the seconds to the next cube.</summary>
         public int Regenerate(User u)
         {
             DateTime now = DateTime.Now;

@@ -1,5 +1,5 @@
 // The stand-in for the game's server, written for this project: the per-user state kept in memory
-// (PROTOCOL.md §10) and the client's own data tables read as price and code lists.
+// and the client's own data tables read as price and code lists.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,8 +15,7 @@ namespace GameServer
         public string Uuid;
         public string UserName;
         public string AccountKey;
-        public int UserStatus;          // 200 = "player info error" at Auth
-        public string ClientSk;         // the key the client now holds (PROTOCOL §2.4)
+        public string ClientSk;         // the key the client now holds: the reply key of the calls that reuse it
         // wallet
         public int Gold, MoneyPoint, PlayPoint;
         public DateTime PlayPointTime = DateTime.Now;   // start of the current cube regeneration
@@ -41,6 +40,7 @@ namespace GameServer
         public string PayLoad;
         public DateTime LastLogin;
         public int AttendanceCount, CalendarCount;
+        public DateTime LeagueGiftWeek;     // the first day of the week whose league prize was given
     }
 
     public class Character

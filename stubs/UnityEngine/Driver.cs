@@ -13,10 +13,12 @@ namespace EngineHost
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public sealed class StandInAttribute : Attribute { }
 
-    /// <summary>Device answers. PayAnswer is null (unpaid: "FAIL") unless a test sets it.</summary>
+    /// <summary>Device answers. PayAnswer is null (unpaid: "FAIL") unless a test sets it. Paid: the payment ids a test has
+    /// paid; the in-process game server credits each once. Nothing else fills it.</summary>
     public static class Device
     {
         public static string PayAnswer;
+        public static readonly HashSet<string> Paid = new HashSet<string>();
     }
 
     public static class Driver
