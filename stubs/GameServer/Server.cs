@@ -110,7 +110,7 @@ namespace GameServer
             {
                 HttpListenerContext ctx;
                 try { ctx = listener.GetContext(); }
-                catch (Exception) { return; }   // stopped
+                catch (Exception) { return; }   // the listener closed
                 try { lock (Sync) Answer(ctx); }
                 catch (Exception e) { Console.WriteLine(e.Message); }   // e.g. a request HttpListener already refused
             }
