@@ -139,6 +139,10 @@ public class SendPost : MonoBehaviour
 			load = true;
 			
 			csBlocknText.BlocknTextDelete();
+		} else if (serverStatus.Equals ("AKS2001")) {
+			csBlocknText.BlocknTextDelete();
+			CsTextPopup csTextPopup = GameObject.Find ("Crayg").GetComponent<CsTextPopup> ();
+			csTextPopup.Popup ("대상 유저 정보가 없습니다.", "CsPopupCloseButton", false);
 		} else {
 			csBlocknText.BlocknTextDelete();
 			CsTextPopup csTextPopup = GameObject.Find ("Crayg").GetComponent<CsTextPopup> ();

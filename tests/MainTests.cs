@@ -343,9 +343,10 @@ namespace Game.Tests
             }
         }
 
-        // Error statuses: the restart popup (its OK quits, so the tests stop before it).
+        // Error statuses: a refused gift's popup closes and the game goes on; a profile of a player gone ends in the
+        // restart popup (its OK quits, so the test stops before it).
         [Fact]
-        public void A_gift_to_a_friend_who_blocks_gifts_and_a_profile_of_a_player_gone_end_in_the_restart_popup()
+        public void A_gift_to_a_friend_who_blocks_gifts_is_refused_and_a_profile_of_a_player_gone_ends_in_the_restart_popup()
         {
             User friend = Rival("BlockedM4", 905000);
             User gone = Rival("GoneM3", 904000);
@@ -354,8 +355,11 @@ namespace Game.Tests
             {
                 run.Do("click \"" + Row("BlockedM4") + "/SendButton\"", "click TextPopup(Clone)/Panel1/OKButton", "wait 0.5");
                 Assert.Contains("Post/SendPost AKS2001", run.Text);
-                Assert.Equal("发生错误。请重启游戏。", Text(Popup));
+                Assert.Equal("대상 유저 정보가 없습니다.", Text(Popup));
                 Assert.Empty(friend.Posts);
+                run.Do("click TextPopup(Clone)/Panel1/OKButton", "wait 0.1");
+                Assert.Null(Driver.Find("TextPopup(Clone)"));
+                Assert.Equal("Lobby(Main)", Application.loadedLevelName);
 
                 lock (GameRun.Server.Sync) GameRun.Server.Users.Remove(gone.UserId);
                 run.Do("click \"" + Row("GoneM3") + "/ProfileButton\"", "wait 0.5");
