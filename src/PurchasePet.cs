@@ -14,7 +14,6 @@ public class PurchasePet : MonoBehaviour {
 	CsInGamePlayerData		csInGamePlayerData;
 	CsGlobalData			csGlobalData;
 	
-	bool					load;
 	string					serverStatus;
 	string					serverRequestCode;
 	
@@ -38,18 +37,6 @@ public class PurchasePet : MonoBehaviour {
 		csInGamePlayerData = GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>();
 		csGlobalData = GameObject.Find("GlobalData").GetComponent<CsGlobalData>();
 		csMenuSoundSE = GameObject.Find("CCS/SoundManagerSE").GetComponent<CsMenuSoundSE>();
-		
-		load = false;
-	}
-	
-	// Update is called once per frame
-	void Update () {
-		
-	}
-	
-	public bool GetIsLoad()
-	{
-		return load;
 	}
 	
 	public IEnumerator Work()
@@ -225,8 +212,6 @@ public class PurchasePet : MonoBehaviour {
 			
 			csInGamePlayerData.classPlayer.usermoneypoint = obj["userMoneyPoint"].AsInt;
 			csInGamePlayerData.classPlayer.usergold = obj["userGold"].AsInt;
-			
-			load = true;
 			
 			CsTextPopup CsTextPopup =
 				GameObject.Find("Crayg").GetComponent<CsTextPopup>();

@@ -22,13 +22,9 @@ public class PurchasePlayPoint : MonoBehaviour {
 	private CsGlobalData		csGlobalData;
 	private CsMenuSoundSE		csMenuSoundSE;
 	
-	private bool	load;
 	private string	serverStatus;
 	private string	serverRequestCode;
 
-
-	private string	requestCode;
-	private string	purchaseKey;
 	public	string	itemCode;
 		
 	void Start () 
@@ -37,15 +33,6 @@ public class PurchasePlayPoint : MonoBehaviour {
 		csInGamePlayerData	= GameObject		.Find("GlobalData")			.GetComponent<CsInGamePlayerData>();
 		csGlobalData		= GameObject		.Find("GlobalData")			.GetComponent<CsGlobalData>();
 		csMenuSoundSE		= GameObject		.Find("CCS/SoundManagerSE")	.GetComponent<CsMenuSoundSE>();
-		load				= false;
-	}
-	
-	void Update () {
-	
-	}
-	
-	public bool GetIsLoad( ) {
-		return load;
 	}
 
 	public IEnumerator Work() {
@@ -119,7 +106,6 @@ public class PurchasePlayPoint : MonoBehaviour {
 			
 			CsTextPopup			csTextPopup		= GameObject.Find("Crayg").GetComponent<CsTextPopup>();	
 			csTextPopup.Popup("完成魔方购买", "CsPopupCloseButton");
-			load = true;
 		}else if (serverStatus.Equals ("AJS0002")) {
 			csMenuSoundSE.Fail ();
 			

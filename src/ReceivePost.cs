@@ -29,7 +29,6 @@ public class ReceivePost : MonoBehaviour
 	CsInGamePlayerData		csInGamePlayerData;
 	CsGlobalData			csGlobalData;
 	
-	bool					load;
 	string					serverStatus;
 	string					serverRequestCode;
 	
@@ -41,13 +40,6 @@ public class ReceivePost : MonoBehaviour
 		mailManager = GameObject.Find("MailManager").GetComponent<MailManager>();
 		csInGamePlayerData = GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>();
 		csGlobalData = GameObject.Find("GlobalData").GetComponent<CsGlobalData>();
-		
-		load = false;
-	}
-	
-	public bool GetIsLoad()
-	{
-		return load;
 	}
 	
 	public IEnumerator Work()
@@ -133,8 +125,6 @@ public class ReceivePost : MonoBehaviour
 				}
 				mailManager.MyMail.Clear();
 			}
-			
-			load = true;
 			
 			csBlocknText.BlocknTextDelete();
 			

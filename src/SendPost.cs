@@ -27,11 +27,9 @@ public class SendPost : MonoBehaviour
 	private CsBlocknText			csBlocknText;
 	private MainManager				mainManager;
 	
-	private CsInGamePlayerData		csInGamePlayerData;
 	private CsGlobalData			csGlobalData;
 	
 	
-	private bool load;
 	private string serverStatus;
 	private string serverRequestCode;
 	
@@ -48,23 +46,7 @@ public class SendPost : MonoBehaviour
 		csBlocknText = GameObject.Find ("Crayg").GetComponent<CsBlocknText> ();
 		mainManager = GameObject.Find ("LobbyMainManager").GetComponent<MainManager> ();
 		
-		csInGamePlayerData = GameObject.Find ("GlobalData").GetComponent<CsInGamePlayerData> ();
 		csGlobalData = GameObject.Find ("GlobalData").GetComponent<CsGlobalData> ();
-		
-		
-		
-		load = false;
-	}
-	
-	// Update is called once per frame
-	void Update ()
-	{
-		
-	}
-
-	public bool GetIsLoad ()
-	{
-		return load;
 	}
 	
 	public IEnumerator Work ()
@@ -136,8 +118,6 @@ public class SendPost : MonoBehaviour
 
 		if (serverStatus.Equals ("AKS2000")) {
 			mainManager.OnOffOnlyOne(arrayNum);
-			load = true;
-			
 			csBlocknText.BlocknTextDelete();
 		} else if (serverStatus.Equals ("AKS2001")) {
 			csBlocknText.BlocknTextDelete();

@@ -13,7 +13,6 @@ public class UpgradeCard : MonoBehaviour
     CsInGamePlayerData csInGamePlayerData = null;
     CsGlobalData csGlobalData = null;
 
-    private bool load = false;
     private string serverStatus;
 
     private string serverRequestCode;
@@ -30,18 +29,6 @@ public class UpgradeCard : MonoBehaviour
         csInGamePlayerData = GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>();
         csGlobalData = GameObject.Find("GlobalData").GetComponent<CsGlobalData>();
         csMenuSoundSE = GameObject.Find("CCS/SoundManagerSE").GetComponent<CsMenuSoundSE>();
-
-        load = false;
-
-    }
-
-    // Update is called once per frame
-    void Update() { }
-
-    // 로드 완료 체크
-    public bool GetIsLoad()
-    {
-        return load;
     }
 
     public IEnumerator Work()
@@ -145,7 +132,7 @@ public class UpgradeCard : MonoBehaviour
             csInGamePlayerData.UpdatePartCode();
 
             // 클라이언트 정보 저장
-            CsUserDataManager.instance.Save();
+            GnUnitySingleton<CsUserDataManager>.instance.Save();
 
             // 파츠 설정 관리
             GameObject objSettingPart = GameObject.Find("PartSettingManager");
@@ -187,7 +174,6 @@ public class UpgradeCard : MonoBehaviour
 
             csMenuSoundSE.Success();
 
-            load = true;
             csBlocknText.BlocknTextDelete();
             CsTextPopup csTextPopup = GameObject.Find("Crayg").GetComponent<CsTextPopup>();
             csTextPopup.Popup(m_strPartName + DefineString.UP_SUCCESS, "CsPopupCloseButton", false);

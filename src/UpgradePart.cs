@@ -13,7 +13,6 @@ public class UpgradePart : MonoBehaviour
     CsInGamePlayerData csInGamePlayerData = null;
     CsGlobalData csGlobalData = null;
 
-    private bool load = false;
     private string serverStatus;
 
     private string serverRequestCode;
@@ -37,18 +36,6 @@ public class UpgradePart : MonoBehaviour
         csInGamePlayerData = GameObject.Find("GlobalData").GetComponent<CsInGamePlayerData>();
         csGlobalData = GameObject.Find("GlobalData").GetComponent<CsGlobalData>();
         csMenuSoundSE = GameObject.Find("CCS/SoundManagerSE").GetComponent<CsMenuSoundSE>();
-
-        load = false;
-
-    }
-
-    // Update is called once per frame
-    void Update() { }
-
-    // 로드 완료 체크
-    public bool GetIsLoad()
-    {
-        return load;
     }
 
     public IEnumerator Work()
@@ -171,7 +158,6 @@ public class UpgradePart : MonoBehaviour
 
             csMenuSoundSE.Success();
 
-            load = true;
             csBlocknText.BlocknTextDelete();
             CsTextPopup csTextPopup = GameObject.Find("Crayg").GetComponent<CsTextPopup>();
             csTextPopup.Popup(m_strPartName + DefineString.UP_SUCCESS, "CsPopupCloseButton", false);
