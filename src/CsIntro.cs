@@ -28,7 +28,7 @@ public class CsIntro : MonoBehaviour {
 	IEnumerator Work(int num)
 	{
 		StringBuilder builder = new StringBuilder ();
-		builder.Append(DefineString.URL_SERVER);
+		builder.Append (DefineString.URL_SERVER);
 		
 		string url = string.Empty;
 		

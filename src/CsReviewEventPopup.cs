@@ -52,7 +52,7 @@ public class CsReviewEventPopup : MonoBehaviour
 
 		// request
 		StringBuilder buffer = new StringBuilder ();
-		buffer.Append(DefineString.URL_SERVER);
+		buffer.Append (DefineString.URL_SERVER);
 		buffer.Append ("Post/ReviewReward");
 
 		WWW www = new WWW (buffer.ToString (), form);

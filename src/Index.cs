@@ -78,7 +78,7 @@ public class Index : MonoBehaviour
 			form.AddField ("data", data);
 			
 			StringBuilder builder = new StringBuilder ();
-			builder.Append(DefineString.URL_SERVER);
+			builder.Append (DefineString.URL_SERVER);
 			string http = builder.ToString ();
 			
 			WWW www = new WWW (http, form);
