@@ -73,7 +73,7 @@ namespace Host
             fade.callWhenFinished = "OnFinish";
         }
 
-        /// <summary>Prologue holds the objects that live through every scene (GAME-FACTS 1.2), in the order their Awakes need.</summary>
+        /// <summary>Prologue holds the objects that live through every scene, in the order their Awakes need.</summary>
         static void Prologue()
         {
             Make("GCMReciver", typeof(CsGCMReciver)).GetComponent<CsGCMReciver>().delayTime = 3f;

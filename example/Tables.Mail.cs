@@ -88,7 +88,7 @@ namespace Host
             Driver.Prefabs["Prefabs/Lobby/FriendItem"] = FriendItem;
         }
 
-        /// <summary>A mail row (GAME-FACTS 2.1): sender, the item icon with its amount for each item code, the fixed labels,
+        /// <summary>A mail row: sender, the item icon with its amount for each item code, the fixed labels,
         /// the comment, the days left and the receive button (UIRecieveButton).</summary>
         static GameObject Mail()
         {

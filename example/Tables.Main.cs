@@ -12,7 +12,7 @@ namespace Host
         const string BottomCenter = "UI Root (2D)/Camera/Anchor_BottomCenter/";
         const string MainCamera = "UI Root (2D)/Camera/";
 
-        /// <summary>Lobby(Main): LobbyMainManager with its scripts (GAME-FACTS 1.3), the robot panel, the top bar (wallet, cubes,
+        /// <summary>Lobby(Main): LobbyMainManager with the scripts the lobby finds on it, the robot panel, the top bar (wallet, cubes,
         /// activity, mail badge), the ranking list, the lobby buttons, the record, VIP, notice, community and help buttons, the
         /// event popup, and the tutorial operator MainManager shows.</summary>
         static void LobbyMain()

@@ -2,7 +2,8 @@
 // A real writer: public properties and public fields under their C# names, strings, numbers,
 // booleans, null, enums (by name), lists/arrays, dictionaries and nested objects.
 //
-// The game imports the writer both as JsonFx.* and through `using JsonFx.Json;` (see GAME-FACTS 6.3):
+// The game names the writer as JsonFx.*, under `using JsonFx;`, under `using JsonFx.Json;` alone and under both,
+// so no single namespace compiles:
 // the types live in namespace JsonFx, the namespaces JsonFx.Json and Reader are declared empty, and the
 // global aliases below make the bare names resolve the same way under every import.
 global using JsonWriter = JsonFx.JsonWriter;
