@@ -120,7 +120,8 @@ namespace GameServer
         {
             string path = ctx.Request.Url.AbsolutePath;
             path = path.StartsWith(basePath) ? path.Substring(basePath.Length) : path.TrimStart('/');
-            string status = "-";
+            string status = "-", reply;
+            int code = 200;
             try
             {
                 if (ctx.Request.HttpMethod == "GET" && path.StartsWith("JsonData/"))
@@ -128,19 +129,18 @@ namespace GameServer
                     // CsIntro's table downloads: the client's tables from the Data folder, plain JSON
                     string file = Path.Combine(AppContext.BaseDirectory, "Data", Path.GetFileName(path));
                     bool found = File.Exists(file);
-                    Send(ctx, found ? 200 : 404, found ? File.ReadAllText(file) : "no table " + path);
                     Console.WriteLine(path + (found ? " 200" : " 404"));
+                    Send(ctx, found ? 200 : 404, found ? File.ReadAllText(file) : "no table " + path);
                     return;
                 }
                 if (path != "" && !handlers.ContainsKey(path))
                 {
-                    Send(ctx, 404, "no endpoint " + path);
                     Console.WriteLine(path + " 404");
+                    Send(ctx, 404, "no endpoint " + path);
                     return;
                 }
                 string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
                 string data = HttpUtility.ParseQueryString(body)["data"];
-                string reply;
                 if (data == null)
                 {
                     // the automatic BlockPush posts an empty form and reads plain JSON
@@ -151,15 +151,17 @@ namespace GameServer
                 {
                     reply = Envelope(path, data, out status);
                 }
-                Send(ctx, 200, reply);
             }
             catch (Exception e)
             {
                 Console.WriteLine(e is InvalidOperationException ? e.Message : e.ToString());
-                Send(ctx, 500, e.Message);
+                code = 500;
+                reply = e.Message;
                 status = "500";
             }
+            // The line is written before the reply goes, so it is in the log by the time the client has the answer.
             Console.WriteLine((path == "" ? "/" : path) + " " + status);
+            Send(ctx, code, reply);
         }
 
         static void Send(HttpListenerContext ctx, int code, string text)
