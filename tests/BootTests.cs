@@ -99,7 +99,7 @@ namespace Game.Tests
                 CsLoadingTableStage stage = GameObject.Find("TableData").GetComponent<CsLoadingTableStage>();
                 run.Do("wait 0.1");
                 int rows = stage.stage.count;
-                stage.readStringFromFile("no-such-table");
+                run.Do("send TableData CsLoadingTableStage.readStringFromFile no-such-table");
                 Assert.Contains("Stage Table Read Error!!!", run.Text);
                 Assert.Equal(rows, stage.stage.count);
             }

@@ -78,16 +78,29 @@ namespace Game.Tests
             return WaitFor(() => Application.loadedLevelName == "Lobby(Main)");
         }
 
-        /// <summary>A player the server already knows (not in the tutorial), started on a new device and logged in to Lobby(Main).</summary>
-        public static GameRun Player(string name)
+        /// <summary>A player the server already knows (not in the tutorial), change applied to the server's record first, started
+        /// on a new device (or again on the device dataDir) and logged in to Lobby(Main); started runs once the game has started.</summary>
+        public static GameRun Player(string name, Action<server::GameServer.User> change = null, Action started = null, string dataDir = null)
         {
-            string dir = Directory.CreateTempSubdirectory("game-test").FullName;
-            string device = Guid.NewGuid().ToString("N");
-            File.WriteAllText(Path.Combine(dir, "device-id"), device);
-            Server.NewUser(device, name);
-            GameRun run = new GameRun(dir);
+            if (dataDir == null)
+            {
+                dataDir = Directory.CreateTempSubdirectory("game-test").FullName;
+                string device = Guid.NewGuid().ToString("N");
+                File.WriteAllText(Path.Combine(dataDir, "device-id"), device);
+                server::GameServer.User user = Server.NewUser(device, name);
+                if (change != null) change(user);
+            }
+            GameRun run = new GameRun(dataDir);
+            if (started != null) started();
             if (!run.LogIn()) throw new InvalidOperationException("login failed:\n" + run.Text);
             return run;
+        }
+
+        /// <summary>The terms accepted in Intro: CsLogIn.Start hides the terms popup, so its messages are sent as its buttons would.</summary>
+        public void AcceptTerms()
+        {
+            string terms = "send \"" + Center + "ConditionsPopup\" ";
+            Do(terms + "OnConditionCheckButton", terms + "OnPrivateCheckButton", terms + "OnConditionOKButton");
         }
 
         public static bool NameAsked()

@@ -1,6 +1,5 @@
 extern alias server;
 using System;
-using System.IO;
 using EngineHost;
 using UnityEngine;
 using Xunit;
@@ -25,12 +24,7 @@ namespace Game.Tests
         /// <summary>A known player who also owns leira (B0000), logged in on a new device and in the garage.</summary>
         static GameRun OwnerOfTwo(string name)
         {
-            string dir = Directory.CreateTempSubdirectory("game-test").FullName;
-            string device = Guid.NewGuid().ToString("N");
-            File.WriteAllText(Path.Combine(dir, "device-id"), device);
-            GameRun.Server.AddCharacter(GameRun.Server.NewUser(device, name), "B0000");
-            GameRun run = new GameRun(dir);
-            Assert.True(run.LogIn());
+            GameRun run = GameRun.Player(name, u => GameRun.Server.AddCharacter(u, "B0000"));
             run.Do(Click("GarageButton"), "wait 1");
             return run;
         }

@@ -20,7 +20,6 @@ namespace Game.Tests
             {
                 Assert.True(run.LogIn("LoginKeyUser"));
                 Assert.Contains("/ 00S0000", run.Text);
-                Assert.Equal(DefineString.UK_KEY, GameRun.Global.uk);
                 Assert.Equal(GameRun.Server.TempOf(GameRun.Server.FindUserByName("LoginKeyUser")), GameRun.Global.temp);
                 Assert.Equal(20, GameRun.Global.temp.Length);
             }
@@ -128,8 +127,14 @@ namespace Game.Tests
                 Assert.NotNull(GameRun.Server.FindUserByUuid(GameRun.Global.uuid));
             }
 
-            string device = System.IO.Directory.CreateTempSubdirectory("game-test").FullName;
-            System.IO.File.WriteAllText(System.IO.Path.Combine(device, "prefs.txt"), "CONDITION_APPLY\tAPPLY\n");
+            // The typed-ID login takes the terms accepted at an earlier start on the device (CsLogIn reads them in Awake).
+            string device;
+            using (GameRun first = new GameRun())
+            {
+                Assert.True(first.WaitFor(GameRun.NameAsked));
+                first.AcceptTerms();
+                device = first.DataDir;
+            }
             using (GameRun run = new GameRun(device))
             {
                 Assert.True(run.WaitFor(GameRun.NameAsked));

@@ -1,3 +1,5 @@
+extern alias server;
+using System;
 using System.Linq;
 using EngineHost;
 using UnityEngine;
@@ -19,10 +21,10 @@ namespace Game.Tests
 
         /// <summary>A known player from Lobby(Main) through Lobby(GameStart), its start button and GameLoad into MainGame, running;
         /// with an item, the server gives one and its button in Lobby(GameStart) selects it.</summary>
-        static GameRun Run(string name, string item = null, string itemButton = null)
+        static GameRun Run(string name, string item = null, string itemButton = null, Action<server::GameServer.User> change = null, params string[] inLobby)
         {
-            GameRun run = GameRun.Player(name);
-            if (item != null) GameRun.Server.FindUserByName(name).Items[item] = 1;
+            GameRun run = GameRun.Player(name, u => { if (item != null) u.Items[item] = 1; if (change != null) change(u); });
+            run.Do(inLobby);
             run.Do("wait 1", "click " + Q(Hud + "Anchor_BottomCenter/StartButton"));
             Assert.True(run.WaitFor(() => Application.loadedLevelName == "Lobby(GameStart)"
                 && GameObject.Find("GameStartManager").GetComponent<PlayWithFriend>().GetIsLoad()), run.Text);
@@ -97,6 +99,10 @@ namespace Game.Tests
                 NextLand(run);
                 Assert.True(Live("Land01_01(Clone)"));
                 Assert.True(Live("1001(Clone)") && Live("1002(Clone)"));
+
+                // No booster bought: its button is not shown, and a touch on it starts none.
+                run.Do("click " + Q(Buttons + "BoosterButton"));
+                Assert.False(Runner.goBooster);
 
                 // Touches: the left half jumps, the right half attacks.
                 run.Do("press " + Q(Hud + "Touch") + " 200 300", "release " + Q(Hud + "Touch") + " 200 300");
@@ -175,13 +181,17 @@ namespace Game.Tests
         [Fact]
         public void At_hp_0_the_relay_robot_takes_over_once_then_the_run_ends()
         {
-            using (GameRun run = Run("Relayer"))
+            // leira owned and chosen as the relay robot in the garage; the relay item selected in Lobby(GameStart).
+            string touch = Q(Hud + "TouchArea");
+            using (GameRun run = Run("Relayer", "DC000", "item3", u => GameRun.Server.AddCharacter(u, "B0000"),
+                "wait 1", "click " + Q(Hud + "Anchor_BottomCenter/GarageButton"), "wait 1", "press " + touch, "send " + touch + " OnDrag 120,0",
+                "release " + touch, "click " + Q(Hud + "Anchor_BottomCenter/RelayButton"), "click TextPopup(Clone)/Panel1/OKButton",
+                "click " + Q(Hud + "Anchor_TopLeft/BackButton"), "wait 1"))
             {
                 NextLand(run);
                 ClassPlayer p = Data.classPlayer;
-                Runner.relayItemCount = true;
-                p.relayChar = 1;
-                p.chacode[1] = "B0000";
+                Assert.True(Runner.relayItemCount);
+                Assert.Equal(1, p.relayChar);
                 p.hp[p.currentChar] = 1f;
                 run.Do("trigger 1001(Clone) Player/Body", "wait 0.2");
                 Assert.Equal(1, p.currentChar);

@@ -1,6 +1,5 @@
 extern alias server;
 using System;
-using System.IO;
 using System.Linq;
 using EngineHost;
 using UnityEngine;
@@ -25,17 +24,7 @@ namespace Game.Tests
         /// new device (or the device dataDir) and logged in to Lobby(Main); before runs once the game has started.</summary>
         static GameRun Known(string name, Action<User> set = null, string dataDir = null, Action before = null)
         {
-            if (dataDir == null)
-            {
-                dataDir = Directory.CreateTempSubdirectory("game-test").FullName;
-                string device = Guid.NewGuid().ToString("N");
-                File.WriteAllText(Path.Combine(dataDir, "device-id"), device);
-                User u = GameRun.Server.NewUser(device, name);
-                if (set != null) set(u);
-            }
-            GameRun run = new GameRun(dataDir);
-            if (before != null) before();
-            if (!run.LogIn()) throw new InvalidOperationException("login failed:\n" + run.Text);
+            GameRun run = GameRun.Player(name, set, before, dataDir);
             run.Do("wait 1");
             return run;
         }
@@ -322,17 +311,13 @@ namespace Game.Tests
                 using (GameRun run = Known("PauseM9", null, null, () => CsLoginManager.Instance.EventCheck = false))
                 {
                     device = run.DataDir;
-                    // The title banner: saved beside the app's files, or (no network here) its download error logged.
-                    Assert.True(File.Exists(CsUtil.pathForDocumentsFile("robo_banner_1.png")) || run.Text.Contains("Error: ERROR: "));
+                    // The title banner's address lies outside this machine: its download fails and the error is logged.
+                    Assert.Contains("Error: ERROR: no connection to", run.Text);
                     Assert.True(Shown("GCMReciver/texture"));
 
+                    // Outside the run a pause opens no pause popup (the run's pause: MainGameTests).
                     run.Do("pause");
                     Assert.Null(Driver.Find("PausePopup(Clone)"));
-                    Player.classPlayer.currentscenenum = 100;
-                    run.Do("pause");
-                    Assert.NotNull(Driver.Find("PausePopup(Clone)"));
-                    Assert.Equal(0f, Time.timeScale);
-                    Time.timeScale = 1f;
 
                     const string ev = Cam + "Anchor_Center/EventPopup";
                     Assert.True(Shown(ev));

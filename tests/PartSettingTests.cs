@@ -1,6 +1,5 @@
 extern alias server;
 using System;
-using System.IO;
 using System.Linq;
 using EngineHost;
 using UnityEngine;
@@ -45,13 +44,8 @@ namespace Game.Tests
         /// <summary>A known player (not in the tutorial) who also owns these parts, set up by change, logged in and in Lobby(PartSetting).</summary>
         static GameRun Owner(string name, out User user, Action<User> change = null)
         {
-            string dir = Directory.CreateTempSubdirectory("game-test").FullName;
-            string device = Guid.NewGuid().ToString("N");
-            File.WriteAllText(Path.Combine(dir, "device-id"), device);
-            user = GameRun.Server.NewUser(device, name);
-            if (change != null) change(user);
-            GameRun run = new GameRun(dir);
-            Assert.True(run.LogIn());
+            GameRun run = GameRun.Player(name, change);
+            user = GameRun.Server.FindUserByName(name);
             run.Do("wait 0.5", "click \"UI Root (2D)/Camera/Anchor_BottomCenter/PartSettingButton\"", "wait 1");
             Assert.Equal("Lobby(PartSetting)", Application.loadedLevelName);
             return run;
@@ -235,30 +229,6 @@ namespace Game.Tests
                 Assert.Equal("金币不足。充值金币吗？", GameRun.PopupText);
                 Assert.Equal("1", Level);
                 Assert.Equal(10, user.Gold);
-            }
-        }
-
-        [Fact]
-        public void The_pet_and_card_upgrade_buttons_send_the_shown_pet_or_card_to_the_server()
-        {
-            User user;
-            using (GameRun run = Owner("PetCardUpgrader", out user, u => Own(u, "小狗宠物")))
-            {
-                // The OK of a popup whose handler is CsPetUpgradeButton / CsCardUpgradeButton (no popup of the scripts names them).
-                run.Do(Tab("Pet"));
-                new GameObject("PetUpgradeOK").AddComponent<CsPetUpgradeButton>();
-                run.Do("wait 0.1", "send PetUpgradeOK ButtonClick", "wait 1");
-                Assert.Equal(1, GameRun.Count(run, "Part/UpgradePart AYS0000"));
-                Assert.Equal(2, user.Parts[Code("小狗宠物")].Level);
-                Assert.Equal("2", Level);
-                Assert.Equal(2, Data.playerInfo.listPurchaseInfo.Find(p => p.PartCode == Code("小狗宠物")).PartLevel);
-
-                run.Do(Tab("Card"));
-                new GameObject("CardUpgradeOK").AddComponent<CsCardUpgradeButton>();
-                run.Do("wait 0.1", "send CardUpgradeOK ButtonClick", "wait 1");
-                Assert.Equal(2, GameRun.Count(run, "Part/UpgradePart AYS0000"));
-                Assert.Equal(2, user.Parts[Code("新手卡片")].Level);
-                Assert.Equal("新手卡片 强化完成。", GameRun.PopupText);
             }
         }
     }

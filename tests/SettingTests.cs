@@ -154,8 +154,12 @@ namespace Game.Tests
         [Fact]
         public void Log_out_clears_the_prefs_and_goes_back_to_the_prologue_and_the_same_player_logs_in_again()
         {
-            using (GameRun run = SettingPlayer("LogOutSetter"))
+            // A returning player: the second start reads the player info saved on the device.
+            string device;
+            using (GameRun first = GameRun.Player("LogOutSetter")) device = first.DataDir;
+            using (GameRun run = GameRun.Player("LogOutSetter", null, null, device))
             {
+                ToSetting(run);
                 Assert.True(PlayerPrefs.HasKey("PlayerInfo"));
                 run.Do("click \"" + Center + "LogOutButton\"");
                 Assert.Equal("要从机甲酷跑退出吗？", GameRun.PopupText);
@@ -168,15 +172,22 @@ namespace Game.Tests
                 Assert.True(run.LogIn(), run.Text);
                 Assert.Equal(2, GameRun.Count(run, "Account/CheckUUID AAS0000"));
                 Assert.Equal("LogOutSetter", Player.me);
+                Assert.DoesNotContain("Exception", run.Text);
             }
         }
 
         [Fact]
         public void Unregister_removes_the_player_clears_the_prefs_and_the_next_start_is_a_new_player()
         {
-            using (GameRun run = SettingPlayer("UnRegSetter"))
+            // A new player who accepted the terms and chose a name.
+            using (GameRun run = new GameRun())
             {
-                PlayerPrefs.SetString("CONDITION_APPLY", "APPLY");
+                Assert.True(run.WaitFor(GameRun.NameAsked));
+                run.AcceptTerms();
+                Assert.True(run.LogIn("UnRegSetter"));
+                Assert.Equal("APPLY", PlayerPrefs.GetString("CONDITION_APPLY"));
+                run.Do("wait 1");
+                ToSetting(run);
                 run.Do("click \"" + Center + "UnRegButton\"");
                 Assert.StartsWith("[!!同意退出游戏]", GameRun.PopupText);
                 run.Do("click " + Popup, "wait 1");

@@ -1,6 +1,5 @@
 extern alias server;
 using System;
-using System.IO;
 using System.Linq;
 using EngineHost;
 using UnityEngine;
@@ -35,13 +34,8 @@ namespace Game.Tests
         /// <summary>A known player (not in the tutorial), set up by change, logged in and taken to Lobby(Shop) by the lobby's shop button.</summary>
         static GameRun Shopper(string name, out User user, Action<User> change = null)
         {
-            string dir = Directory.CreateTempSubdirectory("game-test").FullName;
-            string device = Guid.NewGuid().ToString("N");
-            File.WriteAllText(Path.Combine(dir, "device-id"), device);
-            user = GameRun.Server.NewUser(device, name);
-            if (change != null) change(user);
-            GameRun run = new GameRun(dir);
-            Assert.True(run.LogIn());
+            GameRun run = GameRun.Player(name, change);
+            user = GameRun.Server.FindUserByName(name);
             run.Do("wait 0.5", Click("UI Root (2D)/Camera/Anchor_BottomCenter/ShopButton"), "wait 1");
             Assert.Equal("Lobby(Shop)", Application.loadedLevelName);
             return run;

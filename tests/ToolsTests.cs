@@ -132,22 +132,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_version_check_reads_the_version_table_the_table_tool_wrote()
-        {
-            using (GameRun run = GameRun.Player("Versioner"))
-            {
-                run.Do("load TableTool");
-                run.Do("wait 0.1", Type(Table("versiontable.json").Trim()), "gui \"Conver Text\"");
-                run.Do("load Tools");
-                run.Do("wait 0.1", "send Tools CsLodingVersionCheck.readStringFromFile versiontable.json");
-                CsLodingVersionCheck check = GameRun.Get<CsLodingVersionCheck>("Tools");
-                Assert.True(check.GetIsLoad());
-                Assert.Equal("1.0.0", check.Version);
-                Assert.Equal(100, check.m_iVersion);
-            }
-        }
-
-        [Fact]
         public void The_version_check_without_the_file_is_done_and_reads_no_version()
         {
             using (GameRun run = InTools("NoVersion"))
@@ -161,12 +145,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_table_tool_writes_the_typed_text_encrypted_and_reads_it_back()
+        public void The_table_tool_writes_the_typed_version_table_encrypted_reads_it_back_and_the_version_check_reads_it()
         {
-            using (GameRun run = new GameRun())
+            using (GameRun run = GameRun.Player("Versioner"))
             {
                 run.Do("load TableTool");
-                const string text = "{\"Version\":\"2.3.4\"}";
+                string text = Table("versiontable.json").Trim();
                 run.Do("wait 0.1", Type(text), "gui \"Conver Text\"");
                 string file = Path.Combine(run.DataDir, "versiontable.json");
                 Assert.Equal(AESHelper.encrypt(text, DefineString.JSON_KEY), File.ReadAllText(file));
@@ -176,6 +160,13 @@ namespace Game.Tests
                 Assert.Equal("", Field<string>(tool, "text"));
                 run.Do("gui \"Read Text\"");
                 Assert.Equal(text, Field<string>(tool, "text"));
+
+                run.Do("load Tools");
+                run.Do("wait 0.1", "send Tools CsLodingVersionCheck.readStringFromFile versiontable.json");
+                CsLodingVersionCheck check = GameRun.Get<CsLodingVersionCheck>("Tools");
+                Assert.True(check.GetIsLoad());
+                Assert.Equal("1.0.0", check.Version);
+                Assert.Equal(100, check.m_iVersion);
             }
         }
     }
