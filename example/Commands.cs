@@ -1,4 +1,4 @@
-// The host's commands (DESIGN.md): click, press/release [X Y] (the touch's screen position), type, send, trigger, gui, pause, resume,
+// The host's commands, as Unity would deliver them: click, press/release [X Y] (the touch's screen position), type, send, trigger, gui, pause, resume,
 // wait, show, quit, and load SCENE (opens a scene of the host's table as the editor would, e.g. the
 // table tool's). Paths name objects as "Root/Child/...".
 using System;
