@@ -47,7 +47,7 @@ namespace Host
             {
                 // NGUI touches only what is shown and has an enabled collider.
                 if (!go.activeInHierarchy) { output.WriteLine("not shown: " + a[1]); return true; }
-                if (go.GetComponent<Collider>() != null && !go.GetComponent<Collider>().enabled) { output.WriteLine("not touchable: " + a[1]); return true; }
+                if (Array.Exists(go.GetComponents<Collider>(), c => !c.enabled)) { output.WriteLine("not touchable: " + a[1]); return true; }
             }
             switch (cmd)
             {
@@ -72,7 +72,7 @@ namespace Host
                     break;
                 case "trigger":
                     // Physics meets only a collider that is on: of several objects at one path (the lands), that one.
-                    go = Array.Find(Driver.Objects(), o => o.activeInHierarchy && Driver.PathOf(o) == Driver.PathOf(go) && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled);
+                    go = Array.Find(Driver.Objects(), o => o.activeInHierarchy && Driver.PathOf(o) == Driver.PathOf(go) && Array.Exists(o.GetComponents<Collider>(), c => c.enabled));
                     if (go == null) { output.WriteLine("not touchable: " + a[1]); return true; }
                     GameObject other = Driver.Find(a[2]);
                     if (other == null) { output.WriteLine("no object " + a[2]); return true; }
