@@ -19,8 +19,6 @@ public static class GoogleIAB
         EngineHost.Driver.Later(() => GoogleIABManager.BillingSupported());
     }
 
-    public static void unbindService() { }
-
     public static void queryInventory(string[] skus)
     {
         List<GooglePurchase> purchases = new List<GooglePurchase>();
@@ -28,8 +26,6 @@ public static class GoogleIAB
             if (Array.IndexOf(skus, p.productId) >= 0) purchases.Add(p);
         EngineHost.Driver.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, new List<GoogleSkuInfo>()));
     }
-
-    public static void purchaseProduct(string sku) { purchaseProduct(sku, ""); }
 
     public static void purchaseProduct(string sku, string developerPayload)
     {
@@ -68,11 +64,6 @@ public static class GoogleIAB
         owned.Remove(p);
         EngineHost.Driver.Later(() => GoogleIABManager.ConsumeSucceeded(p));
     }
-
-    public static void consumeProducts(string[] skus)
-    {
-        foreach (string sku in skus) consumeProduct(sku);
-    }
 }
 
 public static class GoogleIABManager
@@ -100,7 +91,7 @@ public static class GoogleIABManager
 
 public class GooglePurchase
 {
-    public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+    public enum GooglePurchaseState { Purchased }
 
     public string packageName;
     public string orderId;
@@ -128,7 +119,6 @@ public class GoogleSkuInfo
     public string type;
     public string description;
     public string productId;
-    public string priceCurrencyCode;
 
     public override string ToString()
     {

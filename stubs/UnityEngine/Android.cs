@@ -20,15 +20,11 @@ namespace UnityEngine
                 Engine.Later(() => Reply("CCS", "onPayCallback", Device.PayAnswer ?? "FAIL"));
         }
 
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
-
         public T CallStatic<T>(string methodName, params object[] args)
         {
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("plugin");
             return default(T);
         }
-
-        public void CallStatic(string methodName, params object[] args) { }
 
         static void Reply(string objectName, string method, string value)
         {

@@ -10,22 +10,17 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Clamp = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Loop = 2
     }
 
     public enum AnimationBlendMode
     {
-        Blend = 0,
-        Additive = 1
+        Blend = 0
     }
 
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
     }
 
@@ -63,7 +58,6 @@ namespace UnityEngine
         {
             if (mix != null && !m_MixingTransforms.Contains(mix)) m_MixingTransforms.Add(mix);
         }
-        public void RemoveMixingTransform(Transform mix) { m_MixingTransforms.Remove(mix); }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -75,9 +69,7 @@ namespace UnityEngine
         private string m_Playing;
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
 
         /// <summary>The name of the clip last played or cross-faded (null before any).</summary>
         public string lastPlayed { get; private set; }
@@ -120,29 +112,11 @@ namespace UnityEngine
             if (this.clip == null) this.clip = clip;
         }
 
-        public void RemoveClip(string clipName)
-        {
-            int i = Array.IndexOf(m_ClipNames, clipName);
-            if (i >= 0)
-            {
-                List<string> names = new List<string>(m_ClipNames);
-                List<AnimationClip> clips = new List<AnimationClip>(m_Clips);
-                names.RemoveAt(i);
-                clips.RemoveAt(i);
-                m_ClipNames = names.ToArray();
-                m_Clips = clips.ToArray();
-            }
-            AnimationState s = Find(clipName);
-            if (s != null) m_States.Remove(s);
-        }
-
         public AnimationClip GetClip(string name)
         {
             int i = Array.IndexOf(m_ClipNames, name);
             return i >= 0 ? m_Clips[i] : null;
         }
-
-        public int GetClipCount() { return m_Clips.Length; }
 
         public bool Play() { return clip != null ? Play(clip.name) : Start(lastPlayed); }
         public bool Play(string animation) { return Start(animation); }
@@ -178,12 +152,6 @@ namespace UnityEngine
             if (s != null) { s.enabled = false; s.time = 0f; }
             if (m_Playing == name) m_Playing = null;
         }
-
-        public bool IsPlaying(string name) { return m_Playing != null && m_Playing == name; }
-
-        public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
-        public void Rewind(string name) { AnimationState s = Find(name); if (s != null) s.time = 0f; }
-        public void Sample() { }
 
         public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
     }

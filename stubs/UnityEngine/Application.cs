@@ -7,23 +7,18 @@ using EngineHost;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; } = -1;
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isLoadingLevel { get { return Engine.pendingScene != null; } }
-        public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
 
         public static string persistentDataPath { get { return Dir("files"); } }
         public static string dataPath { get { return Dir("data"); } }
         public static string streamingAssetsPath { get { return Dir("data/StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Dir("cache"); } }
 
         static string Dir(string sub)
         {

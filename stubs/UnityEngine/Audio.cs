@@ -7,9 +7,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; set; }
-        public int samples { get; set; }
-        public int channels { get; set; } = 1;
-        public int frequency { get; set; } = 44100;
     }
 
     public class AudioSource : Behaviour
@@ -21,8 +18,6 @@ namespace UnityEngine
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
 
         /// <summary>True from Play until Stop.</summary>
@@ -32,14 +27,9 @@ namespace UnityEngine
         public AudioClip lastOneShot { get; private set; }
 
         public void Play() { m_Playing = true; time = 0f; }
-        public void Play(ulong delay) { Play(); }
         public void Stop() { m_Playing = false; time = 0f; }
-        public void Pause() { m_Playing = false; }
         public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public class AudioListener : Behaviour

@@ -1,7 +1,5 @@
 // Plain stand-in for the Unity engine, written for this project: not Unity's code. Components, and
 // the Behaviour 'enabled' switch with OnEnable/OnDisable.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -14,13 +12,10 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public bool CompareTag(string t) { return go.tag == t; }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
@@ -51,7 +46,5 @@ namespace UnityEngine
                     Engine.Call(this, value ? "OnEnable" : "OnDisable", null);
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
     }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -35,8 +34,6 @@ namespace UnityEngine
         internal float resumeAt;
         internal int steppedFrame;
         internal bool finished;
-
-        internal bool Holds(IEnumerator e) { foreach (IEnumerator s in stack) if (s == e) return true; return false; }
 
         internal void Stop() { finished = true; owner.routines.Remove(this); }
 

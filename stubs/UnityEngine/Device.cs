@@ -4,17 +4,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        Landscape = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
-    }
-
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
@@ -25,27 +14,11 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static float dpi { get { return 160f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool fullScreen { get; set; } = true;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
     }
 
     public enum FullScreenMovieControlMode
     {
-        Full = 0,
-        Minimal = 1,
         CancelOnInput = 2,
         Hidden = 3
     }
@@ -53,28 +26,11 @@ namespace UnityEngine
     public enum FullScreenMovieScalingMode
     {
         None = 0,
-        AspectFit = 1,
-        AspectFill = 2,
-        Fill = 3
+        AspectFit = 1
     }
 
     public static class Handheld
     {
-        public static bool PlayFullScreenMovie(string path)
-        {
-            return PlayFullScreenMovie(path, Color.black, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit);
-        }
-
-        public static bool PlayFullScreenMovie(string path, Color bgColor)
-        {
-            return PlayFullScreenMovie(path, bgColor, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit);
-        }
-
-        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
-        {
-            return PlayFullScreenMovie(path, bgColor, controlMode, FullScreenMovieScalingMode.AspectFit);
-        }
-
         /// <summary>Writes "Handheld.PlayFullScreenMovie: path" to standard output; the movie is over at once.</summary>
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode)
         {

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal sealed class Invocation { public string method; public float at; public float repeat; }
+        internal sealed class Invocation { public string method; public float at; }
 
         static readonly List<GameObject> live = new List<GameObject>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
@@ -417,7 +417,7 @@ namespace UnityEngine
                 foreach (Invocation i in m.invokes.ToArray())
                 {
                     if (Time.time < i.at || !m.invokes.Contains(i)) continue;
-                    if (i.repeat >= 0) i.at += Math.Max(i.repeat, 0.0001f); else m.invokes.Remove(i);
+                    m.invokes.Remove(i);
                     Call(m, i.method, null);
                 }
                 foreach (Coroutine co in m.routines.ToArray()) if (co.Ready(false)) co.Advance();

@@ -3,7 +3,6 @@
 // OnGUI pass) and a text.
 namespace UnityEngine
 {
-    public sealed class GUIStyle { }
     public sealed class GUILayoutOption { }
 
     public static class GUI

@@ -123,19 +123,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            List<GameObject> tree = new List<GameObject>();
-            Collect(tree);
-            foreach (GameObject g in tree)
-            {
-                if (!g.activeInHierarchy && g != this) continue;
-                foreach (Component c in g.components)
-                    if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            }
-            return null;
-        }
-
         public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
@@ -191,22 +178,6 @@ namespace UnityEngine
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in Engine.Live())
-                if (go.tag == tag && go.activeInHierarchy) found.Add(go);
-            return found.ToArray();
         }
     }
 }

@@ -11,12 +11,7 @@ namespace UnityEngine
         internal readonly List<Coroutine> routines = new List<Coroutine>();
         internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
         public Coroutine StartCoroutine(string methodName, object value)
@@ -31,20 +26,9 @@ namespace UnityEngine
             foreach (Coroutine c in routines.ToArray()) if (c.method == methodName) c.Stop();
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in routines.ToArray()) if (c.Holds(routine)) c.Stop();
-        }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-
         public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) c.Stop(); }
 
-        public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = -1 }); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, repeat = repeatRate }); }
+        public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time }); }
         public void CancelInvoke() { invokes.Clear(); }
-        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
-        public bool IsInvoking() { return invokes.Count > 0; }
     }
 }

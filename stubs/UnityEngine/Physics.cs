@@ -12,7 +12,6 @@ namespace UnityEngine
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
         /// <summary>The world-space box of a collider that has no size of its own: a point at the transform.</summary>
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -47,12 +46,8 @@ namespace UnityEngine
     public enum CollisionFlags
     {
         None = 0,
-        Sides = 1,
         Above = 2,
-        Below = 4,
-        CollidedSides = 1,
-        CollidedAbove = 2,
-        CollidedBelow = 4
+        Below = 4
     }
 
     public class CharacterController : Collider
@@ -60,8 +55,6 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
-        public float slopeLimit { get; set; } = 45f;
-        public float stepOffset { get; set; } = 0.3f;
         public bool detectCollisions { get; set; } = true;
 
         /// <summary>True when the last Move ended standing on a solid box collider.</summary>
@@ -97,8 +90,5 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
     }
 }

@@ -1,7 +1,6 @@
 // Plain stand-in for the Unity engine, written for this project: not Unity's code. PlayerPrefs kept in
 // one file, prefs.txt, under GAME_DATA_DIR; written on every change.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using EngineHost;
 
@@ -52,15 +51,9 @@ namespace UnityEngine
         static void Set(string key, string value) { Values()[key] = value; Save(); }
 
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
-        public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { string v; return Values().TryGetValue(key, out v) ? v : defaultValue; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { int r; return int.TryParse(GetString(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out r) ? r : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { float r; return float.TryParse(GetString(key, null), NumberStyles.Float, CultureInfo.InvariantCulture, out r) ? r : defaultValue; }
 
         public static bool HasKey(string key) { return Values().ContainsKey(key); }
         public static void DeleteKey(string key) { if (Values().Remove(key)) Save(); }

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine, written for this project: renderers, cameras, lights and
+// A plain stand-in for the Unity engine, written for this project: renderers, cameras and
 // the render assets (materials, shaders, textures, meshes) keep their settings. Nothing is drawn.
 using System;
 
@@ -14,7 +14,6 @@ namespace UnityEngine
         private object m_InstancedFor;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 
         private void Instance()
         {
@@ -44,27 +43,10 @@ namespace UnityEngine
             }
         }
 
-        public Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set
-            {
-                m_Materials = m_Materials.Length == 0 ? new Material[1] : (Material[])m_Materials.Clone();
-                m_Materials[0] = value;
-                m_InstancedFor = null;
-            }
-        }
-
         public Material[] materials
         {
             get { Instance(); return (Material[])m_Materials.Clone(); }
             set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); m_InstancedFor = m_Self; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); m_InstancedFor = null; }
         }
 
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -77,27 +59,15 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         public Transform[] bones { get; set; } = new Transform[0];
-        public Transform rootBone { get; set; }
         public Mesh sharedMesh { get; set; }
-        public bool updateWhenOffscreen { get; set; }
-    }
-
-    public class MeshFilter : Component
-    {
-        public Mesh sharedMesh { get; set; }
-        public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
     }
 
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
 
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
@@ -136,34 +106,6 @@ namespace UnityEngine
                                (local.y / halfHeight + 1f) * 0.5f * pixelHeight,
                                local.z);
         }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            float halfWidth, halfHeight;
-            HalfView(position.z, out halfWidth, out halfHeight);
-            Vector3 local = new Vector3((position.x / pixelWidth * 2f - 1f) * halfWidth,
-                                        (position.y / pixelHeight * 2f - 1f) * halfHeight,
-                                        position.z);
-            return transform.position + transform.rotation * local;
-        }
-
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 p = WorldToScreenPoint(position);
-            return new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            return ScreenToWorldPoint(new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z));
-        }
-    }
-
-    public class Light : Behaviour
-    {
-        public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
-        public float range { get; set; } = 10f;
     }
 
     public class Shader : Object
@@ -181,7 +123,6 @@ namespace UnityEngine
     {
         private readonly System.Collections.Generic.Dictionary<string, Color> m_Colors = new System.Collections.Generic.Dictionary<string, Color>();
         private readonly System.Collections.Generic.Dictionary<string, Texture> m_Textures = new System.Collections.Generic.Dictionary<string, Texture>();
-        private readonly System.Collections.Generic.Dictionary<string, float> m_Floats = new System.Collections.Generic.Dictionary<string, float>();
 
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
@@ -191,7 +132,6 @@ namespace UnityEngine
             name = source.name;
             foreach (var kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
             foreach (var kv in source.m_Textures) m_Textures[kv.Key] = kv.Value;
-            foreach (var kv in source.m_Floats) m_Floats[kv.Key] = kv.Value;
             renderQueue = source.renderQueue;
         }
 
@@ -213,13 +153,6 @@ namespace UnityEngine
             Texture t;
             return m_Textures.TryGetValue(propertyName, out t) ? t : null;
         }
-        public void SetFloat(string propertyName, float value) { m_Floats[propertyName] = value; }
-        public float GetFloat(string propertyName)
-        {
-            float f;
-            return m_Floats.TryGetValue(propertyName, out f) ? f : 0f;
-        }
-        public bool HasProperty(string propertyName) { return true; }
     }
 
     public class Texture : Object
@@ -245,11 +178,6 @@ namespace UnityEngine
             }
             return true;
         }
-
-        /// <summary>The bytes last loaded.</summary>
-        public byte[] EncodeToPNG() { return (byte[])m_Data.Clone(); }
-
-        public void Apply() { }
     }
 
     public class Mesh : Object

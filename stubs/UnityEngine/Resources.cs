@@ -24,8 +24,6 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
         public static Object Load(string path, Type type)
         {
             Object found;
@@ -51,7 +49,5 @@ namespace UnityEngine
                 return new TextAsset { bytes = File.ReadAllBytes(f), name = Path.GetFileName(path) };
             return null;
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 }

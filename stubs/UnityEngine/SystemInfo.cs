@@ -21,8 +21,5 @@ namespace UnityEngine
                 return File.ReadAllText(file).Trim();
             }
         }
-
-        public static string deviceModel { get { return "StandIn"; } }
-        public static string operatingSystem { get { return "Android OS (stand-in)"; } }
     }
 }

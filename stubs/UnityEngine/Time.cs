@@ -10,8 +10,6 @@ namespace UnityEngine
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get { return FrameLength; } }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
 

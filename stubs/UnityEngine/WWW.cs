@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
         public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
     }
 
@@ -30,7 +29,6 @@ namespace UnityEngine
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         public AssetBundle assetBundle { get; private set; }
         public byte[] bytes { get { return body; } }
         public string text { get { return Encoding.UTF8.GetString(body); } }
@@ -90,9 +88,7 @@ namespace UnityEngine
 
     public sealed class AssetBundle : Object
     {
-        public Object mainAsset { get { return null; } }
         public Object Load(string name) { return Driver.Prefab(name) ?? Driver.Placeholder(typeof(GameObject), name); }
-        public Object Load(string name, Type type) { return type.IsAssignableFrom(typeof(GameObject)) ? Load(name) : Driver.Placeholder(type, name); }
         public Object[] LoadAll() { return LoadAll(typeof(Object)); }
         public Object[] LoadAll(Type type)
         {
@@ -109,6 +105,5 @@ namespace UnityEngine
     public static class Caching
     {
         public static bool ready { get { return true; } }
-        public static bool CleanCache() { return true; }
     }
 }
