@@ -117,7 +117,6 @@ public class GoogleSkuInfo
     public string title;
     public string price;
     public string type;
-    public string description;
     public string productId;
 
     public override string ToString()

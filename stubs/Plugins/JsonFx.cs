@@ -46,7 +46,6 @@ namespace JsonFx
 
         public TextWriter TextWriter { get { return writer; } }
 
-        public JsonWriterSettings Settings { get { return settings; } }
 
         public void Write(object value)
         {

@@ -21,8 +21,6 @@ namespace SimpleJSON
 
         public virtual int AsInt { get { int v; return int.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; } }
         public virtual float AsFloat { get { float v; return float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0f; } }
-        public JSONArray AsArray { get { return this as JSONArray; } }
-        public JSONClass AsObject { get { return this as JSONClass; } }
 
         public IEnumerator GetEnumerator() { foreach (JSONNode n in Childs) yield return n; }
 
@@ -211,7 +209,6 @@ namespace SimpleJSON
         public override JSONNode this[int index] { get { return index >= 0 && index < items.Count ? items[index].Value : Missing; } }
         public override int Count { get { return items.Count; } }
         public override IEnumerable<JSONNode> Childs { get { foreach (KeyValuePair<string, JSONNode> kv in items) yield return kv.Value; } }
-        public IEnumerable<string> Keys { get { foreach (KeyValuePair<string, JSONNode> kv in items) yield return kv.Key; } }
         public override string ToString()
         {
             StringBuilder sb = new StringBuilder("{");

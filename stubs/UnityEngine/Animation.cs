@@ -74,7 +74,6 @@ namespace UnityEngine
         /// <summary>The name of the clip last played or cross-faded (null before any).</summary>
         public string lastPlayed { get; private set; }
 
-        public bool isPlaying { get { return m_Playing != null; } }
 
         /// <summary>The state of that clip; a state is made for a name not seen before, as if the clip were there.</summary>
         public AnimationState this[string name]
@@ -124,9 +123,6 @@ namespace UnityEngine
         public void CrossFade(string animation) { Start(animation); }
         public void CrossFade(string animation, float fadeLength) { Start(animation); }
 
-        public void Blend(string animation) { }
-        public void Blend(string animation, float targetWeight) { }
-        public void Blend(string animation, float targetWeight, float fadeLength) { }
 
         private bool Start(string animation)
         {
@@ -140,18 +136,7 @@ namespace UnityEngine
             return true;
         }
 
-        public void Stop()
-        {
-            foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; }
-            m_Playing = null;
-        }
 
-        public void Stop(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null) { s.enabled = false; s.time = 0f; }
-            if (m_Playing == name) m_Playing = null;
-        }
 
         public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
     }

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; } = -1;
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isPlaying { get { return true; } }
 
         public static string persistentDataPath { get { return Dir("files"); } }
         public static string dataPath { get { return Dir("data"); } }

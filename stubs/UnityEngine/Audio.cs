@@ -1,12 +1,10 @@
 // A plain stand-in for the Unity engine, written for this project: audio sources, the listener and
 // clips keep their state (clip, volume, playing or not). Nothing is played.
-using System;
 
 namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -16,8 +14,6 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
         public float time { get; set; }
 
         /// <summary>True from Play until Stop.</summary>
@@ -28,8 +24,6 @@ namespace UnityEngine
 
         public void Play() { m_Playing = true; time = 0f; }
         public void Stop() { m_Playing = false; time = 0f; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
     }
 
     public class AudioListener : Behaviour
@@ -37,6 +31,5 @@ namespace UnityEngine
         private static float s_Volume = 1f;
 
         public static float volume { get { return s_Volume; } set { s_Volume = value; } }
-        public static bool pause { get; set; }
     }
 }

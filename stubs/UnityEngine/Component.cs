@@ -13,21 +13,12 @@ namespace UnityEngine
 
         public bool CompareTag(string t) { return go.tag == t; }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-        public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, value, options); }
 
         public Collider collider { get { return go.collider; } }
         public Renderer renderer { get { return go.renderer; } }
         public Animation animation { get { return go.animation; } }
         public AudioSource audio { get { return go.audio; } }
-        public Camera camera { get { return go.camera; } }
-        public Rigidbody rigidbody { get { return go.rigidbody; } }
     }
 
     public class Behaviour : Component

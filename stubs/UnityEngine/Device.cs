@@ -20,12 +20,10 @@ namespace UnityEngine
     public enum FullScreenMovieControlMode
     {
         CancelOnInput = 2,
-        Hidden = 3
     }
 
     public enum FullScreenMovieScalingMode
     {
-        None = 0,
         AspectFit = 1
     }
 

@@ -14,8 +14,6 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static void Label(string text, params GUILayoutOption[] options) { }
         public static bool Button(string text, params GUILayoutOption[] options) { return EngineHost.Driver.GuiPressed(text); }
-        public static string TextField(string text, params GUILayoutOption[] options) { return EngineHost.Driver.GuiText(text); }
     }
 }

@@ -79,7 +79,6 @@ namespace UnityEngine
             foreach (Transform c in trans.children.ToArray()) c.gameObject.Collect(into);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
 
         public Component AddComponent(Type type) { return Engine.AddComponent(this, type); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -160,7 +159,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         /// <summary>Finds an active object by name or by path ("a/b", "/root/child"); never creates one.</summary>

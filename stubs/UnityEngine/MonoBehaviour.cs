@@ -28,7 +28,6 @@ namespace UnityEngine
 
         public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) c.Stop(); }
 
-        public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time }); }
         public void CancelInvoke() { invokes.Clear(); }
     }
 }

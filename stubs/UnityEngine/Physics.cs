@@ -46,14 +46,12 @@ namespace UnityEngine
     public enum CollisionFlags
     {
         None = 0,
-        Above = 2,
         Below = 4
     }
 
     public class CharacterController : Collider
     {
         public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public bool detectCollisions { get; set; } = true;
 
@@ -89,6 +87,5 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity { get; set; }
     }
 }

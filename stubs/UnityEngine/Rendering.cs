@@ -1,6 +1,5 @@
 // A plain stand-in for the Unity engine, written for this project: renderers, cameras and
 // the render assets (materials, shaders, textures, meshes) keep their settings. Nothing is drawn.
-using System;
 
 namespace UnityEngine
 {
@@ -49,7 +48,6 @@ namespace UnityEngine
             set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); m_InstancedFor = m_Self; }
         }
 
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class MeshRenderer : Renderer
@@ -67,7 +65,6 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        public float depth { get; set; }
 
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
@@ -139,7 +136,6 @@ namespace UnityEngine
         public int renderQueue { get; set; } = -1;
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetColor(string propertyName, Color color) { m_Colors[propertyName] = color; }
         public Color GetColor(string propertyName)

@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
     }
 
     public sealed class WWW : IDisposable
@@ -98,7 +97,6 @@ namespace UnityEngine
                 if (key.StartsWith(file) && type.IsAssignableFrom(typeof(GameObject))) all.Add(Driver.Prefab(key));
             return all.ToArray();
         }
-        public bool Contains(string name) { return true; }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 
