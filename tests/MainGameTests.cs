@@ -100,9 +100,8 @@ namespace Game.Tests
                 Assert.True(Live("Land01_01(Clone)"));
                 Assert.True(Live("1001(Clone)") && Live("1002(Clone)"));
 
-                // No booster bought: its button is not shown, and a touch on it starts none.
-                run.Do("click " + Q(Buttons + "BoosterButton"));
-                Assert.False(Runner.goBooster);
+                // No booster bought: its button is not shown.
+                Assert.False(Driver.Find(Buttons + "BoosterButton").activeInHierarchy);
 
                 // Touches: the left half jumps, the right half attacks.
                 run.Do("press " + Q(Hud + "Touch") + " 200 300", "release " + Q(Hud + "Touch") + " 200 300");
