@@ -11,8 +11,6 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal sealed class Invocation { public string method; public float at; }
-
         static readonly List<GameObject> live = new List<GameObject>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly List<Component> pendingAwake = new List<Component>();
@@ -297,7 +295,7 @@ namespace UnityEngine
                 if (active && b.enabled) Call(b, "OnDisable", null);
                 Call(b, "OnDestroy", null);
                 MonoBehaviour m = b as MonoBehaviour;
-                if (m != null) { m.StopAllCoroutines(); m.CancelInvoke(); }
+                if (m != null) m.StopAllCoroutines();
             }
             c.destroyed = true;
         }
@@ -413,15 +411,7 @@ namespace UnityEngine
             foreach (MonoBehaviour m in Scripts())
                 if (m.enabled && m.started) Call(m, "Update", null);
             foreach (MonoBehaviour m in Scripts())
-            {
-                foreach (Invocation i in m.invokes.ToArray())
-                {
-                    if (Time.time < i.at || !m.invokes.Contains(i)) continue;
-                    m.invokes.Remove(i);
-                    Call(m, i.method, null);
-                }
                 foreach (Coroutine co in m.routines.ToArray()) if (co.Ready(false)) co.Advance();
-            }
             foreach (MonoBehaviour m in Scripts())
                 if (m.enabled && m.started) Call(m, "LateUpdate", null);
             inGui = true;

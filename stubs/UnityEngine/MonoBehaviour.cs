@@ -1,5 +1,5 @@
 // Plain stand-in for the Unity engine, written for this project: not Unity's code. Scripts, their
-// coroutines (stepped once a frame by the engine loop) and Invoke.
+// coroutines (stepped once a frame by the engine loop).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         internal bool started;
         internal readonly List<Coroutine> routines = new List<Coroutine>();
-        internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -27,7 +26,5 @@ namespace UnityEngine
         }
 
         public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) c.Stop(); }
-
-        public void CancelInvoke() { invokes.Clear(); }
     }
 }
