@@ -143,6 +143,10 @@ namespace Game.Tests
                 Assert.False(string.IsNullOrEmpty(Text(Cam + "Anchor_Center/Tooltip")));
                 Assert.Equal("GameLoad", Application.loadedLevelName);
                 Assert.True(run.WaitFor(() => Application.loadedLevelName == "MainGame", 3f));
+                run.Do("wait 1");
+                Assert.Null(Driver.Find(Cam + "Anchor_TopLeft/CurrentCharLabel"));
+                Assert.Null(Driver.Find(Cam + "Anchor_BottomRight/StartButton"));
+                Assert.DoesNotContain("Exception", run.Text);
             }
         }
 

@@ -52,7 +52,7 @@ namespace UnityEngine
         {
             GameObject go = obj as GameObject;
             if (go == null && obj is Component) go = ((Component)obj).gameObject;
-            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+            if (go != null && go.transform.parentT == null) go.keepOnLoad = true;
         }
 
         public static Object Instantiate(Object original)
