@@ -315,7 +315,7 @@ public class Auth : MonoBehaviour
                         sb.Append(seversplit[i]);
                     }
                     int serverVersion = int.Parse(sb.ToString());
-                    bool isChange = serverVersion > currentVersion ? true : false;
+                    bool isChange = IsNewerVersion(seversplit, split);
 
                     if (isChange)
                     {
@@ -379,6 +379,20 @@ public class Auth : MonoBehaviour
                 }
             }
         }
+    }
+
+    private bool IsNewerVersion(string[] server, string[] client)
+    {
+        int len = Mathf.Max(server.Length, client.Length);
+        for (int i = 0; i < len; i++)
+        {
+            int s = 0;
+            int c = 0;
+            if (i < server.Length) int.TryParse(server[i], out s);
+            if (i < client.Length) int.TryParse(client[i], out c);
+            if (s != c) return s > c;
+        }
+        return false;
     }
 
     void OnGUI()

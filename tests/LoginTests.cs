@@ -83,6 +83,13 @@ namespace Game.Tests
                     run.Do("click TextPopup(Clone)/Panel1/OKButton");
                     Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details", run.Text);
                 }
+                // The versions compare part by part: 1.2 is newer than 1.1.4.
+                server.GameVersion = "1.2";
+                using (GameRun run = new GameRun())
+                {
+                    Assert.False(run.LogIn("LoginUpdater2"));
+                    Assert.StartsWith("不是最新版本。", GameRun.PopupText);
+                }
                 server.GameVersion = "1.1.4";
                 server.IsServerCheck = 1;
                 using (GameRun run = new GameRun())

@@ -145,7 +145,19 @@ namespace GameServer
         /// <summary>All users by best score (then userId), rank 1 first.</summary>
         List<User> Ranked() { return Users.Values.OrderByDescending(u => u.Record.Score).ThenBy(u => u.UserId).ToList(); }
 
-        static int Digits(string version) { return int.Parse(new string(version.Where(char.IsDigit).ToArray())); }
+        // As the client's Auth compares them: part by part, a missing or unreadable part counting as 0.
+        static bool Newer(string server, string client)
+        {
+            string[] s = server.Split('.'), c = client.Split('.');
+            for (int i = 0; i < Math.Max(s.Length, c.Length); i++)
+            {
+                int a = 0, b = 0;
+                if (i < s.Length) int.TryParse(s[i], out a);
+                if (i < c.Length) int.TryParse(c[i], out b);
+                if (a != b) return a > b;
+            }
+            return false;
+        }
 
         // ---- Account ----
 
@@ -182,7 +194,7 @@ namespace GameServer
             c.Reply["endTime"] = EndTime;
             c.Reply["updateStatus"] = 1;   // the client compares its version with gameVersion
             c.Reply["gameVersion"] = GameVersion;
-            bool update = Digits(GameVersion) > Digits(c.S("version") ?? "1.1.4");
+            bool update = Newer(GameVersion, c.S("version") ?? "1.1.4");
             if (userStatus == 200 || IsServerCheck > 0 || update)
             {
                 c.SaltedNextSk = true;   // the client stops before its next-sk line

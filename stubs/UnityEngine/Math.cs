@@ -208,6 +208,7 @@ namespace UnityEngine
 
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int value) { return Math.Abs(value); }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Tan(float f) { return (float)Math.Tan(f); }
         public static float Clamp01(float value) { return value < 0f ? 0f : (value > 1f ? 1f : value); }
     }
