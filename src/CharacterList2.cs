@@ -454,22 +454,17 @@ public class CharacterList2 : MonoBehaviour
                 switch (csInGamePlayerData.classPlayer.sa2[csInGamePlayerData.classPlayer.currentChar])
                 {
                     case 0: // 없음
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar] = 0;
                         break;
                     case 1: // 공속
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar] = 0;
                         break;
                     case 2: // HP
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar] = 0;
                         csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.currentChar] = csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.currentChar] + csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.currentChar] * 0.3f;
                         csInGamePlayerData.classPlayer.maxhp[csInGamePlayerData.classPlayer.currentChar] = csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.currentChar];
                         break;
                     case 3: // 치명타
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar] = 0;
                         csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.currentChar] = csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.currentChar] + csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.currentChar] * 0.05f;
                         break;
                     case 4: // 공격력(+10% 증가)
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar] = 0;
                         csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] = csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] + csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] * 0.1f;
                         break;
                     case 5: // 얼티밋 스킬(x2) 데미지 x2
@@ -537,22 +532,17 @@ public class CharacterList2 : MonoBehaviour
                 switch (csInGamePlayerData.classPlayer.sa2[csInGamePlayerData.classPlayer.relayChar])
                 {
                     case 0: // 없음
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.relayChar] = 0;
                         break;
                     case 1: // 공속
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.relayChar] = 0;
                         break;
                     case 2: // HP
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.relayChar] = 0;
                         csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.relayChar] = csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.relayChar] + csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.relayChar] * 0.3f;
                         csInGamePlayerData.classPlayer.maxhp[csInGamePlayerData.classPlayer.relayChar] = csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.relayChar];
                         break;
                     case 3: // 치명타
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.relayChar] = 0;
                         csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.relayChar] = csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.relayChar] + csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.relayChar] * 0.05f;
                         break;
                     case 4: // 공격력(+10% 증가)
-                        csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.relayChar] = 0;
                         csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.relayChar] = csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.relayChar] + csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.relayChar] * 0.1f;
                         break;
                     case 5: // 얼티밋 스킬(x2) 데미지 x2
