@@ -635,13 +635,13 @@ public class CsBoss2 : MonoBehaviour
                     if (Random.Range(0, 200) <= csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.currentChar])
                     {
                         landManager.GetComponent<EffectManager>().Critical(criticalPos, transform, 0.8f, 2.6f, -1.0f);
-                        // A critical hit does 1.5 times attack, minus bossbonusattack; for
-                        // example, att 100 with bonus 10 gives 140.
-                        hp = hp - ((csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] + (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] * 0.5f)) - csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar]);
+                        // A critical hit does 1.5 times attack, plus bossbonusattack; for
+                        // example, att 100 with bonus 10 gives 160.
+                        hp = hp - ((csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] + (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] * 0.5f)) + csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar]);
                     }
                     else
                     {
-                        hp = hp - (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] - csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar]);
+                        hp = hp - (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] + csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar]);
                     }
 
                     if (hp > 0)
