@@ -596,6 +596,7 @@ public class CsBoss3 : MonoBehaviour
 			DownAttackEffect(downAttackEffectPos);
 			
 			yield return new WaitForSeconds(0.1f);
+			moving = false;
 			
 			gameObject.transform.FindChild("Att4").collider.enabled = false;
 			
@@ -789,14 +790,14 @@ public class CsBoss3 : MonoBehaviour
 							{
 								landManager.GetComponent<EffectManager>().Critical(criticalPos, transform, 0.8f, 2.6f, -1.0f);
 
-                                // bossbonusattack is added to hp, so a larger bonus reduces the
+                                // bossbonusattack is subtracted from hp, so a larger bonus increases the
                                 // damage dealt.
-                                hp = hp - (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] + (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] * 0.5f)) + csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar];
+                                hp = hp - (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] + (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] * 0.5f)) - csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar];
 							}
 							
 							else 
 							{
-                                hp = hp - csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] + csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar];
+                                hp = hp - csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.currentChar] - csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.currentChar];
 							}
 						
 							if (hp > 0) {
