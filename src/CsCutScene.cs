@@ -55,7 +55,7 @@ public class CsCutScene : MonoBehaviour {
 	
 	/// <summary>
 	/// Loop never sets loop to false, so the shake runs until the coroutine stops, e.g. when
-	/// DeleteCutScene deactivates cutScene.
+	/// DeleteCutScene stops it.
 	/// </summary>
 	IEnumerator EarthQuakeCutScene() {
 		
@@ -138,6 +138,7 @@ public class CsCutScene : MonoBehaviour {
 		cutScene.transform.FindChild(csInGamePlayerData.classPlayer.card).gameObject.SetActive(false);
 		cutScene.transform.FindChild(bosscode).gameObject.SetActive(false);
 		Destroy(warningEffect);
+		StopAllCoroutines();
 		// Restores the resting position in case the shake was stopped mid-cycle.
 		cutScene.transform.position = posback;
 		cutScene.SetActive(false);
