@@ -225,8 +225,18 @@ public class CsFriendPartsChange : MonoBehaviour {
 		
 		SkinnedMeshRenderer[] renders = parts.gameObject.GetComponentsInChildren<SkinnedMeshRenderer>(true);
 		
-		foreach(SkinnedMeshRenderer render in renders)
+		GameObject slot = null;
+		foreach(SkinnedMeshRenderer render in renders) {
 			ProcessBonedObject(render, num);
+			if(slot == null) {
+				slot = player[num];
+			} else {
+				player[num].transform.parent = slot.transform;
+			}
+		}
+		if(slot != null) {
+			player[num] = slot;
+		}
 			
 		// Hidden rather than destroyed because only the copies in player should render.
 		parts.SetActive(false);
@@ -250,8 +260,8 @@ public class CsFriendPartsChange : MonoBehaviour {
 	}
     
     /// <summary>
-    /// Only the last renderer of a part stays in player[num]; earlier copies are re-parented but
-    /// lose their slot reference.
+    /// Each call overwrites player[num]; AddEquipment keeps the first copy there and parents the
+    /// later copies of the same part under it.
     /// </summary>
     void ProcessBonedObject(SkinnedMeshRenderer ThisRenderer, int num)
     {
