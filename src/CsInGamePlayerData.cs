@@ -499,27 +499,27 @@ public class CsInGamePlayerData : MonoBehaviour {
 						switch (partData.PartType)
 						{
 							case "A":
-								classPlayer.weapon[data.Index] = partData.PartCode;
+								if (string.IsNullOrEmpty(classPlayer.weapon[data.Index])) classPlayer.weapon[data.Index] = partData.PartCode;
 							break;
 
 							case "B":
-								classPlayer.gun[data.Index] = partData.PartCode;
+								if (string.IsNullOrEmpty(classPlayer.gun[data.Index])) classPlayer.gun[data.Index] = partData.PartCode;
 							break;
 
 							case "C":
-								classPlayer.head[data.Index] = partData.PartCode;
+								if (string.IsNullOrEmpty(classPlayer.head[data.Index])) classPlayer.head[data.Index] = partData.PartCode;
 							break;
 
 							case "D":
-								classPlayer.body[data.Index] = partData.PartCode;
+								if (string.IsNullOrEmpty(classPlayer.body[data.Index])) classPlayer.body[data.Index] = partData.PartCode;
 							break;
 
 							case "E":
-								classPlayer.arms[data.Index] = partData.PartCode;
+								if (string.IsNullOrEmpty(classPlayer.arms[data.Index])) classPlayer.arms[data.Index] = partData.PartCode;
 							break;
 
 							case "F":
-								classPlayer.legs[data.Index] = partData.PartCode;
+								if (string.IsNullOrEmpty(classPlayer.legs[data.Index])) classPlayer.legs[data.Index] = partData.PartCode;
 							break;
 						}
 					}
