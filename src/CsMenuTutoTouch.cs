@@ -37,13 +37,13 @@ public class CsMenuTutoTouch : MonoBehaviour {
 	{
 		if(oneTimeCheck)
 		{
-			oneTimeCheck = false;
 			
 			if(Application.loadedLevelName.Equals("Lobby(Main)"))
 			{
 				if(mainManager.tutoStop)
 				{
 					// Started by name so the string must match the coroutine method name.
+					oneTimeCheck = false;
 					StartCoroutine("GoGameStartScene");
 				}
 			}	
@@ -51,6 +51,7 @@ public class CsMenuTutoTouch : MonoBehaviour {
 			{
 				if(gameStartManager.tutoStop)
 				{
+					oneTimeCheck = false;
 					StartCoroutine("Go");
 				}
 			}
