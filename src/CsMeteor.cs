@@ -168,7 +168,7 @@ public class CsMeteor : MonoBehaviour
 			else if (!isLand)
 			{
 				clipname = "Meteor_Fall";
-				velocity.y -= gravity * Time.deltaTime;
+				if (dist <= 16) velocity.y -= gravity * Time.deltaTime;
 				velocity.x = 0;
 			}
 			
@@ -380,6 +380,7 @@ public class CsMeteor : MonoBehaviour
 			break;
 
 		case "DEFAULTSKILL":
+			if (isDead) break;
 			Debug.Log("csInGamePlayerData.classPlayer.sa1[csInGamePlayerData.classPlayer.currentChar] " + csInGamePlayerData.classPlayer.sa1[csInGamePlayerData.classPlayer.currentChar]);
 			// Only a character with sa1 or sa2 set can destroy the meteor with its default skill;
 			// other skill hits do nothing here.
