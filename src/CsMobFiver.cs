@@ -233,9 +233,11 @@ public class CsMobFiver : MonoBehaviour
 		clipname = "Fever_Dmg1";
 		status = 8;
 		yield return new WaitForSeconds(0.15f);
-		// After 0.15 s the flinch always returns to status 0, even if another state was set
-		// meanwhile.
-		status = 0;
+		// After 0.15 s the flinch returns to status 0, unless another state was set meanwhile.
+		if (status == 8)
+		{
+			status = 0;
+		}
 	}
 	
 	IEnumerator Down()
