@@ -294,7 +294,7 @@ public class CsMobType6 : MonoBehaviour {
 			case "PLAYER" :
 				// Touching the player destroys the mob too, but goes straight to 8 without
 				// MakeReword, so a collision gives no score or drops.
-				if(player.GetComponent<CsPlayer>().unbeatable == false && status !=7)	
+				if(player.GetComponent<CsPlayer>().unbeatable == false && status !=7 && status != 8)	
 				{ 
 					if(player.GetComponent<CsPlayer>().isShield == false)
 					{ 
@@ -318,14 +318,14 @@ public class CsMobType6 : MonoBehaviour {
 			case "SPEEDSKILL" :
 				// Skill hits only set status 7; the reward and death effect follow on the next Mob
 				// update.
-				if(status !=7  && hp > 0) 
+				if(status !=7 && status != 8 && hp > 0) 
 				{ 
 					status = 7; 
 					deadTime = Time.time; 
 				}
 				break;
 			case "DEFAULTSKILL" :
-				if(status != 7  && hp > 0)
+				if(status != 7 && status != 8 && hp > 0)
 				{ 
 					status = 7; 
 					landManager.GetComponent<EffectManager>().MobAttackedEffect(mobAttackedEffectPos, transform, 0, 0, -2f);
@@ -334,7 +334,7 @@ public class CsMobType6 : MonoBehaviour {
 				}
 				break;
 			case "SPECIALSKILL" :
-				if(status != 7 && hp > 0)
+				if(status != 7 && status != 8 && hp > 0)
 				{ 
 					status = 7; 
 					landManager.GetComponent<EffectManager>().MobAttackedEffect(mobAttackedEffectPos, transform, 0, 0, -2f);
@@ -344,7 +344,7 @@ public class CsMobType6 : MonoBehaviour {
 				break;
 			case "SPECIALBOOM" :
 				// Also ignored while in status 3, so a boom cannot cut into the critical step.
-				if(status != 7 && status !=3)
+				if(status != 7 && status !=3 && status != 8)
 				{ 
 					if(hp > 0)
 					{
