@@ -159,8 +159,11 @@ public class CsPartsChange : MonoBehaviour {
 		// player[num] holds only the last renderer built for that slot, so a part with several
 		// skinned meshes leaves its earlier copies behind.
 		Destroy(player[num]);
-		parts.SetActive(true);
-		Destroy(parts);
+		if(parts != null)
+		{
+			parts.SetActive(true);
+			Destroy(parts);
+		}
 	}
 	
 	
