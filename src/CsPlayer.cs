@@ -1970,7 +1970,7 @@ public class CsPlayer : MonoBehaviour
 
     /// <summary>
     /// End-of-booster and end-of-tag shine. Protection lasts about 2.8 s, then the shield visual
-    /// returns if the shield is still held.
+    /// returns if the shield is still held and no friend is called.
     /// </summary>
     public IEnumerator EndChoSpeedEffect()
     {
@@ -1994,7 +1994,8 @@ public class CsPlayer : MonoBehaviour
         yield return new WaitForSeconds(2.8f);
 
         unbeatable = false;
-        HideShieldEffect(false);
+        if (!callFriend)
+            HideShieldEffect(false);
 
         Destroy(buff_ChoSpeedEnd);
     }
