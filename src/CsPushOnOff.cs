@@ -149,7 +149,11 @@ public class CsPushOnOff : MonoBehaviour {
 				if(strStatus.Equals("BNS0000") == false && 
 					strStatus.Equals("BNS0001") == false ) {
 					Debug.LogError("Sever req fail !!! Error code === " + strStatus);
-					yield return null;
+					csGlobalData.globalData.seq	+= 1;
+					csGlobalData.globalData.sk = serverRequestCode.Substring(0, 6) + csGlobalData.globalData.temp + serverRequestCode.Substring(serverRequestCode.Length - 6, 6);
+					csBlocknText.BlocknTextDelete();
+					m_bAvailableOnRequest = true;
+					yield break;
 				}
 
 				strStatus = strStatus.Substring(strStatus.Length - 1, 1);
