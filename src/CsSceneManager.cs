@@ -33,8 +33,8 @@ public class CsSceneManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Mission loading starts only if every table has already loaded by then. Because of
-	/// oneTimeCheck, a table that is late is never retried.
+	/// Mission loading starts only if every table has already loaded by then. If a table
+	/// is late, oneTimeCheck is set again so the check is retried on a later frame.
 	/// </summary>
 	void SceneMove()
 	{
@@ -47,6 +47,10 @@ public class CsSceneManager : MonoBehaviour {
 		   && csInGamePlayerData.GetIsLoad())
 		{
 			gameObject.GetComponent<MissionList>().StartCoroutine("Work", false);
+		}
+		else
+		{
+			oneTimeCheck = true;
 		}
 	}
 }
