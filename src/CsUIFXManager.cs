@@ -52,6 +52,7 @@ public class CsUIFXManager : MonoBehaviour
 	{
 		csBlocknText.BlocknText();
 		
+		m_bActiveGacha = false;
 		m_strMessage = _strResultMessage;
 		m_strItemCode = _strPartCode;
 		
@@ -116,8 +117,8 @@ public class CsUIFXManager : MonoBehaviour
 	{
 		csBlocknText.BlocknText();
 		
-		// Start is the only place that sets this back to false, so once set, later item draws also
-		// take the active-point branches in onAniEnd.
+		// Start and PlayItemGachaAnimation set this back to false, so later item draws take the
+		// item branch in onAniEnd.
 		m_bActiveGacha = true; // 활성도 탭인지 확인
 		
 		gacha_Success = _bSuccess;
