@@ -92,6 +92,7 @@ public class FriendInvite : MonoBehaviour
             else
             {
                 Debug.Log("ERROR: " + www.error);
+                GameObject.Find("Crayg").GetComponent<CsBlocknText>().BlocknTextDelete();
 
                     //appear pop-up for notice request error
                     CsTextPopup csTextPopup = GameObject.Find("Crayg").GetComponent<CsTextPopup>();
