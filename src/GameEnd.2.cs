@@ -7,6 +7,7 @@ using GameUtils;
 using UnityEngine.UI;
 using SimpleJSON;
 using JsonFx;
+using JsonFx.Json;
 using System.IO;
 
 #region REQ_GameStart
@@ -211,26 +212,21 @@ public class GameStart : MonoBehaviour {
 			switch(csInGamePlayerData.classPlayer.sa2[csInGamePlayerData.classPlayer.friendChar])
 			{
 			case 0:
-				csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.friendChar] = 0;
 				break;
 			
 			case 1:
-				csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.friendChar] = 0;
 				break;
 				
 			case 2:
-				csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.friendChar] = 0;
 				csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.friendChar] = csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.friendChar] + (csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.friendChar]*0.3f);
 				csInGamePlayerData.classPlayer.maxhp[csInGamePlayerData.classPlayer.friendChar] = csInGamePlayerData.classPlayer.hp[csInGamePlayerData.classPlayer.friendChar];
 				break;
 				
 			case 3:
-				csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.friendChar] = 0;
 				csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.friendChar] = csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.friendChar]+(csInGamePlayerData.classPlayer.critical[csInGamePlayerData.classPlayer.friendChar]*0.05f);
 				break;
 				
 			case 4:
-				csInGamePlayerData.classPlayer.bossbonusattack[csInGamePlayerData.classPlayer.friendChar] = 0;
 				csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.friendChar] = csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.friendChar] + (csInGamePlayerData.classPlayer.att[csInGamePlayerData.classPlayer.friendChar]*0.1f);
 				break;
 				
