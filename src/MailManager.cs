@@ -267,7 +267,7 @@ public class MailManager : MonoBehaviour {
             _get[i].text = "接收";
             _dear[i].text = "发件人";
             // 우편의 내용
-            comment[i].text = MyMail[i].postcomment.Substring(0, 1) + "第一个签到礼品到了!";
+            comment[i].text = (string.IsNullOrEmpty(MyMail[i].postcomment) ? "" : MyMail[i].postcomment.Substring(0, 1)) + "第一个签到礼品到了!";
             // 남은 기간
             remainday[i] = mail[i].transform.FindChild("Date").GetComponent<UILabel>();
             remainday[i].text = MyMail[i].itemremainday.ToString() + " /";
