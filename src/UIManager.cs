@@ -374,8 +374,8 @@ public class UIManager : MonoBehaviour
     public void LoadTag(string type)
     {
         // Tag also sets up the slider that UpdateTag uses, so UpdateTag must only run after a
-        // "Tag" load. Both sprites are destroyed after 4 seconds, so a second load of the same
-        // type uses a destroyed object.
+        // "Tag" load. The tag sprite is hidden after 4 seconds, while the relay sprite is destroyed
+        // after 4 seconds, so a second relay load uses a destroyed object.
         switch (type)
         {
             case "Tag":
@@ -384,7 +384,8 @@ public class UIManager : MonoBehaviour
                 friendTagFrameWidth = 0.6f;
                 tagSprite.SetActive(true);
 
-                Destroy(tagSprite, 4);
+                StopCoroutine("HideTagSprite");
+                StartCoroutine("HideTagSprite");
                 break;
 
             case "Relay":
@@ -393,6 +394,12 @@ public class UIManager : MonoBehaviour
                 Destroy(relaySprite, 4);
                 break;
         }
+    }
+
+    private IEnumerator HideTagSprite()
+    {
+        yield return new WaitForSeconds(4f);
+        tagSprite.SetActive(false);
     }
 
     /// <summary>

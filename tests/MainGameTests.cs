@@ -296,6 +296,14 @@ namespace Game.Tests
                 Assert.True(Live("leira"));
                 Assert.Equal(p.maxhp[p.friendChar], p.hp[p.friendChar]);
                 Assert.Equal(DOG.guncount_friend.Value, DOG.guncount_current.Value);
+
+                // The tag sprite goes after 4 s and shows again at the next tag.
+                GameObject tagSprite = GameObject.Find("LandManager").GetComponent<UIManager>().tagSprite;
+                Assert.True(tagSprite.activeInHierarchy);
+                Wait(run, 4.5f);
+                Assert.False(tagSprite.activeInHierarchy);
+                run.Do("click " + Q(Buttons + "TagButton"));
+                Assert.True(tagSprite.activeInHierarchy);
             }
         }
 
