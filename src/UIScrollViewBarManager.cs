@@ -243,6 +243,8 @@ public class UIScrollViewBarManager : MonoBehaviour
 			
 			if(onLoad(scrollItemList) == true)
 			{
+				maxUpDownScrollItemMoveCount = (scrollItemList.Count > MaxStageBarCount)? scrollItemList.Count - MaxStageBarCount : 0;
+				
 				// 제거되는 항목만큼 패널의 min y(bottom) 제한이 늘어나야 한다
 				int iDiffCount = iPreCount - scrollItemList.Count;
 				// Removing 3 items of height 100 raises min.y by 300. Added items give a negative
@@ -303,11 +305,22 @@ public class UIScrollViewBarManager : MonoBehaviour
 		else
 		{
 			// Brings the bar to center rows below the top. The result is negative, moving up, when
-			// the index is below center.
-			panelMoveWidgetY = scrollItemSizeY * ( _scrollIndex - scrollItemCenter );
+			// the item is above the top row.
+			panelMoveWidgetY = scrollItemSizeY * ( _scrollIndex - topItemIndex - scrollItemCenter );
 		}
 		
 		// UIPanel 이동
+		if(_instant)
+		{
+			SpringPanel runningSpring = m_uiPanel.GetComponent<SpringPanel>();
+			if(runningSpring != null)
+			{
+				runningSpring.enabled = false;
+			}
+			m_uiDraggablePanel.MoveRelative(new Vector3(0f, panelMoveWidgetY, 0f));
+			mIsPanelMoving = false;
+			return;
+		}
 		SpringPanel springPanel = SpringPanel.Begin(m_uiPanel.gameObject, 
 				new Vector3(
 				m_uiPanel.cachedTransform.localPosition.x, 

@@ -1,7 +1,7 @@
 // Stand-in for the NGUI panels the game uses (UIPanel, UIDraggablePanel, SpringPanel), written for this
 // project from the game's calls; not NGUI's code.
 // A panel keeps its clip range; a draggable panel keeps the bounds it is given, and ResetPosition puts it
-// back where it was at its first reset; a spring panel moves at once on its next Update, then calls onFinished.
+// back where it was at its first reset, and MoveRelative moves it at once; a spring panel moves at once on its next Update, then calls onFinished.
 using EngineHost;
 using UnityEngine;
 
@@ -24,6 +24,11 @@ public class UIDraggablePanel : MonoBehaviour
     {
         if (home == null) home = transform.localPosition;
         else transform.localPosition = home.Value;
+    }
+
+    public void MoveRelative(Vector3 relative)
+    {
+        transform.localPosition += relative;
     }
 }
 
