@@ -110,9 +110,22 @@ public class CsPartsChange : MonoBehaviour {
 	private void AddEquipment(GameObject parts, int num)
 	{
 		SkinnedMeshRenderer[] meshRenderers = parts.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+		GameObject slot = null;
 		foreach(SkinnedMeshRenderer smr in meshRenderers)
 		{
 			ProcessBonedObject(smr, num);
+			if(slot == null)
+			{
+				slot = player[num];
+			}
+			else
+			{
+				player[num].transform.parent = slot.transform;
+			}
+		}
+		if(slot != null)
+		{
+			player[num] = slot;
 		}
 		
 		// The part instance only supplies the mesh; it stays hidden while the rebuilt renderer
@@ -156,8 +169,8 @@ public class CsPartsChange : MonoBehaviour {
 	
 	private void RemoveEquipment(GameObject parts, int num)
 	{
-		// player[num] holds only the last renderer built for that slot, so a part with several
-		// skinned meshes leaves its earlier copies behind.
+		// player[num] holds the first renderer built for that slot, with the part's other
+		// renderers under it, so destroying it removes them all.
 		Destroy(player[num]);
 		if(parts != null)
 		{

@@ -11,8 +11,8 @@ public class CsPartsChangeGarage : MonoBehaviour {
     CsInGamePlayerData csInGamePlayerData;
 
     /// <summary>
-    /// Holds the last skinned object built for each slot; a part with several skinned meshes
-    /// overwrites its slot, so only the last one is kept here.
+    /// Holds the first skinned object built for each slot; a part's other skinned meshes are
+    /// built under it.
     /// </summary>
     public GameObject[] player;
 
@@ -181,9 +181,18 @@ public class CsPartsChangeGarage : MonoBehaviour {
 	//パーツをメインの機体にはめるスクリプト
 	void AddEquipment(GameObject parts, int num){
 		SkinnedMeshRenderer[] renderList = parts.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+		GameObject slot = null;
 		foreach( SkinnedMeshRenderer renderObj in renderList){
 			ProcessBonedObject(renderObj, num);
+			if(slot == null){
+				slot = player[num];
+			}else{
+				player[num].transform.parent = slot.transform;
+			}
         }
+		if(slot != null){
+			player[num] = slot;
+		}
         parts.SetActive(false);
 	}
 
