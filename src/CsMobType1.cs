@@ -416,7 +416,7 @@ public class CsMobType1 : MonoBehaviour
 		case "PLAYER":
 			// Touching the player explodes the mob (status 8) whether or not damage was dealt. A
 			// shield absorbs the hit and is removed.
-			if (player.GetComponent<CsPlayer>().unbeatable == false && status != 7) {
+			if (player.GetComponent<CsPlayer>().unbeatable == false && status != 7 && status != 8) {
 				if (player.GetComponent<CsPlayer>().isShield == false) {
 					if (hp > 0) {
 						// While callFriend is set, the player's hp is not reduced, but the
@@ -443,7 +443,7 @@ public class CsMobType1 : MonoBehaviour
 				// The speed skill kills without damage math. Status 7 then waits for y velocity <=
 				// 0 before it rewards and explodes.
 				controller.detectCollisions = false;
-				if (status != 7 && hp > 0) {
+				if (status != 7 && status != 8 && hp > 0) {
 					status = 7;
 					deadTime = Time.time;
 				}
@@ -451,7 +451,7 @@ public class CsMobType1 : MonoBehaviour
 			break;
 		case "DEFAULTSKILL":
 			{
-				if (status != 7 && hp > 0) {
+				if (status != 7 && status != 8 && hp > 0) {
 					// The hit is only recorded here. Damage and knockback are applied in Mob on
 					// the next frame.
 					status = 3;
@@ -465,7 +465,7 @@ public class CsMobType1 : MonoBehaviour
 			{
 				// A jump attack counts only against a grounded mob that is not already in state 3.
 				if (isLand) {
-					if (status != 7 && status != 3) {
+					if (status != 7 && status != 8 && status != 3) {
 						if (hp > 0) {
 							status = 4;
 							csSound.MobAttacked();
@@ -480,7 +480,7 @@ public class CsMobType1 : MonoBehaviour
 			break;
 		case "SPECIALSKILL":
 			{
-				if (status != 7 && hp > 0) {
+				if (status != 7 && status != 8 && hp > 0) {
 					status = 5;
 					csSound.MobAttacked();
 					landManager.GetComponent<EffectManager>().MobAttackedEffect(mobAttackedEffectPos, transform, 0, 0, -2);
@@ -491,7 +491,7 @@ public class CsMobType1 : MonoBehaviour
 		case "SPECIALBOOM":
 			{
 				// Unlike SPECIALSKILL, a boom does not interrupt a mob that is already in state 3.
-				if (status != 7 && status != 3) {
+				if (status != 7 && status != 8 && status != 3) {
 					if (hp > 0) {
 						status = 5;
 						csSound.MobAttacked();

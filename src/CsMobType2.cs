@@ -526,7 +526,7 @@ public class CsMobType2 : MonoBehaviour
 			case "PLAYER":
 				// Touching the player kills this enemy outright (state 8) even though the player
 				// takes the damage. A shield absorbs the hit instead of hp.
-				if(!player.GetComponent<CsPlayer>().unbeatable && status != 7)
+				if(!player.GetComponent<CsPlayer>().unbeatable && status != 7 && status != 8)
 				{
 					if(!player.GetComponent<CsPlayer>().isShield)
 					{
@@ -557,14 +557,14 @@ public class CsMobType2 : MonoBehaviour
 				// The speed skill kills without damage or knockback. State 7 waits for velocity.y
 				// <= 0 before paying out rewards.
 				controller.detectCollisions = false;
-				if(status != 7 && hp > 0)
+				if(status != 7 && status != 8 && hp > 0)
 				{
 					status = 7;
 					deadTime = Time.time;
 				}
 				break;
 			case "DEFAULTSKILL": // 캐릭터 일반공격
-				if(status != 7 && hp > 0)
+				if(status != 7 && status != 8 && hp > 0)
 				{
 					status = 3; // 일반공격 받음 (3)
 					csSound.MobAttacked();
@@ -576,7 +576,7 @@ public class CsMobType2 : MonoBehaviour
 				// A stomp counts only while grounded and not already in a normal-hit state.
 				if(isLand)
 				{
-					if(status != 7 && status != 3)
+					if(status != 7 && status != 8 && status != 3)
 					{
 						if(hp > 0)
 						{
@@ -590,7 +590,7 @@ public class CsMobType2 : MonoBehaviour
 				}
 				break;
 			case "SPECIALSKILL":
-				if(status != 7 && hp > 0)
+				if(status != 7 && status != 8 && hp > 0)
 				{
 					status = 5; // 스킬공격 받음 (5)
 					csSound.MobAttacked();
@@ -600,7 +600,7 @@ public class CsMobType2 : MonoBehaviour
 				break;
 			case "SPECIALBOOM":
 				// The bomb skill is ignored during a normal hit, unlike SPECIALSKILL.
-				if(status != 7 && status != 3)
+				if(status != 7 && status != 8 && status != 3)
 				{
 					if(hp > 0)
 					{

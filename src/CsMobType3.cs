@@ -563,7 +563,7 @@ public class CsMobType3 : MonoBehaviour
         {
             //일단 플레이어 얻어와서 플레이어 무적상태가 아니고 몹 사망이 아니면 사망데미지 경험치, 몹 몸통에 닿았을 때 데미지
             //unbeatable가 false면
-            if (player.GetComponent<CsPlayer>().unbeatable == false && status != (int)CsMob.ACTION_DEAD)
+            if (player.GetComponent<CsPlayer>().unbeatable == false && status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DEAD_VELOCITY)
             {
                 if (player.GetComponent<CsPlayer>().isShield == false)
                 {
@@ -604,7 +604,7 @@ public class CsMobType3 : MonoBehaviour
         {
             controller.detectCollisions = false;
             //status가 몬스터 사망이 아니고, 몹의 hp가 0보다 크다면
-            if (status != (int)CsMob.ACTION_DEAD && hp > 0)
+            if (status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DEAD_VELOCITY && hp > 0)
             {
                 // The speed skill kills at once regardless of hp and bypasses guarding.
                 status = (int)CsMob.ACTION_DEAD;
@@ -615,7 +615,7 @@ public class CsMobType3 : MonoBehaviour
         else if (coll.tag == "DEFAULTSKILL")
         {
             //몬스터사망이 아니고 몬스터의 hp가 0보다 크면
-            if (status != (int)CsMob.ACTION_DEAD && hp > 0)
+            if (status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DEAD_VELOCITY && hp > 0)
             {
                 status = (int)CsMob.ACTION_DAMAGE_NORMAL;
                 // A guarded hit still enters the damage state but shows the defence effect instead
@@ -640,7 +640,7 @@ public class CsMobType3 : MonoBehaviour
             if (isLand)
             {
                 // Jump attacks only hit a grounded mob that is not already taking a normal hit.
-                if (status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DAMAGE_NORMAL)
+                if (status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DEAD_VELOCITY && status != (int)CsMob.ACTION_DAMAGE_NORMAL)
                 {
                     if (hp > 0)
                     {
@@ -660,7 +660,7 @@ public class CsMobType3 : MonoBehaviour
         else if (coll.tag == "SPECIALSKILL")
         {
             //몬스터사망이 아니고 몬스터의 hp가 0보다 크면
-            if (status != (int)CsMob.ACTION_DEAD && hp > 0)
+            if (status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DEAD_VELOCITY && hp > 0)
             {
                 status = (int)CsMob.ACTION_ROCKETPUNCH;
                 csSound.MobAttacked();
@@ -673,7 +673,7 @@ public class CsMobType3 : MonoBehaviour
         else if (coll.tag == "SPECIALBOOM")
         {
             //몬스터몸이 죽은상태가 아니고 hp가 0보다 크면
-            if (status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DAMAGE_NORMAL)
+            if (status != (int)CsMob.ACTION_DEAD && status != (int)CsMob.ACTION_DEAD_VELOCITY && status != (int)CsMob.ACTION_DAMAGE_NORMAL)
             {
                 if (hp > 0)
                 {

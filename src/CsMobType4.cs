@@ -585,7 +585,7 @@ public class CsMobType4 : MonoBehaviour
 		case "PLAYER":
 			if(player.GetComponent<CsPlayer>().unbeatable==false)
 			{
-				if(status!=7)
+				if(status!=7 && status!=8)
 				{
 					if(player.GetComponent<CsPlayer>().isShield==false)
 					{
@@ -623,7 +623,7 @@ public class CsMobType4 : MonoBehaviour
 			// state 7 gives the reward once velocity.y is at or below 0.
 			controller.detectCollisions=false;
 			
-			if(status!=7)
+			if(status!=7 && status!=8)
 			{
 				if(hp>0)
 				{
@@ -634,7 +634,7 @@ public class CsMobType4 : MonoBehaviour
 			break;
 			
 		case "DEFAULTSKILL":
-			if(status!=7)
+			if(status!=7 && status!=8)
 			{
 				if(hp>0)
 				{
@@ -661,7 +661,7 @@ public class CsMobType4 : MonoBehaviour
 			// Jump attacks affect only a grounded mob that is not already in the basic-hit state.
 			if(isLand)
 			{
-				if(status!=7 && status!=3)
+				if(status!=7 && status!=8 && status!=3)
 				{
 					if(hp>0)
 					{
@@ -679,7 +679,7 @@ public class CsMobType4 : MonoBehaviour
 			break;
 			
 		case "SPECIALSKILL":
-			if(status!=7)
+			if(status!=7 && status!=8)
 			{
 				if(hp>0)
 				{
@@ -694,7 +694,7 @@ public class CsMobType4 : MonoBehaviour
 			break;
 			
 		case "SPECIALBOOM":
-			if(status!=7 && status!=3)
+			if(status!=7 && status!=8 && status!=3)
 			{
 				if(hp>0)
 				{

@@ -434,7 +434,7 @@ public class CsMobType5 : MonoBehaviour {
 		case "PLAYER":
 			// Touching the player always removes this mob, whether or not damage is dealt. The
 			// shield absorbs the hit but is consumed.
-			if (!player.GetComponent<CsPlayer>().unbeatable && status != 7) {
+			if (!player.GetComponent<CsPlayer>().unbeatable && status != 7 && status != 8) {
 				if(!player.GetComponent<CsPlayer> ().isShield) {
 					if(hp > 0) {
 						// While callFriend is set the player takes no health loss but still plays
@@ -462,13 +462,13 @@ public class CsMobType5 : MonoBehaviour {
 			// The speed skill kills outright and skips the damage and knockback states. Reward
 			// still waits for status 7 to see non-rising velocity.
 			controller.detectCollisions = false;
-			if (status != 7 && hp >0) {
+			if (status != 7 && status != 8 && hp >0) {
 				status = 7;
 				deadTime = Time.time;
 			}
 			break;
 		case "DEFAULTSKILL":
-			if (status != 7 && hp >0) {
+			if (status != 7 && status != 8 && hp >0) {
 				status = 3;							
 				csSound.MobAttacked ();
 				landManager.GetComponent<EffectManager>().MobAttackedEffect(mobAttackedEffectPos, transform, 0.0f, 0.0f, -2.0f);
@@ -479,7 +479,7 @@ public class CsMobType5 : MonoBehaviour {
 			// Jump attacks only register on a grounded mob, and not while a skill hit is still
 			// being processed.
 			if(isLand){
-				if (status != 7 && status != 3) {
+				if (status != 7 && status != 8 && status != 3) {
 					if(hp>0) {
 						status = 4;
 						csSound.MobAttacked ();
@@ -491,7 +491,7 @@ public class CsMobType5 : MonoBehaviour {
 			}
 			break;
 		case "SPECIALSKILL":
-			if (status != 7 && hp >0) {
+			if (status != 7 && status != 8 && hp >0) {
 				status = 5;
 				csSound.MobAttacked ();
 				landManager.GetComponent<EffectManager>().MobAttackedEffect(mobAttackedEffectPos, transform, 0.0f, 0.0f, -2.0f);
@@ -499,7 +499,7 @@ public class CsMobType5 : MonoBehaviour {
 			}
 			break;
 		case "SPECIALBOOM":
-			if (status != 7 && status != 3) {
+			if (status != 7 && status != 8 && status != 3) {
 				if(hp > 0) {
 					status = 5;
 					csSound.MobAttacked ();					

@@ -263,6 +263,18 @@ namespace Game.Tests
                 Assert.True(GameObject.Find("Player/ChoBody").GetComponent<Collider>().enabled);
                 Assert.Equal(10.1f, Runner.characterVelocity.x, 2);
                 Assert.False(GameObject.Find(Hud + "Touch").GetComponent<Collider>().enabled);
+
+                // A mob the booster runs through pays once, also when its second collider meets the booster after the first.
+                NextLand(run);
+                GameObject mob = Driver.Objects().Last(o => o.name == "1001(Clone)" && o.activeInHierarchy);
+                Collider booster = GameObject.Find("Player/ChoBody").GetComponent<Collider>();
+                int score = DOG.score.Value;
+                Driver.Send(mob, "OnTriggerEnter", booster);
+                Assert.True(run.WaitFor(() => DOG.score.Value > score, 2f), run.Text);
+                score = DOG.score.Value;
+                Driver.Send(mob, "OnTriggerEnter", booster);
+                run.Do("wait 0.1");
+                Assert.Equal(score, DOG.score.Value);
             }
         }
 
