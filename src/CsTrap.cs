@@ -329,6 +329,7 @@ public class CsTrap : MonoBehaviour {
 			
 			break;
 		case "DEFAULTSKILL":
+			if(status == 8) break;
 			Debug.Log("csInGamePlayerData.classPlayer.sa1[csInGamePlayerData.classPlayer.currentChar] "+ 
 					csInGamePlayerData.classPlayer.sa1[csInGamePlayerData.classPlayer.currentChar]);
 			
