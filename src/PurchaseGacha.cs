@@ -125,10 +125,10 @@ public class PurchaseGacha : MonoBehaviour {
 		ShopManager shopManager			= ShopManagerObj.GetComponent<ShopManager>();
 		ShopItemClass shopImteInfo		= null;
 
-		var uuu							= responseDataN["winNum"].AsInt;
-		if(uuu > 0)
+		var winNum							= responseDataN["winNum"].AsInt;
+		if(winNum > 0)
 		{
-			shopImteInfo				= shopManager.Shop[uuu - 1];
+			shopImteInfo				= shopManager.Shop[winNum - 1];
 		}
 
 		if (serverStatus.Equals ("ARS0000")) 
@@ -147,7 +147,7 @@ public class PurchaseGacha : MonoBehaviour {
 			string downPartMsg							= string.Format("[！！抽中新部件]\n\n-抽中部件：{0}-\n恭喜获得新部件.", shopImteInfo.partname);
 			if(csUIFXManager != null)
 			{
-				csUIFXManager.PlayItemGachaAnimation (uuu.ToString(), itemCode, shopImteInfo.partcode, downPartMsg, true);
+				csUIFXManager.PlayItemGachaAnimation (winNum.ToString(), itemCode, shopImteInfo.partcode, downPartMsg, true);
 			}
 			isReopen		= true;
 
@@ -173,7 +173,7 @@ public class PurchaseGacha : MonoBehaviour {
 			string downPartMsg							= string.Format("[抽中拥有部件]\n\n-抽中部件：{0}Lv。{2}-\n已拥有的部件。强化等级上升啦！", shopImteInfo.partname, (myPart.PartLevel - 1).ToString(), myPart.PartLevel.ToString());
 			if(csUIFXManager != null)
 			{
-				csUIFXManager.PlayItemGachaAnimation (uuu.ToString(), itemCode, shopImteInfo.partcode, downPartMsg, true);
+				csUIFXManager.PlayItemGachaAnimation (winNum.ToString(), itemCode, shopImteInfo.partcode, downPartMsg, true);
 			}
 			isReopen		= true;
 
@@ -203,7 +203,7 @@ public class PurchaseGacha : MonoBehaviour {
 			}
 			if(csUIFXManager != null)
 			{
-				csUIFXManager.PlayItemGachaAnimation (uuu.ToString(), itemCode, shopImteInfo.partcode, popupMessage, false);
+				csUIFXManager.PlayItemGachaAnimation (winNum.ToString(), itemCode, shopImteInfo.partcode, popupMessage, false);
 			}
 
 			
