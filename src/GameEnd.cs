@@ -292,8 +292,8 @@ public class GameEnd : MonoBehaviour {
             {
                 Debug.LogError("purchaseChaInfo is null chacode is" + strPlayChaCode);
             }
-            purchaseChaInfo.ChaLevel = (int)ndJ["chaLevel"].AsInt;
-            purchaseChaInfo.ChaExp = (int)ndJ["chaExp"].AsInt;
+            purchaseChaInfo.ChaLevel = ndJ["chaLevel"].AsInt;
+            purchaseChaInfo.ChaExp = ndJ["chaExp"].AsInt;
             csInGamePlayerData.classPlayer.exp[csInGamePlayerData.classPlayer.playChar] = purchaseChaInfo.ChaExp;
 
             CsUserDataManager.instance.Save();
@@ -309,12 +309,12 @@ public class GameEnd : MonoBehaviour {
                 csTextPopup.Popup("恭喜您！ \n更新了最高分 \n给您充值了魔方的最大值。", "CsPopupCloseButton", false);
 			}
 
-			int takegoldvalue = (int)ndJ["userGold"].AsInt - csInGamePlayerData.classPlayer.usergold;
+			int takegoldvalue = ndJ["userGold"].AsInt - csInGamePlayerData.classPlayer.usergold;
 
 			csInGamePlayerData.playerInfo.bestcombo = (csInGamePlayerData.playerInfo.bestcombo > DOG.maxcombo.Value) ? csInGamePlayerData.playerInfo.bestcombo : DOG.maxcombo.Value;
 			csInGamePlayerData.playerInfo.bestscore = (csInGamePlayerData.playerInfo.bestscore > DOG.score.Value) ? csInGamePlayerData.playerInfo.bestscore : DOG.score.Value;
 			csInGamePlayerData.playerInfo.bestrunmeter = (csInGamePlayerData.playerInfo.bestrunmeter > DOG.rundistance.Value) ? csInGamePlayerData.playerInfo.bestrunmeter : DOG.rundistance.Value;
-			csInGamePlayerData.playerInfo.bestgetexp = (csInGamePlayerData.playerInfo.bestgetexp > (int)ndJ["takeExp"].AsInt) ? csInGamePlayerData.playerInfo.bestgetexp : (int)ndJ["takeExp"].AsInt;
+			csInGamePlayerData.playerInfo.bestgetexp = (csInGamePlayerData.playerInfo.bestgetexp > ndJ["takeExp"].AsInt) ? csInGamePlayerData.playerInfo.bestgetexp : ndJ["takeExp"].AsInt;
 			csInGamePlayerData.playerInfo.bestgetgold = (csInGamePlayerData.playerInfo.bestgetgold > takegoldvalue) ? csInGamePlayerData.playerInfo.bestgetgold : takegoldvalue;
             csInGamePlayerData.playerInfo.besttotalscore = (csInGamePlayerData.playerInfo.besttotalscore > ReqScore.Value) ? csInGamePlayerData.playerInfo.besttotalscore : ReqScore.Value;
 

@@ -238,9 +238,9 @@ public class GameStart : MonoBehaviour {
 			if (ndJ["saveStage"].AsInt == 0)
 			    csInGamePlayerData.classPlayer.currentstage = 1;
 			else
-				csInGamePlayerData.classPlayer.currentstage = (int)ndJ["saveStage"].AsInt;
+				csInGamePlayerData.classPlayer.currentstage = ndJ["saveStage"].AsInt;
 			
-			DOG.score.Value = (int)ndJ["startScore"].AsInt;
+			DOG.score.Value = ndJ["startScore"].AsInt;
 			csInGamePlayerData.classPlayer.userplaypoint = ndJ["userPlayPoint"].AsInt;
 			csInGamePlayerData.classPlayer.useractivepoint = ndJ["userActivePoint"].AsInt;
 			csInGamePlayerData.classPlayer.useractivecount = ndJ["userActiveCount"].AsInt;
