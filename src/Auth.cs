@@ -290,31 +290,8 @@ public class Auth : MonoBehaviour
                 if (serverIsUpdate == 1)
                 {
                     string[] split = GameVersion.Split('.');
-                    StringBuilder sb = new StringBuilder();
-                    for (int i = 0; i < split.Length; i++)
-                    {
-                        if (string.IsNullOrEmpty(split[i]))
-                        {
-                            continue;
-                        }
-
-                        sb.Append(split[i]);
-                    }
-                    int currentVersion = int.Parse(sb.ToString());
-                    sb.Remove(0, sb.Length);
-
                     string version = node["gameVersion"];
                     string[] seversplit = version.Split('.');
-                    for (int i = 0; i < seversplit.Length; ++i)
-                    { 
-                        if(string.IsNullOrEmpty(seversplit[i]))
-                        {
-                            continue;
-                        }
-
-                        sb.Append(seversplit[i]);
-                    }
-                    int serverVersion = int.Parse(sb.ToString());
                     bool isChange = IsNewerVersion(seversplit, split);
 
                     if (isChange)
