@@ -149,20 +149,16 @@ public class CsPushOnOff : MonoBehaviour {
 				if(strStatus.Equals("BNS0000") == false && 
 					strStatus.Equals("BNS0001") == false ) {
 					Debug.LogError("Sever req fail !!! Error code === " + strStatus);
-					csGlobalData.globalData.seq	+= 1;
-					csGlobalData.globalData.sk = serverRequestCode.Substring(0, 6) + csGlobalData.globalData.temp + serverRequestCode.Substring(serverRequestCode.Length - 6, 6);
-					csBlocknText.BlocknTextDelete();
-					m_bAvailableOnRequest = true;
-					yield break;
 				}
+				else {
+					strStatus = strStatus.Substring(strStatus.Length - 1, 1);
+					bool bOn = int.Parse(strStatus) == 0 ? false : true;
 
-				strStatus = strStatus.Substring(strStatus.Length - 1, 1);
-				bool bOn = int.Parse(strStatus) == 0 ? false : true;
-
-				string strFunction = bOn ? "On" : "Off";
-				csFileReadWrite.writeStringToFile (strFunction, "push");
-				csOptionSetting.option.pushonoff = strFunction;
-				settingManager.Pushonoff.SetActive(bOn);
+					string strFunction = bOn ? "On" : "Off";
+					csFileReadWrite.writeStringToFile (strFunction, "push");
+					csOptionSetting.option.pushonoff = strFunction;
+					settingManager.Pushonoff.SetActive(bOn);
+				}
 				
 				//request event num seq update
 				csGlobalData.globalData.seq	+= 1;
