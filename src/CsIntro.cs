@@ -68,8 +68,10 @@ public class CsIntro : MonoBehaviour {
 			}
 		}
 		else{
-			// Failures are only logged, and the static string keeps its previous value.
+			// On a failure the static string keeps its previous value and, as for every other
+			// request, the popup asks to restart the game.
 			Debug.Log("ERROR: " + www.error);
+			GameObject.Find("Crayg").GetComponent<CsTextPopup>().Popup("通信故障。请重启游戏。", "CsGameQuitButton");
 		}
 	}
 }

@@ -103,6 +103,15 @@ namespace Game.Tests
             using (GameRun run = InTools("Downloader"))
             {
                 CsIntro.stagetable = CsIntro.sectiontable = CsIntro.mobtable = CsIntro.itemtable = string.Empty;
+                // a failed download asks to restart the game and stays in the scene
+                string item = Path.Combine(AppContext.BaseDirectory, "Data", "itemtable.json");
+                File.Move(item, item + ".away");
+                try { run.Do("send CsIntro CsIntro.Work 3", "wait 0.5"); }
+                finally { File.Move(item + ".away", item); }
+                Assert.Contains("JsonData/itemtable.json 404", run.Text);
+                Assert.Equal("通信故障。请重启游戏。", GameRun.PopupText);
+                Assert.Equal(string.Empty, CsIntro.itemtable);
+                Assert.Equal("Tools", Application.loadedLevelName);
                 run.Do("send CsIntro CsIntro.Work 0", "wait 0.5", "send CsIntro CsIntro.Work 1", "wait 0.5",
                     "send CsIntro CsIntro.Work 2", "wait 0.5");
                 Assert.Equal("Tools", Application.loadedLevelName);
