@@ -99,6 +99,11 @@ public class CsLoadingTableMob : MonoBehaviour {
 		if( Application.platform == RuntimePlatform.Android )
 		{
 			filePath = "jar:file://" + Application.dataPath + "!/assets" + "/mobtable" + ".json";
+			// A jar URL is no file path: the asset inside the APK is read through WWW.
+			WWW www = new WWW(filePath);
+			while(!www.isDone) {}
+			Parser(www.text);
+			return;
 		}
 		else
 		{

@@ -151,6 +151,11 @@ public class CsLoadingTableMobPos : MonoBehaviour {
 		if( Application.platform == RuntimePlatform.Android )
 		{
 			filePath = "jar:file://" + Application.dataPath + "!/assets" + "/mobpostable" + ".json";
+			// A jar URL is no file path: the asset inside the APK is read through WWW.
+			WWW www = new WWW(filePath);
+			while(!www.isDone) {}
+			Parser(www.text);
+			return;
 		}
 		else
 		{

@@ -93,6 +93,11 @@ public class CsLoadingTableSection : MonoBehaviour {
 		
 		if(Application.platform == RuntimePlatform.Android) {
 			path = "jar:file://" + Application.dataPath + "!/assets/sectiontable.json";
+			// A jar URL is no file path: the asset inside the APK is read through WWW.
+			WWW www = new WWW(path);
+			while(!www.isDone) {}
+			Parser(www.text);
+			return;
 		}
 		else {
 			path = Application.streamingAssetsPath + "/Table/sectiontable.json";
