@@ -167,9 +167,11 @@ public class CsVIPInfo : MonoBehaviour {
 		// totals.
 		currentpoint = globalData.GetComponent<CsGlobalData>().globalData.buygarnetcount;
 
-		// Grades outside 1 to 6 keep the previous nextpoint and nextpointstring values.
+		// Grade 0 (no VIP grade yet) counts toward the same first threshold as grade 1. Grades
+		// outside 0 to 6 keep the previous nextpoint and nextpointstring values.
 		switch(globalData.GetComponent<CsGlobalData>().globalData.usergrade)
 		{
+			case 0:
 			case 1:
 				nextpointstring = "100";
 				// For example, 40 garnets at grade 1 leaves 60 to go and shows "40 / 100".
