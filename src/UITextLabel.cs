@@ -69,7 +69,7 @@ public class UITextLabel : MonoBehaviour {
 	private UILabel special2Label;
 	
 	/// <summary>
-	/// True until the first LabelChange, which then runs Init once.
+	/// Set in Awake once CharLabel has run; from then on every LabelChange runs Init.
 	/// </summary>
 	bool oneTimeCheck;
 
@@ -83,7 +83,7 @@ public class UITextLabel : MonoBehaviour {
 		
 		CharLabel();
 		
-		// Set after CharLabel so that the first LabelChange call also runs Init once.
+		// Set after CharLabel so that every LabelChange call also runs Init.
 		oneTimeCheck = true;
 		}
 	/// <summary>
@@ -1044,12 +1044,10 @@ public class UITextLabel : MonoBehaviour {
 			break;
 		}
 		
-		// Init runs only on the first LabelChange, and only after the skill labels above were
-		// fetched and cleared. On later calls the slots stay cleared, so only the shown part's two
-		// abilities fill them.
+		// Init runs on every LabelChange, after the skill labels above were fetched and cleared,
+		// so the character's own abilities come back before the shown part's two abilities.
 		if(oneTimeCheck)
 		{
-			oneTimeCheck = false;
 			Init();
 		}
 		// Puts the part's first ability into the first empty slot, checking slots 1 to 6 in order.
