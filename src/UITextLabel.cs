@@ -68,11 +68,6 @@ public class UITextLabel : MonoBehaviour {
 	public GameObject special2;
 	private UILabel special2Label;
 	
-	/// <summary>
-	/// Set in Awake once CharLabel has run; from then on every LabelChange runs Init.
-	/// </summary>
-	bool oneTimeCheck;
-
 	// Use this for initialization
 	void Awake() {
 		// Both objects are found by scene name and must already exist when Awake runs. CharLabel
@@ -82,9 +77,6 @@ public class UITextLabel : MonoBehaviour {
 		
 		
 		CharLabel();
-		
-		// Set after CharLabel so that every LabelChange call also runs Init.
-		oneTimeCheck = true;
 		}
 	/// <summary>
 	/// Fills the six skill slots from the character's own ability codes sa1..sa6 at index
@@ -1046,10 +1038,7 @@ public class UITextLabel : MonoBehaviour {
 		
 		// Init runs on every LabelChange, after the skill labels above were fetched and cleared,
 		// so the character's own abilities come back before the shown part's two abilities.
-		if(oneTimeCheck)
-		{
-			Init();
-		}
+		Init();
 		// Puts the part's first ability into the first empty slot, checking slots 1 to 6 in order.
 		// If all six slots are filled, the ability is dropped. An ability code of 0 gives "", so
 		// writing it into an empty slot leaves that slot empty.
